@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no fields or handlers; it exists only as an attachable component.
+/// </summary>
+public class AmazonIAPEventListener : MonoBehaviour {
+	public AmazonIAPEventListener() { }
+}

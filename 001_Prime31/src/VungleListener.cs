@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Declares no members; attaching it adds no behaviour.
+/// </summary>
+public class VungleListener : MonoBehaviour
+{
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Declares no members; attaching it adds no behaviour.
+/// </summary>
+public class WP8AdMob : MonoBehaviour
+{
+
+}

@@ -1,0 +1,10 @@
+using Prime31;
+using UnityEngine;
+
+
+/// <summary>
+/// Adds nothing beyond what MonoBehaviourGUI provides.
+/// </summary>
+public class WinPhoneTwitterDemoUI : MonoBehaviourGUI
+{
+}

@@ -1,0 +1,12 @@
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+[Serializable]
+public class Boundary
+{
+	/// <summary>
+	/// Both default to zero, so an unset boundary is a single point at the origin.
+	/// </summary>
+	public Vector2 min = Vector2.zero;
+	public Vector2 max = Vector2.zero;
+}

@@ -1,0 +1,118 @@
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+/// <summary>
+/// Props must have a Rigidbody because Detonate adds its angular velocity to each piece's spin.
+/// </summary>
+[Serializable]
+[RequireComponent(typeof(Rigidbody))]
+public class StaticMeshDamageReceiver : MonoBehaviour
+{
+	public float hitPoints = 100f;
+	public float detonationDelay;
+	public GameObject deadReplacement;
+	public Rigidbody[] replacement;
+	public GameObject sound;
+	private Vector3 explosionPosition;
+	private float explosionPower = 20f;
+	public virtual void ApplyDamage(float damage)
+	{
+		// Once dead, later hits return here, so DelayedDetonate is scheduled only once.
+		if (!(hitPoints > 0f))
+		{
+			return;
+		}
+		hitPoints -= damage;
+		if (!(hitPoints > 0f))
+		{
+			ParticleEmitter componentInChildren = (ParticleEmitter)GetComponentInChildren(typeof(ParticleEmitter));
+			if ((bool)componentInChildren)
+			{
+				componentInChildren.emit = true;
+			}
+			// Detonate goes out by BroadcastMessage, so every component on this object and its
+			// children that has Detonate runs it.
+			Invoke("DelayedDetonate", detonationDelay);
+		}
+	}
+	public virtual void DelayedDetonate()
+	{
+		BroadcastMessage("Detonate");
+	}
+	public virtual void SetExplosionPos(Vector3 explostionPos)
+	{
+		explosionPosition = explostionPos;
+	}
+	public virtual void Detonate()
+	{
+		// Destroy is deferred to the end of the frame, so the transform and Rigidbody below are
+		// still readable.
+		UnityEngine.Object.Destroy(gameObject);
+		UnityEngine.Object.Instantiate(sound, gameObject.transform.position, gameObject.transform.rotation);
+		if ((bool)deadReplacement)
+		{
+			UnityEngine.Object.Instantiate(deadReplacement, gameObject.transform.position, gameObject.transform.rotation);
+		}
+		for (int num = 0; num < Extensions.get_length(replacement); num++)
+		{
+			Rigidbody rigidbody = (Rigidbody)UnityEngine.Object.Instantiate(replacement[num], gameObject.transform.position, gameObject.transform.rotation);
+			Vector3 vector = default(Vector3);
+			vector.x = UnityEngine.Random.Range(-20f, 20.5f);
+			UnityEngine.Random.seed = (int)((float)num * Time.time);
+			vector.y = UnityEngine.Random.Range(10, 20.5f);
+			UnityEngine.Random.seed = (int)((float)num * Time.time + 234132f);
+			vector.z = UnityEngine.Random.Range(-20f, 20.5f);
+			UnityEngine.Random.seed = (int)((float)num * Time.time + 4563f);
+			// Remaps each axis: [0,1) gives +power, (-1,0) gives -power, else power / value. With
+			// power 20, x = 4 gives 5.
+			if (explosionPosition.x >= 1f || explosionPosition.x < 0f)
+			{
+				if (!(explosionPosition.x <= -1f ? false : (explosionPosition.x <= 0f) ? true : false))
+				{
+					explosionPosition.x = explosionPower / explosionPosition.x;
+				}
+				else
+				{
+					explosionPosition.x = 0f - explosionPower;
+				}
+			}
+			else
+			{
+				explosionPosition.x = explosionPower;
+			}
+			// Adding 0.0001 avoids dividing by zero. Distance 10 gives 0.5, so y = 20 / 0.5 = 40.
+			float num2 = (Vector3.Distance(gameObject.transform.position, explosionPosition) + 0.0001f) / 20f;
+			explosionPosition.y = explosionPower / num2;
+			if (explosionPosition.z >= 1f || explosionPosition.z < 0f)
+			{
+				if (!(explosionPosition.z <= -1f ? false : (explosionPosition.z <= 0f) ? true : false))
+				{
+					explosionPosition.z = explosionPower / explosionPosition.z;
+				}
+				else
+				{
+					explosionPosition.z = 0f - explosionPower;
+				}
+			}
+			else
+			{
+				explosionPosition.z = explosionPower;
+			}
+			// explosionPosition is overwritten in place, so each later piece starts from the
+			// velocity given to the one before.
+			rigidbody.GetComponent<Rigidbody>().velocity = explosionPosition;
+			rigidbody.GetComponent<Rigidbody>().angularVelocity = gameObject.GetComponent<Rigidbody>().angularVelocity + vector;
+		}
+		ParticleEmitter componentInChildren = (ParticleEmitter)GetComponentInChildren(typeof(ParticleEmitter));
+		if ((bool)componentInChildren)
+		{
+			componentInChildren.emit = false;
+			// Stopping emission and unparenting lets the particles already emitted outlive the
+			// destroyed prop.
+			componentInChildren.transform.parent = null;
+		}
+	}
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,26 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+[Serializable]
+public class waterSplash : MonoBehaviour
+{
+	public virtual void Start()
+	{
+	}
+	public virtual void OnTriggerEnter(Collider other)
+	{
+		// Uses UnityScript runtime equality between the hit GameObject and the clone name. A match
+		// only logs.
+		if (RuntimeServices.EqualityOperator(other.gameObject, "CannonBall_standalone(Clone)"))
+		{
+			Debug.Log(RuntimeServices.op_Addition("ball hit ", other.gameObject));
+		}
+	}
+	public virtual void Update()
+	{
+	}
+	public virtual void Main()
+	{
+	}
+}
