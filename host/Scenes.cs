@@ -12,7 +12,19 @@ public static partial class Scenes
 	public static void Install()
 	{
 		Engine.sceneLoader = Load;
+		Engine.levelNames = new[] { "StartMenu", "LevelMenu", "PreviewDip", "PreviewBridge", "PreviewChina", "PreviewHarbour",
+			"PreviewIsland", "mission_mine", "mission_valley", "mission_china", "mission_harbour", "mission_shark", "Credits",
+			"Controls", "ScoreBoard" };
+		builders.Clear();
+		AddLegacyScenes();
+		AddMenuScenes();
+		AddBattleScenes();
 	}
+
+	// Each part of the host adds its builders by scene name in its own file.
+	static partial void AddLegacyScenes();
+	static partial void AddMenuScenes();
+	static partial void AddBattleScenes();
 
 	static void Load(string name)
 	{
