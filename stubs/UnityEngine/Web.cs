@@ -15,6 +15,11 @@ namespace UnityEngine
 		{
 			get { return System.Text.Encoding.UTF8.GetBytes(text); }
 		}
+
+		public override string ToString()
+		{
+			return text;
+		}
 	}
 
 	public static class Resources
