@@ -836,7 +836,7 @@ public class CManager : MonoBehaviour {
 		yield return www;
 		if (www.error == null) 
         {
-			System.Collections.Hashtable beTable = (System.Collections.Hashtable)Json.Deserialize(www.text);
+			Dictionary<string, object> beTable = Json.Deserialize(www.text) as Dictionary<string, object>;
 			//well I actually want to buy something
 			//did we buy it?
 			if(beTable["state"].ToString() == "true")
@@ -1189,7 +1189,7 @@ public class CManager : MonoBehaviour {
 		
 		yield return new WaitForSeconds(2f);
 		
-		System.Collections.Hashtable beTable = (System.Collections.Hashtable)Json.Deserialize(www.text);
+		Dictionary<string, object> beTable = Json.Deserialize(www.text) as Dictionary<string, object>;
 		//well I actually want to buy something
 		if (www.error == null)
         {

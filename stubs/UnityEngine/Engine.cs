@@ -39,8 +39,9 @@ namespace UnityEngine
 		static readonly List<(Object target, float time)> doomed = new List<(Object, float)>();
 		static string pendingLevel;
 		static List<Component> deferred;
-		/// <summary>Layer names by number, as the project's layer settings name them.</summary>
-		public static readonly string[] layerNames = { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI" };
+		/// <summary>Layer names by number, as the project's layer settings name them; 8 to 31 are the game's own.</summary>
+		public static readonly string[] layerNames = { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI", null, null,
+			null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null };
 		internal static readonly HashSet<KeyCode> lastKeys = new HashSet<KeyCode>();
 
 		class Invocation

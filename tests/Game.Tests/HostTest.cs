@@ -12,6 +12,9 @@ public abstract class HostTest : IDisposable
 	protected HostTest()
 	{
 		Engine.Reset();
+		foreach(System.Reflection.FieldInfo f in typeof(Global).GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
+			if(!f.IsLiteral && !f.IsInitOnly)
+				f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
 		typeof(Global).TypeInitializer.Invoke(null, null);
 		Scenes.Install();
 	}
