@@ -29,6 +29,7 @@ public static partial class Scenes
 		Part(root, "IOSStore", typeof(iOSStore));
 		Part(root, "CharboostListener", typeof(CBListener));
 		Part(root, "WP8AdMob", typeof(WP8AdMob));
+		Part(root, "AmazonStore", typeof(AmazonStore)); //the Amazon build's store; nothing in the game calls it
 		manager.langManager = lang;
 		manager.fbListener = ads.fbListener = Part(root, "GQFFbListener", typeof(GQFbListener)).GetComponent<GQFbListener>();
 
@@ -86,9 +87,14 @@ public static partial class Scenes
 			upgrade, "PlayReverse", "", list, "PlayForward", "");
 		manager.resupplyButton = Button(gui, "resupplyButton", lm, "ButtonPressed", "fillup");
 		ads.earnCoinsButton = Button(gui, "earnCoinsButton", root, "ShowEarnedAd", "");
+		//the out-of-gunpowder screen: the nag opens it as vungleScreen and Back closes it as gunpowderScreen
+		manager.vungleScreen = manager.gunpowderScreen = Part(gui, "gunpowderScreen", typeof(TweenPosition)).GetComponent<TweenPosition>();
 		Fill(manager, gui);
 		Fill(lang, gui);
 		Fill(ads, gui);
+		//closing the earned-coins panel brings back what the ad hid
+		Button(ads.earnedResultsPanel.gameObject, "earnedCloseButton", ads.earnedResultsPanel.gameObject, "PlayReverse", "", root, "ShowFlags", "");
+		Button(gui, "unityAdButton", root, "ShowUnityAd", "");
 		Button(manager.sureExitScreenTwo.gameObject, "InGameYes", null, "PressedButton", "exitPressed");
 
 		//the buttons of each screen

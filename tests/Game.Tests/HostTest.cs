@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -9,13 +11,22 @@ using Xunit;
 /// </summary>
 public abstract class HostTest : IDisposable
 {
+	// Global's fields as its initialisers set them, taken before any test runs: a type initialiser
+	// invoked again through reflection does not set them again.
+	static readonly Dictionary<FieldInfo, object> globals = new Dictionary<FieldInfo, object>();
+
+	static HostTest()
+	{
+		foreach(FieldInfo f in typeof(Global).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+			if(!f.IsLiteral && !f.IsInitOnly)
+				globals[f] = f.GetValue(null);
+	}
+
 	protected HostTest()
 	{
 		Engine.Reset();
-		foreach(System.Reflection.FieldInfo f in typeof(Global).GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
-			if(!f.IsLiteral && !f.IsInitOnly)
-				f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-		typeof(Global).TypeInitializer.Invoke(null, null);
+		foreach(var g in globals)
+			g.Key.SetValue(null, g.Value);
 		Scenes.Install();
 	}
 
