@@ -106,7 +106,7 @@ public static class Commands
 		Engine.RunFrame();
 	}
 
-	/// <summary>The active NGUI labels' texts, then the last frame's IMGUI screen list.</summary>
+	/// <summary>The active NGUI labels' and 3-D texts, then the last frame's IMGUI screen list.</summary>
 	public static string[] Show()
 	{
 		var lines = new System.Collections.Generic.List<string>();
@@ -116,6 +116,8 @@ public static class Commands
 			if(!string.IsNullOrEmpty(label.text))
 				lines.Add(label.name + ": " + label.text);
 		}
+		foreach(UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(typeof(TextMesh)))
+			lines.Add(o.name + ": " + ((TextMesh)o).text);
 		lines.AddRange(Engine.screen);
 		return lines.ToArray();
 	}

@@ -304,8 +304,12 @@ namespace UnityEngine
 				if(!cam.enabled)
 					continue;
 				foreach(MonoBehaviour mb in cam.GetComponents<MonoBehaviour>())
-					if(mb.enabled && Messages.Has(mb, "OnRenderImage"))
-						Messages.Find(mb.GetType(), "OnRenderImage")[0].Invoke(mb, new object[] { new RenderTexture(), new RenderTexture() });
+				{
+					// Messages finds methods of one argument at most; this one takes two.
+					System.Reflection.MethodInfo render = mb.GetType().GetMethod("OnRenderImage", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+					if(mb.enabled && render != null)
+						render.Invoke(mb, new object[] { new RenderTexture(), new RenderTexture() });
+				}
 			}
 		}
 	}
