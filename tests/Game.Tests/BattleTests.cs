@@ -1,0 +1,190 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The battle scenes as the host opens them: set up, land units, explosions, the player hit.</summary>
+public class BattleTests : HostTest
+{
+	static SpawnPoint Battle(string scene)
+	{
+		Scenes.Open(scene);
+		Run("seconds 4");
+		return Find<SpawnPoint>("SpawnPoint");
+	}
+
+	static object Private(object target, string field)
+	{
+		return target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+	}
+
+	static T[] All<T>() where T : Component
+	{
+		return UnityEngine.Object.FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
+	}
+
+	// An explosion as the player's cannonball makes it where it lands.
+	static void Blast(Component at)
+	{
+		GameObject explosion = Find<PlayerGun>("mainPlayer").projectile.GetComponent<CannonBall>().explosion;
+		UnityEngine.Object.Instantiate(explosion, at.transform.position, Quaternion.identity);
+	}
+
+	[Fact]
+	public void AFreshBattleUsesGunpowderAndPutsTheCannonBeforeTheLevelsFirstWave()
+	{
+		SpawnPoint spawn = Battle("mine_1");
+
+		Assert.Equal(Vector3.zero, Find<PlayerGun>("mainPlayer").transform.position);
+		Assert.Equal("union_infantry", spawn.playerMat.mainTexture.name);
+		Assert.Equal("confederate_infantry_officer", spawn.officerMat.mainTexture.name);
+		Assert.Equal(4, PlayerPrefs.GetInt("lifeamount"));
+		Assert.Equal(Global.mine_officer_starting_health, Global.officer_current_health);
+		Assert.Equal("WAVES", Private(spawn, "gameState"));
+		Assert.StartsWith("Wave 1", Find<UILabel>("ingamemessageLabel").text);
+	}
+
+	[Fact]
+	public void ASavedBattleContinuesAtItsWaveWithItsScoreAndStats()
+	{
+		PlayerPrefs.SetInt("contchina", 2);
+		PlayerPrefs.SetInt("chinacurrentscore", 700);
+		PlayerPrefs.SetFloat("officer_current_healthchina", 180f);
+		SpawnPoint spawn = Battle("china_4");
+
+		Assert.Equal(700, spawn.GetScore());
+		Assert.Equal(180f, Global.officer_current_health);
+		Assert.Equal(2, Private(spawn, "currentWave"));
+		Assert.Equal(4, PlayerPrefs.GetInt("lifeamount"));
+		Assert.StartsWith("WAVE 3", Find<UILabel>("ingamemessageLabel").text);
+	}
+
+	[Fact]
+	public void AnExplosionHurtsEveryReceiverNearItAndEachDeathThrowsDebrisAndScores()
+	{
+		SpawnPoint spawn = Battle("mine_1");
+		Run("seconds 21");
+		OfficerDamageReceiver officer = All<OfficerDamageReceiver>().OrderBy(o => o.transform.position.magnitude).First();
+		CannonDamageReceiver cannon = All<CannonDamageReceiver>().Single();
+		CavDamageReceiver lead = All<SeekerLoopingCavLead>().Single().GetComponent<CavDamageReceiver>();
+
+		foreach(Component target in new Component[] { officer, cannon, lead })
+			Blast(target);
+		Run("frames 2");
+
+		Assert.Equal(Global.officer_current_health - Global.player_explosion_damage_current, Private(officer, "hitPoints"));
+		Assert.True(!cannon && !lead);
+		Assert.Contains(All<CavDamageReceiver>(), c => (float)Private(c, "hitPoints") < Global.cavalry_current_health);
+		Assert.Equal(2, Private(spawn, "killAmount"));
+		Assert.Equal(2 + 200, spawn.GetScore());
+
+		Blast(officer);
+		Run("frames 2");
+
+		// The officer and the three soldiers beside him die together, a quad kill; the last one flees,
+		// a kill with no score.
+		Assert.False(officer);
+		Assert.Equal(7, Private(spawn, "killAmount"));
+		Assert.Equal(202 + 4 + 400, spawn.GetScore());
+		foreach(string debris in new[] { "deadOfficer", "sword", "deadSoldier", "musket", "cannonWreck", "cannonWreck2", "deadCannon", "deadHorse", "deadRider", "sabre" })
+			Assert.NotNull(GameObject.Find(debris + "(Clone)"));
+	}
+
+	[Fact]
+	public void InfantryMarchesAndShootsAndWithoutItsOfficerFleesOrCharges()
+	{
+		SpawnPoint spawn = Battle("mine_1");
+		Run("seconds 46");
+
+		float lost = Global.player_total_health_default - Global.player_total_health_current;
+		Assert.True(lost > 0f && lost % (Global.soldier_current_damage * Global.player_defence_current) == 0f, "lost " + lost);
+		SeekerLoopingOfficer[] officers = All<SeekerLoopingOfficer>().OrderBy(o => o.transform.position.magnitude).ToArray();
+		Assert.True(officers[0].transform.position.magnitude < 25f && officers.Last().transform.position.magnitude < 80f);
+		SeekerLoopingOfficer officer = officers.Last();
+		SeekerLoopingClone[] squad = All<SeekerLoopingClone>().Where(s => Private(s, "officer") == (object)officer.gameObject).ToArray();
+		int kills = (int)Private(spawn, "killAmount");
+
+		Assert.Equal(4, squad.Count(s => s.GetState() == 0));
+		officer.SendMessage("ApplyDamage", 1000f);
+		Run("frames 2");
+
+		Assert.True(squad.All(s => s.GetState() == 5 || s.GetState() == 6));
+		Assert.Equal(kills + 1 + squad.Count(s => s.GetState() == 5), Private(spawn, "killAmount"));
+	}
+
+	[Fact]
+	public void AFieldCannonIsPushedToItsRouteEndAndShellsThePlayerCorrectingItsAim()
+	{
+		Battle("mine_1");
+		Run("seconds 47");
+		SeekerLoopingCannon cannon = All<SeekerLoopingCannon>().Single();
+		var launcher = cannon.GetComponent<EnemyCannonLauncher>();
+		float range = cannon.transform.position.magnitude;
+
+		Assert.Equal(4, Private(cannon, "seekState"));
+		Assert.True(Vector3.Distance(cannon.transform.position, ((Transform[])Private(cannon, "waypoint"))[5].position) < 4f);
+		Run("seconds 6");
+		float first = ((ContactPoint)Private(launcher, "previousHitVector")).point.magnitude;
+		Run("seconds 10");
+		float second = ((ContactPoint)Private(launcher, "previousHitVector")).point.magnitude;
+
+		Assert.Equal(18, cannon.ammoCount);
+		Assert.True(second < first, first + " then " + second);
+		Assert.True(Mathf.Abs(second) < Mathf.Abs(first) && second < range, first + " then " + second);
+	}
+
+	[Fact]
+	public void CavalryChargesPastTheCannonAndEachRiderThatTouchesItHurtsIt()
+	{
+		SpawnPoint spawn = Battle("mine_1");
+		var log = new StringWriter();
+		TextWriter console = Console.Out;
+		Console.SetOut(log);
+		try
+		{
+			Run("seconds 36");
+			float health = Global.player_total_health_current;
+			Run("seconds 8");
+			int hits = log.ToString().Split('\n').Count(line => line.StartsWith("CavHit: union_cavalry"));
+			Assert.True(hits >= 2, hits + " hits");
+			Assert.True(health - Global.player_total_health_current >= hits * Global.cavalry_current_damage);
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+		Run("seconds 8");
+
+		Assert.Empty(All<CavDamageReceiver>());
+		Assert.Equal(4, Private(spawn, "killAmount"));
+	}
+
+	[Fact]
+	public void ThePlayersHitsFollowDefenceAndTheLastOneBreaksTheCannonAndLosesTheLevel()
+	{
+		SpawnPoint spawn = Battle("valley_2");
+		Global.player_defence_current = 0.8f;
+
+		Run("frames 1");
+		GameObject.Find("mainPlayer").SendMessage("ApplyDamage", 1000f);
+		Run("seconds 1");
+
+		Assert.Equal(Global.player_total_health_default - 800f, Global.player_total_health_current);
+		float bar = Find<UISlider>("HealthProgressBar").value;
+		Assert.True(bar < 1f && bar > Global.player_total_health_current / Global.player_total_health_default);
+
+		GameObject.Find("mainPlayer").SendMessage("ApplyDamage", 5000f);
+		Run("frames 2");
+
+		Assert.Null(GameObject.Find("mainPlayer"));
+		Assert.NotNull(GameObject.Find("new_dead_cannon(Clone)"));
+		Assert.NotNull(GameObject.Find("cannonWheel2(Clone)"));
+		Assert.False(spawn.CheckPlayer());
+		Assert.Equal("END", Private(spawn, "gameState"));
+		Assert.StartsWith("Defeat", Find<UILabel>("ingamemessageLabel").text);
+		Assert.True(Find<TweenPosition>("RestartScreen").isForward);
+		Assert.Equal(1, Find<TweenPosition>("RestartScreen").playCount);
+	}
+}
