@@ -454,6 +454,7 @@ namespace UnityEngine
 			Time.time = Time.unscaledTime = 0f;
 			Time.timeScale = 1f;
 			Time.frameCount = 0;
+			Random.seed = 0;
 			PlayerPrefs.DeleteAll();
 			Physics.Reset();
 			Application.loadedLevelName = "";

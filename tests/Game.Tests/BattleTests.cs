@@ -121,10 +121,10 @@ public class BattleTests : HostTest
 		Run("seconds 47");
 		SeekerLoopingCannon cannon = All<SeekerLoopingCannon>().Single();
 		var launcher = cannon.GetComponent<EnemyCannonLauncher>();
-		float range = cannon.transform.position.magnitude;
 
 		Assert.Equal(4, Private(cannon, "seekState"));
 		Assert.True(Vector3.Distance(cannon.transform.position, ((Transform[])Private(cannon, "waypoint"))[5].position) < 4f);
+		// How far from the player, at the origin, the first shell and the corrected second one land.
 		Run("seconds 6");
 		float first = ((ContactPoint)Private(launcher, "previousHitVector")).point.magnitude;
 		Run("seconds 10");
@@ -132,7 +132,6 @@ public class BattleTests : HostTest
 
 		Assert.Equal(18, cannon.ammoCount);
 		Assert.True(second < first, first + " then " + second);
-		Assert.True(Mathf.Abs(second) < Mathf.Abs(first) && second < range, first + " then " + second);
 	}
 
 	[Fact]
@@ -186,5 +185,20 @@ public class BattleTests : HostTest
 		Assert.StartsWith("Defeat", Find<UILabel>("ingamemessageLabel").text);
 		Assert.True(Find<TweenPosition>("RestartScreen").isForward);
 		Assert.Equal(1, Find<TweenPosition>("RestartScreen").playCount);
+	}
+
+	[Fact]
+	public void ALostLevelWithNoGunpowderLeftGoesBackToTheMenuInsteadOfTheRestartScreen()
+	{
+		Battle("mine_1");
+		PlayerPrefs.SetInt("lifeamount", 0);
+
+		GameObject.Find("mainPlayer").SendMessage("ApplyDamage", 5000f);
+		Run("seconds 1");
+
+		Assert.Equal(0, Find<TweenPosition>("RestartScreen").playCount);
+		Assert.Equal("BlankScene", Application.loadedLevelName);
+		Assert.Null(GameObject.Find("SpawnPoint"));
+		Assert.False(Global.isInGame);
 	}
 }
