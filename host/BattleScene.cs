@@ -33,6 +33,9 @@ public static partial class Scenes
 	// Ships, boats and their men, with their routes, for "harbour" and "shark".
 	static partial void AddNavalUnits(SpawnPoint spawn, string level);
 
+	// The touch buttons for fire, health, mortar and scope, and the artillery's launchers.
+	static partial void AddWeaponControls(SpawnPoint spawn);
+
 	static void Battle(string scene, string level)
 	{
 		// A battle is entered from the menu, whose UI root carries the HUD: without it, the menu
@@ -117,6 +120,7 @@ public static partial class Scenes
 		if(level != "harbour" && level != "shark" && level != "valley")
 			Cavalry(spawn);
 		AddNavalUnits(spawn, level);
+		AddWeaponControls(spawn);
 		spawnObject.SetActive(true);
 	}
 
