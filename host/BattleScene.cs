@@ -61,7 +61,20 @@ public static partial class Scenes
 		var stick = new GameObject("JoystickCircle", typeof(GUITexture), typeof(JoystickCircle));
 		stick.transform.localScale = new Vector3(0.2f, 0.2f, 1f);
 		Child(stick, "thumb", 0f, 0f, 0f).AddComponent<GUITexture>();
-		new GameObject("d-pad");
+		// The d-pad: an arrow 64 pixels square on each side of a point at the lower left.
+		var dpad = new GameObject("d-pad");
+		dpad.transform.position = new Vector3(0.12f, 0.25f, 0f);
+		string[] arrows = { "left", "right", "up", "down" };
+		float[] dx = { -1f, 1f, 0f, 0f }, dy = { 0f, 0f, 1f, -1f };
+		for(int i = 0; i < 4; i++)
+		{
+			GameObject arrow = Child(dpad, arrows[i], 0f, 0f, 0f);
+			arrow.AddComponent<GUITexture>().pixelInset = new Rect(dx[i] * 64f - 32f, dy[i] * 64f - 32f, 64f, 64f);
+			var pad = arrow.AddComponent<PadArrow>();
+			pad.type = arrows[i];
+			pad.guiTexNorm = new Texture2D(64, 64);
+			pad.guiTexHighlight = new Texture2D(64, 64);
+		}
 		var thumb = new GameObject("LeftJoystick", typeof(Joystick));
 		new GameObject("GameButtonControl", typeof(GameButtonControl));
 		new GameObject("artillery");
@@ -69,7 +82,7 @@ public static partial class Scenes
 		contact.GetComponent<SphereCollider>().isTrigger = true;
 		contact.GetComponent<SphereCollider>().radius = 7f;
 
-		var cam = new GameObject("Camera", typeof(Camera), typeof(MouseOrbit), typeof(CannonPivot), typeof(ZoomScript));
+		var cam = new GameObject("Camera", typeof(Camera), typeof(MouseOrbit), typeof(CannonPivot), typeof(ZoomScript), typeof(OnTouchDown));
 		Child(cam, "PivotPoint", 0f, 0f, 0f);
 		var orbit = cam.GetComponent<MouseOrbit>();
 		orbit.distance = 8f;
