@@ -135,6 +135,8 @@ public static partial class Scenes
 		AddNavalUnits(spawn, level);
 		AddWeaponControls(spawn);
 		spawnObject.SetActive(true);
+		if(scene.StartsWith("mission_"))
+			MissionHud();
 	}
 
 	static GameObject Player()

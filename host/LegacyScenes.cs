@@ -1,6 +1,6 @@
 // The host's older IMGUI screens, by legacy index: 0 start menu, 1 mission select, 2 to 6 the previews,
-// 12 credits, 13 controls, 14 score board. Each builds the HUD object with the skin and textures the
-// inspector would set.
+// 12 credits, 13 controls, 14 score board; the missions 7 to 11 add GuiScript to the battle. Each builds
+// the HUD object with the skin and textures the inspector would set.
 using System;
 using UnityEngine;
 
@@ -24,8 +24,17 @@ public static partial class Scenes
 	static GUISkin LegacySkin()
 	{
 		var skin = new GUISkin { name = "customGuiSkin" };
-		skin.customStyles = Array.ConvertAll(new[] { "MenuSkin", "Hud", "Toggle", "textfield" }, s => new GUIStyle { name = s });
+		skin.customStyles = Array.ConvertAll(new[] { "MenuSkin", "Hud", "Toggle", "textfield", "littleX" }, s => new GUIStyle { name = s });
 		return skin;
+	}
+
+	// GuiScript, the older missions' HUD, beside the battle's own: its skin and the textures it draws.
+	static void MissionHud()
+	{
+		var gui = new GameObject("GUI").AddComponent<GuiScript>();
+		gui.guiSkin = LegacySkin();
+		foreach(string field in new[] { "Crest", "Swirl", "SmallSwirl", "Line", "RedLine", "Soldier", "ammoBox", "highScoreText" })
+			typeof(GuiScript).GetField(field).SetValue(gui, Tex(field));
 	}
 
 	static Texture Tex(string name)

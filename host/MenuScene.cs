@@ -95,7 +95,9 @@ public static partial class Scenes
 		//closing the earned-coins panel brings back what the ad hid
 		Button(ads.earnedResultsPanel.gameObject, "earnedCloseButton", ads.earnedResultsPanel.gameObject, "PlayReverse", "", root, "ShowFlags", "");
 		Button(gui, "unityAdButton", root, "ShowUnityAd", "");
-		Button(manager.sureExitScreenTwo.gameObject, "InGameYes", null, "PressedButton", "exitPressed");
+		//yes to the in-battle exit question: the battle saves and leaves, the menu loads, the question closes
+		Button(manager.sureExitScreenTwo.gameObject, "InGameYes", null, "PressedButton", "exitPressed", lm, "ButtonPressed", "unhidebackbutton",
+			manager.sureExitScreenTwo.gameObject, "PlayReverse", "");
 
 		//the buttons of each screen
 		GameObject main = manager.mainMenuScreen.gameObject, quit = manager.sureExitScreen.gameObject;

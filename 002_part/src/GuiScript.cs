@@ -94,9 +94,8 @@ public class GuiScript : MonoBehaviour {
 		GUIStyle HudStyle = (GUIStyle)GUI.skin.FindStyle("Hud");
 		GUIStyle lgX = (GUIStyle)GUI.skin.FindStyle("littleX");
 
-		// A false state from the spawn point flips the pause each time OnGUI runs while it stays
-		// false, and OnGUI can run several times per frame.
-		if(!spawnPoint.GetState()) {
+		// Escape toggles the pause while the game is not over.
+		if(Input.GetKeyDown(KeyCode.Escape) && !spawnPoint.GetState()) {
 			if(isPaused) {
 				Time.timeScale = 1.0f;
 				isPaused = false;

@@ -107,8 +107,6 @@ public class PlayerGun : MonoBehaviour
 				audioSrc.PlayOneShot(cannonFire);
 				Physics.IgnoreCollision(projectileCast.GetComponent<Collider>(), transform.root.GetComponent<Collider>());
 				lastShot = Time.time;
-				// The count still drops in this mode and may go negative; nothing here checks it.
-				Global.player_ammo_amount--;
 			}
 		}
 	}

@@ -328,14 +328,13 @@ public class SpawnPoint : MonoBehaviour
 			// a total of 620 show 120.
 			coinsGain = Global.player_cannon_coins - coinsGain;
 
+			manager.UpdateXPLevel();
 			manager.ResultsScreen(coinsGain, xpWaveGain);
 			
 			fbListener.ReduceCannonAmmo();
 			fbListener.ReduceGatlingAmmo();
 			fbListener.ReduceHealthPacks();
 			fbListener.ReduceMortar();
-			
-			manager.UpdateXPLevel();
 			
 			fbListener.UpdateCoins(Global.player_cannon_coins, Global.currentXP, Global.currentLevel);
 		}
@@ -2410,6 +2409,7 @@ public class SpawnPoint : MonoBehaviour
 				PlayerPrefs.SetInt("cannonCoins", Global.player_cannon_coins);
                 // The continue slot is reset to 0 so the next entry starts a fresh run.
                 PlayerPrefs.SetInt("cont"+logLevel, 0);
+                currentWave = 0;
 				
 				Cursor.visible = true;
 				Screen.lockCursor = false;
@@ -2526,7 +2526,7 @@ public class SpawnPoint : MonoBehaviour
 				
 				isDisabled = false;
 				
-				player.GetComponent<PlayerDamageReceiver>().Detonate();
+				playerGO.GetComponent<PlayerDamageReceiver>().Detonate();
 				
 				gameState = "END";
 				
