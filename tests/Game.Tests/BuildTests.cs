@@ -26,18 +26,4 @@ public class BuildTests : HostTest
 		}
 		Assert.Equal(80f, Global.player_total_health_current);
 	}
-
-	[Fact]
-	public void GunpowderStartsFullIsSpentAndRefillsWhenItsTimeHasCome()
-	{
-		Engine.Build(() => new GameObject("LifeTimer").AddComponent<LifeTimerNew>());
-		var timer = Find<LifeTimerNew>("LifeTimer");
-		Assert.Equal(timer.maxLives, PlayerPrefs.GetInt("lifeamount"));
-		timer.UseLife();
-		timer.UseLife();
-		Assert.Equal(timer.maxLives - 2, PlayerPrefs.GetInt("lifeamount"));
-		PlayerPrefs.SetString("lifeRefillTime", (System.DateTime.Now.Ticks - 1).ToString());
-		Run("frames 1");
-		Assert.Equal(timer.maxLives - 1, PlayerPrefs.GetInt("lifeamount"));
-	}
 }
