@@ -4,21 +4,12 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>A battle's flow from the menu and back: play, pause and its settings, Escape, exit, restart, the return's nags.</summary>
-public class ExitTests : HostTest
+public class ExitTests : ServerTest
 {
-	readonly GameServer server = new GameServer(0);
-
-	public ExitTests()
-	{
-		Environment.SetEnvironmentVariable("GAME_SERVER_URL", server.Url);
-	}
-
 	public override void Dispose()
 	{
 		base.Dispose();
-		Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
 		AudioListener.pause = false;
-		server.Dispose();
 	}
 
 	// The mine from the menu, as a player starts it, four seconds in.

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -46,5 +47,30 @@ public abstract class HostTest : IDisposable
 		GameObject go = GameObject.Find(name);
 		Assert.True(go != null, "no object " + name);
 		return go.GetComponent<T>();
+	}
+}
+
+/// <summary>
+/// A test with the game's server stand-in on a free loopback port, the host pointed at it, and the
+/// log the game prints kept in <see cref="log"/>.
+/// </summary>
+public abstract class ServerTest : HostTest
+{
+	protected readonly StringWriter log = new StringWriter();
+	readonly TextWriter console = Console.Out;
+	protected readonly GameServer server = new GameServer(0);
+
+	protected ServerTest()
+	{
+		Console.SetOut(log);
+		Environment.SetEnvironmentVariable("GAME_SERVER_URL", server.Url);
+	}
+
+	public override void Dispose()
+	{
+		base.Dispose();
+		Console.SetOut(console);
+		Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
+		server.Dispose();
 	}
 }

@@ -1,20 +1,13 @@
 using System;
-using System.IO;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
 
 /// <summary>Gunpowder, the store and the ads, through the host's menu scene and typed commands.</summary>
-public class ShopTests : HostTest
+public class ShopTests : ServerTest
 {
-	readonly StringWriter log = new StringWriter();
-	readonly TextWriter console = Console.Out;
-	readonly GameServer server = new GameServer(0);
-
 	public ShopTests()
 	{
-		Console.SetOut(log);
-		Environment.SetEnvironmentVariable("GAME_SERVER_URL", server.Url);
 		GoogleIAB.requestedSkus.Clear();
 		GoogleIAB.consumedSkus.Clear();
 		AmazonIAP.requestedSkus.Clear();
@@ -23,10 +16,7 @@ public class ShopTests : HostTest
 	public override void Dispose()
 	{
 		base.Dispose();
-		Console.SetOut(console);
-		Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
 		Advertisement.nextResult = ShowResult.Finished;
-		server.Dispose();
 	}
 
 	static void Open()

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -10,26 +9,8 @@ using Xunit;
 /// A whole battle through the host: the wave cycle, the results and XP, the rewards, winning,
 /// surrender, skirmish, and saving a run, with the player's record on the server stand-in.
 /// </summary>
-public class WaveTests : HostTest
+public class WaveTests : ServerTest
 {
-	readonly StringWriter log = new StringWriter();
-	readonly TextWriter console = Console.Out;
-	readonly GameServer server = new GameServer(0);
-
-	public WaveTests()
-	{
-		Console.SetOut(log);
-		Environment.SetEnvironmentVariable("GAME_SERVER_URL", server.Url);
-	}
-
-	public override void Dispose()
-	{
-		base.Dispose();
-		Console.SetOut(console);
-		Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
-		server.Dispose();
-	}
-
 	static CManager Manager
 	{
 		get { return Find<CManager>("LevelManager"); }

@@ -8,25 +8,11 @@ using Xunit;
 /// The player's weapons in the host's battle scenes, each through its NGUI button and its touch
 /// button, with the player's stock in the record on the server stand-in.
 /// </summary>
-public class WeaponTests : HostTest
+public class WeaponTests : ServerTest
 {
 	// Taps on the touch buttons, which the scripts place round one point at (0.8, 0.15) of the
 	// 1024 x 768 screen.
 	const string Fire = "touch 819 105", Health = "touch 781 236", Mortar = "touch 895 208", Zoom = "touch 957 105";
-
-	readonly GameServer server = new GameServer(0);
-
-	public WeaponTests()
-	{
-		Environment.SetEnvironmentVariable("GAME_SERVER_URL", server.Url);
-	}
-
-	public override void Dispose()
-	{
-		base.Dispose();
-		Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
-		server.Dispose();
-	}
 
 	// Opens mine_1 from the command line as the host does, with the menu reading the player's record.
 	SpawnPoint Battle(params object[] record)
