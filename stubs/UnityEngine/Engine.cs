@@ -31,6 +31,8 @@ namespace UnityEngine
 		/// <summary>What the last frame showed through the IMGUI calls.</summary>
 		public static List<string> screen = new List<string>();
 		internal static List<string> drawing = new List<string>();
+		/// <summary>Set by Application.Quit: no frame runs after the one that quit.</summary>
+		public static bool quit;
 
 		static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
@@ -213,7 +215,7 @@ namespace UnityEngine
 
 		public static void RunFrames(int n)
 		{
-			for(int i = 0; i < n; i++)
+			for(int i = 0; i < n && !quit; i++)
 				RunFrame();
 		}
 
@@ -444,6 +446,7 @@ namespace UnityEngine
 			routines.Clear();
 			doomed.Clear();
 			pendingLevel = null;
+			quit = false;
 			keys.Clear();
 			lastKeys.Clear();
 			touches.Clear();
@@ -507,9 +510,12 @@ namespace UnityEngine
 			Engine.RequestLevel(index >= 0 && index < Engine.levelNames.Length ? Engine.levelNames[index] : index.ToString());
 		}
 
+		// Writes the prefs and ends the host after this frame.
 		public static void Quit()
 		{
 			Debug.Log("Application.Quit");
+			PlayerPrefs.Save();
+			Engine.quit = true;
 		}
 
 		public static void OpenURL(string url)

@@ -1,13 +1,31 @@
 // Stand-in for the Unity engine's PlayerPrefs and Debug (UnityEngine), written for this project's host.
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
 
 namespace UnityEngine
 {
-	// Kept in memory only: nothing is read from or written to disk.
+	// Kept in memory, and in the host's file once Load has named it: one JSON object of each type's keys.
 	public static class PlayerPrefs
 	{
 		private static readonly Dictionary<string, object> s_values = new Dictionary<string, object>();
+		/// <summary>The file Load read and Save writes; null keeps the prefs in memory only.</summary>
+		public static string file;
+
+		public static void Load(string path)
+		{
+			file = path;
+			if(!File.Exists(path))
+				return;
+			var types = JsonSerializer.Deserialize<Dictionary<string, Dictionary<string, JsonElement>>>(File.ReadAllText(path));
+			foreach(var pair in types["int"])
+				s_values[pair.Key] = pair.Value.GetInt32();
+			foreach(var pair in types["float"])
+				s_values[pair.Key] = pair.Value.GetSingle();
+			foreach(var pair in types["string"])
+				s_values[pair.Key] = pair.Value.GetString();
+		}
 
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static float GetFloat(string key) { return GetFloat(key, 0f); }
@@ -41,6 +59,15 @@ namespace UnityEngine
 
 		public static void Save()
 		{
+			if(file == null)
+				return;
+			var types = new Dictionary<string, Dictionary<string, object>>
+			{
+				{ "int", new Dictionary<string, object>() }, { "float", new Dictionary<string, object>() }, { "string", new Dictionary<string, object>() }
+			};
+			foreach(var pair in s_values)
+				types[pair.Value is int ? "int" : pair.Value is float ? "float" : "string"][pair.Key] = pair.Value;
+			File.WriteAllText(file, JsonSerializer.Serialize(types));
 		}
 	}
 

@@ -65,6 +65,32 @@ public class ExitTests : ServerTest
 	}
 
 	[Fact]
+	public void PrefsWrittenAtQuitAreReadAgainWithTheirTypes()
+	{
+		string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".json");
+		try
+		{
+			PlayerPrefs.Load(path);
+			PlayerPrefs.SetInt("lifeamount", 3);
+			PlayerPrefs.SetFloat("officer_current_ROFmine", 12.5f);
+			PlayerPrefs.SetString("uniqueID", "player 1");
+			Application.Quit();
+			Assert.True(Engine.quit);
+			PlayerPrefs.DeleteAll();
+			PlayerPrefs.Load(path);
+			Assert.Equal(3, PlayerPrefs.GetInt("lifeamount"));
+			Assert.Equal(12.5f, PlayerPrefs.GetFloat("officer_current_ROFmine"));
+			Assert.Equal("player 1", PlayerPrefs.GetString("uniqueID"));
+			Assert.Equal(0f, PlayerPrefs.GetFloat("lifeamount"));
+		}
+		finally
+		{
+			PlayerPrefs.file = null;
+			System.IO.File.Delete(path);
+		}
+	}
+
+	[Fact]
 	public void PlayWithGunpowderLoadsTheChosenBattleUnderTheKeptMenuAndHud()
 	{
 		Scenes.Open("");

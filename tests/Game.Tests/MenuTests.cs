@@ -317,5 +317,6 @@ public class MenuTests : HostTest
 		Open();
 		Run("press unionButton", "key Escape", "frames 3", "key Escape", "press QuitButton");
 		Assert.Contains("Application.Quit", log.ToString());
+		Assert.True(Engine.quit);
 	}
 }
