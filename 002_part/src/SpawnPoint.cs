@@ -1895,9 +1895,7 @@ public class SpawnPoint : MonoBehaviour
 										Global.officer_current_damage = Global.officer_current_damage + (Global.officer_current_damage * Global.mine_officer_damage_increase) ;
 										Global.officer_current_walkspeed = Global.officer_current_walkspeed + (Global.officer_current_walkspeed * Global.mine_officer_walkspeed_increase) ;
 										
-										// Infantry rate of fire is multiplied directly by the
-										// factor rather than increased by a fraction of itself.
-										Global.officer_current_ROF = Global.officer_current_ROF * Global.mine_officer_ROF_increase ;
+										Global.officer_current_ROF = Global.officer_current_ROF - (Global.officer_current_ROF * Global.mine_officer_ROF_increase) ;
 										
 										
 										Global.soldier_current_health = Global.soldier_current_health + (Global.soldier_current_health * Global.mine_soldier_health_increase) ;
@@ -1905,7 +1903,7 @@ public class SpawnPoint : MonoBehaviour
 										Global.soldier_current_walkspeed = Global.soldier_current_walkspeed + (Global.soldier_current_walkspeed * Global.mine_soldier_walkspeed_increase) ;
 										Global.soldier_current_runspeed = Global.soldier_current_runspeed + (Global.soldier_current_runspeed * Global.mine_soldier_runspeed_increase) ;
 										
-										Global.soldier_current_ROF = Global.soldier_current_ROF * Global.mine_soldier_ROF_increase ;
+										Global.soldier_current_ROF = Global.soldier_current_ROF - (Global.soldier_current_ROF * Global.mine_soldier_ROF_increase) ;
 										
 										
 										Global.cannon_current_health = Global.cannon_current_health + (Global.cannon_current_health * Global.mine_cannon_health_increase) ;
@@ -1930,7 +1928,7 @@ public class SpawnPoint : MonoBehaviour
 										Global.officer_current_damage = Global.officer_current_damage + (Global.officer_current_damage * Global.valley_officer_damage_increase) ;
 										Global.officer_current_walkspeed = Global.officer_current_walkspeed + (Global.officer_current_walkspeed * Global.valley_officer_walkspeed_increase) ;
 										
-										Global.officer_current_ROF = Global.officer_current_ROF * Global.valley_officer_ROF_increase ;
+										Global.officer_current_ROF = Global.officer_current_ROF - (Global.officer_current_ROF * Global.valley_officer_ROF_increase) ;
 										
 										
 										Global.soldier_current_health = Global.soldier_current_health + (Global.soldier_current_health * Global.valley_soldier_health_increase) ;
@@ -1938,7 +1936,7 @@ public class SpawnPoint : MonoBehaviour
 										Global.soldier_current_walkspeed = Global.soldier_current_walkspeed + (Global.soldier_current_walkspeed * Global.valley_soldier_walkspeed_increase) ;
 										Global.soldier_current_runspeed = Global.soldier_current_runspeed + (Global.soldier_current_runspeed * Global.valley_soldier_runspeed_increase) ;
 										
-										Global.soldier_current_ROF = Global.soldier_current_ROF * Global.valley_soldier_ROF_increase ;
+										Global.soldier_current_ROF = Global.soldier_current_ROF - (Global.soldier_current_ROF * Global.valley_soldier_ROF_increase) ;
 										
 										
 										Global.cannon_current_health = Global.cannon_current_health + (Global.cannon_current_health * Global.valley_cannon_health_increase) ;
@@ -1959,7 +1957,7 @@ public class SpawnPoint : MonoBehaviour
 										Global.officer_current_damage = Global.officer_current_damage + (Global.officer_current_damage * Global.cross_officer_damage_increase) ;
 										Global.officer_current_walkspeed = Global.officer_current_walkspeed + (Global.officer_current_walkspeed * Global.cross_officer_walkspeed_increase) ;
 										
-										Global.officer_current_ROF = Global.officer_current_ROF * Global.cross_officer_ROF_increase ;
+										Global.officer_current_ROF = Global.officer_current_ROF - (Global.officer_current_ROF * Global.cross_officer_ROF_increase) ;
 										
 										
 										Global.soldier_current_health = Global.soldier_current_health + (Global.soldier_current_health 			* Global.cross_soldier_health_increase) ;
@@ -1967,7 +1965,7 @@ public class SpawnPoint : MonoBehaviour
 										Global.soldier_current_walkspeed = Global.soldier_current_walkspeed + (Global.soldier_current_walkspeed * Global.cross_soldier_walkspeed_increase) ;
 										Global.soldier_current_runspeed = Global.soldier_current_runspeed + (Global.soldier_current_runspeed  * Global.cross_soldier_runspeed_increase) ;
 										
-										Global.soldier_current_ROF = Global.soldier_current_ROF * Global.cross_soldier_ROF_increase ;
+										Global.soldier_current_ROF = Global.soldier_current_ROF - (Global.soldier_current_ROF * Global.cross_soldier_ROF_increase) ;
 										
 										
 										Global.cannon_current_health = Global.cannon_current_health + (Global.cannon_current_health * Global.cross_cannon_health_increase) ;
@@ -1988,7 +1986,7 @@ public class SpawnPoint : MonoBehaviour
 										Global.officer_current_damage = Global.officer_current_damage + (Global.officer_current_damage * Global.harb_officer_damage_increase) ;
 										Global.officer_current_walkspeed = Global.officer_current_walkspeed + (Global.officer_current_walkspeed * Global.harb_officer_walkspeed_increase) ;
 										
-										Global.officer_current_ROF = Global.officer_current_ROF * Global.harb_officer_ROF_increase ;
+										Global.officer_current_ROF = Global.officer_current_ROF - (Global.officer_current_ROF * Global.harb_officer_ROF_increase) ;
 										
 										
 										Global.soldier_current_health = Global.soldier_current_health + (Global.soldier_current_health * Global.harb_soldier_health_increase) ;
@@ -1996,7 +1994,7 @@ public class SpawnPoint : MonoBehaviour
 										Global.soldier_current_walkspeed = Global.soldier_current_walkspeed + (Global.soldier_current_walkspeed * Global.harb_soldier_walkspeed_increase) ;
 										Global.soldier_current_runspeed = Global.soldier_current_runspeed + (Global.soldier_current_runspeed * Global.harb_soldier_runspeed_increase) ;
 										
-										Global.soldier_current_ROF = Global.soldier_current_ROF * Global.harb_soldier_ROF_increase ;
+										Global.soldier_current_ROF = Global.soldier_current_ROF - (Global.soldier_current_ROF * Global.harb_soldier_ROF_increase) ;
 										
 										Global.ship_current_health = Global.ship_current_health + (Global.ship_current_health * Global.harb_ship_health_increase) ;
 										Global.ship_current_damage = Global.ship_current_damage + (Global.ship_current_damage * Global.harb_ship_damage_increase) ;
@@ -2022,7 +2020,7 @@ public class SpawnPoint : MonoBehaviour
 										Global.soldier_current_walkspeed = Global.soldier_current_walkspeed + (Global.soldier_current_walkspeed * Global.shark_soldier_walkspeed_increase) ;
 										Global.soldier_current_runspeed = Global.soldier_current_runspeed + (Global.soldier_current_runspeed * Global.shark_soldier_runspeed_increase) ;
 										
-										Global.soldier_current_ROF = Global.soldier_current_ROF * Global.shark_soldier_ROF_increase ;
+										Global.soldier_current_ROF = Global.soldier_current_ROF - (Global.soldier_current_ROF * Global.shark_soldier_ROF_increase) ;
 										
 										
 										Global.ship_current_health = Global.ship_current_health + (Global.ship_current_health * Global.shark_ship_health_increase) ;
@@ -2047,7 +2045,7 @@ public class SpawnPoint : MonoBehaviour
 										Global.officer_current_damage = Global.officer_current_damage + (Global.officer_current_damage * Global.cross_officer_damage_increase) ;
 										Global.officer_current_walkspeed = Global.officer_current_walkspeed + (Global.officer_current_walkspeed * Global.cross_officer_walkspeed_increase) ;
 										
-										Global.officer_current_ROF = Global.officer_current_ROF * Global.cross_officer_ROF_increase ;
+										Global.officer_current_ROF = Global.officer_current_ROF - (Global.officer_current_ROF * Global.cross_officer_ROF_increase) ;
 										
 										
 										Global.soldier_current_health = Global.soldier_current_health + (Global.soldier_current_health 			* Global.cross_soldier_health_increase) ;
@@ -2055,7 +2053,7 @@ public class SpawnPoint : MonoBehaviour
 										Global.soldier_current_walkspeed = Global.soldier_current_walkspeed + (Global.soldier_current_walkspeed * Global.cross_soldier_walkspeed_increase) ;
 										Global.soldier_current_runspeed = Global.soldier_current_runspeed + (Global.soldier_current_runspeed  * Global.cross_soldier_runspeed_increase) ;
 										
-										Global.soldier_current_ROF = Global.soldier_current_ROF * Global.cross_soldier_ROF_increase ;
+										Global.soldier_current_ROF = Global.soldier_current_ROF - (Global.soldier_current_ROF * Global.cross_soldier_ROF_increase) ;
 										
 										
 										Global.cannon_current_health = Global.cannon_current_health + (Global.cannon_current_health * Global.cross_cannon_health_increase) ;
@@ -2076,7 +2074,7 @@ public class SpawnPoint : MonoBehaviour
 										Global.officer_current_damage = Global.officer_current_damage + (Global.officer_current_damage * Global.cross_officer_damage_increase) ;
 										Global.officer_current_walkspeed = Global.officer_current_walkspeed + (Global.officer_current_walkspeed * Global.cross_officer_walkspeed_increase) ;
 										
-										Global.officer_current_ROF = Global.officer_current_ROF * Global.cross_officer_ROF_increase ;
+										Global.officer_current_ROF = Global.officer_current_ROF - (Global.officer_current_ROF * Global.cross_officer_ROF_increase) ;
 										
 										
 										Global.soldier_current_health = Global.soldier_current_health + (Global.soldier_current_health 			* Global.cross_soldier_health_increase) ;
@@ -2084,7 +2082,7 @@ public class SpawnPoint : MonoBehaviour
 										Global.soldier_current_walkspeed = Global.soldier_current_walkspeed + (Global.soldier_current_walkspeed * Global.cross_soldier_walkspeed_increase) ;
 										Global.soldier_current_runspeed = Global.soldier_current_runspeed + (Global.soldier_current_runspeed  * Global.cross_soldier_runspeed_increase) ;
 										
-										Global.soldier_current_ROF = Global.soldier_current_ROF * Global.cross_soldier_ROF_increase ;
+										Global.soldier_current_ROF = Global.soldier_current_ROF - (Global.soldier_current_ROF * Global.cross_soldier_ROF_increase) ;
 										
 										
 										Global.cannon_current_health = Global.cannon_current_health + (Global.cannon_current_health * Global.cross_cannon_health_increase) ;

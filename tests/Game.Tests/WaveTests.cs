@@ -91,6 +91,9 @@ public class WaveTests : ServerTest
 		Assert.Equal(3, PlayerPrefs.GetInt("lifeamount"));
 		Assert.False(Global.gamePause);
 		Assert.Equal("WAVE 2 incoming!\n Defeat 4 groups", Message);
+		Run("seconds 2");
+		// The level's increase of 0 keeps a musket's 1 s between shots.
+		Assert.Equal(1f, All<DamageReceiver>().First().GetComponent<MachineGun>().reloadTime);
 	}
 
 	[Theory]
