@@ -78,9 +78,6 @@ public static partial class Scenes
 		var thumb = new GameObject("LeftJoystick", typeof(Joystick));
 		new GameObject("GameButtonControl", typeof(GameButtonControl));
 		new GameObject("artillery");
-		var contact = new GameObject("DamagePlayer", typeof(SphereCollider), typeof(DamagePlayer));
-		contact.GetComponent<SphereCollider>().isTrigger = true;
-		contact.GetComponent<SphereCollider>().radius = 7f;
 
 		var cam = new GameObject("Camera", typeof(Camera), typeof(MouseOrbit), typeof(CannonPivot), typeof(ZoomScript), typeof(OnTouchDown));
 		Child(cam, "PivotPoint", 0f, 0f, 0f);
@@ -145,7 +142,7 @@ public static partial class Scenes
 		ball.GetComponent<CannonBall>().explosion = explosion;
 		ball.GetComponent<CannonBall>().waterExplosion = explosion;
 		var player = Template("player", typeof(BoxCollider), typeof(AudioSource), typeof(Animation), typeof(PlayerGun),
-			typeof(PlayerDamageReceiver), typeof(PlayerAnim));
+			typeof(PlayerDamageReceiver), typeof(PlayerAnim), typeof(Contact));
 		player.GetComponent<Rigidbody>().isKinematic = true;
 		Box(player, 2f, 2f, 2f);
 		GameObject barrel = Child(player, "mobile_confed_barrel_pl", 0f, 1.2f, 0f);
@@ -162,6 +159,19 @@ public static partial class Scenes
 		player.GetComponent<PlayerAnim>().wheels = Clip("wheels");
 		player.GetComponent<PlayerAnim>().audioSrc = gun.audioSrc;
 		return player;
+	}
+
+	// The cannon's trigger for riders: DamagePlayer finds the cannon at its Start, so each new cannon makes a
+	// new one in place of the last. It stands beside the cannon, not in it, so an explosion hurts the cannon once.
+	class Contact : MonoBehaviour
+	{
+		void Start()
+		{
+			Destroy(GameObject.Find("DamagePlayer"));
+			var contact = new GameObject("DamagePlayer", typeof(SphereCollider), typeof(DamagePlayer));
+			contact.GetComponent<SphereCollider>().isTrigger = true;
+			contact.GetComponent<SphereCollider>().radius = 7f;
+		}
 	}
 
 	// Officers, flag officers and soldiers, and the four squad routes.

@@ -138,6 +138,8 @@ public class BattleTests : HostTest
 	public void CavalryChargesPastTheCannonAndEachRiderThatTouchesItHurtsIt()
 	{
 		SpawnPoint spawn = Battle("mine_1");
+		GameObject.Find("mainPlayer").SendMessage("ApplyDamage", 5000f);
+		Run("seconds 1", "press RestartLevelButton");
 		var log = new StringWriter();
 		TextWriter console = Console.Out;
 		Console.SetOut(log);
