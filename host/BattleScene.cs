@@ -46,9 +46,9 @@ public static partial class Scenes
 			Application.LoadLevel(scene);
 			return;
 		}
-		// Entered without the menu's Play button: start it as Play does, with no battle chosen to load.
+		// Entered without the menu's Play button: press it, with no battle chosen to load.
 		if(GameObject.Find("continueUpBack") == null)
-			UnityEngine.Object.FindObjectOfType<LanguageManager>().StartLevel();
+			GameObject.Find("PlayButton").SendMessage("OnClick");
 		Engine.layerNames[8] = "sharkBoatLayer";
 		Engine.layerNames[9] = "sharkShipLayer";
 		var ground = new GameObject("Terrain", typeof(Terrain), typeof(BoxCollider));

@@ -38,6 +38,7 @@ public static partial class Scenes
 		manager.lifeTimer.AddComponent<LifeTimerNew>();
 		lang.buttonPrefab = Engine.Prefab("LevelButton");
 		lang.buttonPrefab.AddComponent<ButtonPress>()._function = "LevelSelected";
+		Button(lang.buttonPrefab, null, lm, "SetCurrentScreen", "levelselect");
 		lang.buttonPrefab.AddComponent<UITexture>();
 		lang.buttonPrefab.AddComponent<UIAnchor>();
 		foreach(string label in new[] { "Label", "WaveLabel", "LockedLabel", "LeaderboardLabel" })
@@ -109,7 +110,7 @@ public static partial class Scenes
 		Button(quit, "QuitBackButton", quit, "PlayReverse", "", lm, "SetCurrentScreen", "mainmenu");
 		Button(list, "UpgradesButton", lm, "SetCurrentScreen", "upgradescreen", list, "PlayReverse", "", upgrade, "PlayForward", "");
 		Button(info, "ResetButton", lg, "ResetWaves", "", lg, "ScoreUpdate", "");
-		Button(info, "PlayButton", lg, "StartLevel", "");
+		Button(info, "PlayButton", lg, "StartLevel", "", lm, "SetCurrentScreen", "ingame");
 		foreach(string weapon in new[] { "cannon", "gatling" })
 		{
 			GameObject screen = weapon == "cannon" ? manager.cannonScreen.gameObject : manager.gatlingScreen.gameObject;
@@ -131,10 +132,10 @@ public static partial class Scenes
 		return go;
 	}
 
-	// A button with a ButtonPress for each (receiver, method, message) given; a tap makes the calls in turn.
+	// A button (the parent itself if unnamed) with a ButtonPress for each (receiver, method, message) given; a tap makes the calls in turn.
 	static GameObject Button(GameObject parent, string name, params object[] calls)
 	{
-		GameObject go = Part(parent, name);
+		GameObject go = name == null ? parent : Part(parent, name);
 		for(int i = 0; i < calls.Length; i += 3)
 		{
 			ButtonPress press = go.AddComponent<ButtonPress>();

@@ -25,7 +25,7 @@ public static class Global{
 	
 	public static int ballsFired = 0;
 	
-	public static string currentScreen = string.Empty;
+	public static string currentScreen = "mainmenu";
 	
 	public static bool isInGame = false;
     public static Dictionary<string, string> testDict = new Dictionary<string, string>(); 

@@ -122,7 +122,7 @@ public class ExitTests : ServerTest
 	public void EscapeInPlayPausesThenAsksToExitAndAgainTakesTheQuestionBack()
 	{
 		SpawnPoint spawn = Play();
-		Run("press UseMenuButton", "press ContWaveButton");
+		Assert.Equal("ingame", Global.currentScreen);
 
 		Run("key Escape");
 		Assert.True(spawn.GetPause());

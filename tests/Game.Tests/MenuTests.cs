@@ -243,7 +243,11 @@ public class MenuTests : HostTest
 	{
 		Serve();
 		Open();
-		Run("press unionButton", "press ShopButton", "key Escape");
+		Run("press unionButton", "press 0contmine", "key Escape");
+		Assert.Equal("choosebattle", Global.currentScreen);
+		Assert.False(Find<TweenPosition>("LevelInfoPanel").isForward);
+		Assert.True(Find<TweenPosition>("ChooseABattlePanel").isForward);
+		Run("frames 3", "press ShopButton", "key Escape");
 		Assert.Equal("choosebattle", Global.currentScreen);
 		Assert.False(Find<TweenPosition>("shopScreen").isForward);
 		Run("frames 3", "key Escape");
@@ -315,7 +319,9 @@ public class MenuTests : HostTest
 	{
 		Serve();
 		Open();
-		Run("press unionButton", "key Escape", "frames 3", "key Escape", "press QuitButton");
+		Run("key Escape");
+		Assert.Equal(1, Manager.sureExitScreen.playCount);
+		Run("press QuitButton");
 		Assert.Contains("Application.Quit", log.ToString());
 	}
 }
