@@ -506,6 +506,7 @@ public class CManager : MonoBehaviour {
 		else if(PlayerPrefs.GetString("loggedin") != "yes" && PlayerPrefs.GetInt("loggedinnagcount") < 4)
 		{
 			logScreen.Play(true);
+			SetCurrentScreen("loginscreen");
 			chooseScreen.Play(false);
 			
 			int lgcnt = PlayerPrefs.GetInt("loggedinnagcount");
@@ -1270,7 +1271,7 @@ public class CManager : MonoBehaviour {
 					choosebattleScreen.Play(true);
 				else
 					gamemenuScreen.Play(true);
-				SetCurrentScreen("choosebattle");
+				SetCurrentScreen(Global.isInGame ? "gamemenu" : "choosebattle");
 					break;
 			case "cannonscreen":
 				cannonScreen.Play(false);

@@ -395,7 +395,7 @@ public class SpawnPoint : MonoBehaviour
 				
 				gameHUD.SetActive(true);
 				
-				manager.SetCurrentScreen("gamemenu");
+				manager.SetCurrentScreen("ingame");
 				
 				mortarAmountLabel.text = Global.player_mortar_amount.ToString();
 				healthAmountLabel.text = Global.player_health_pack_amount.ToString();

@@ -182,13 +182,16 @@ public class ExitTests : ServerTest
 	}
 
 	[Fact]
-	public void BackInTheMenuTheThumbnailShowsTheNewWaveAndScoreAndTheLoginNagShows()
+	public void BackFromResultsAndNextWaveThenInTheMenuTheThumbnailShowsTheNewWaveAndScoreAndBackClosesTheLoginNag()
 	{
 		SpawnPoint spawn = Play();
 		Fight(spawn, "SHOWINGUPGRADESCREEN");
 		int score = spawn.GetScore();
-		Run("press NextWaveButton", "seconds 1");
-		Exit();
+		Run("key Escape");
+		Assert.Equal("gamemenu", Global.currentScreen);
+		Run("press NextWaveButton", "seconds 1", "key Escape");
+		Assert.Equal(0, Manager.sureExitScreenTwo.playCount);
+		Run("frames 3", "key Escape", "press InGameYes", "seconds 1");
 
 		Assert.Equal("BlankScene", Application.loadedLevelName);
 		Assert.True(Shown("LevelManager") && Shown("MainGUI") && Shown("GameHUD") && Shown("upBackButton"));
@@ -199,7 +202,8 @@ public class ExitTests : ServerTest
 		Assert.True(score > 0);
 		Assert.True(Manager.logScreen.isForward);
 		Assert.Equal(1, PlayerPrefs.GetInt("loggedinnagcount"));
-		Assert.Equal("levelselect", Global.currentScreen);
+		Run("key Escape");
+		Assert.False(Manager.logScreen.isForward);
 	}
 
 	// Logged in, or nagged to four times: after four minutes one nag for a purchase not owned.
