@@ -72,6 +72,7 @@ public class CManager : MonoBehaviour {
 	public VungleListener vungleList;
 	
 	private TweenPosition currentSelectedUpgradeTween;
+	private string currentSelectedUpgrade = "cannondamage";
 	
 	//Nag screens
 	private long nagTime;
@@ -230,7 +231,7 @@ public class CManager : MonoBehaviour {
 				break;
 		}
 		
-		UpdateCannonStats(selection);
+		UpdateCannonStats(currentSelectedUpgrade = selection);
 	}
 	
 	//Updates the actual label values
@@ -1355,6 +1356,7 @@ public class CManager : MonoBehaviour {
 		
 		coinTextLabel.text = Global.player_cannon_coins.ToString();
 		diamondsTextLabel.text = Global.player_diamonds.ToString();
+		UpdateCannonStats(currentSelectedUpgrade);
 		
 		
 		if(isShopToastTimer)

@@ -180,8 +180,11 @@ public class MenuTests : HostTest
 	public void BuyingAnUpgradeReadsTheRecordAgainAndRaisesTheStat()
 	{
 		Serve().Record("")["player_cannon_coins"] = 1000;
+		server.Record("")["player_cannon_damage_level"] = 1;
 		Open();
-		Run("press UpgradesButton", "press cannonButton", "press cannondefbutton", "frames 3", "press cannondefense");
+		Assert.Equal("125", Text("damAmountLabel"));
+		Assert.Equal("150", Text("damIncLabel"));
+		Run("press UpgradesButton", "press cannonButton", "press cannondefbutton", "frames 3");
 		Assert.Equal(1, Global.player_defence_reduction_level);
 		Assert.Equal("800", Text("coinTextLabel"));
 		Assert.Equal("95%", Text("defAmountLabel"));
