@@ -72,6 +72,7 @@ public class CManager : MonoBehaviour {
 	public VungleListener vungleList;
 	
 	private TweenPosition currentSelectedUpgradeTween;
+	private string currentSelectedUpgrade = "cannondamage";
 	
 	//Nag screens
 	private long nagTime;
@@ -230,7 +231,7 @@ public class CManager : MonoBehaviour {
 				break;
 		}
 		
-		UpdateCannonStats(selection);
+		UpdateCannonStats(currentSelectedUpgrade = selection);
 	}
 	
 	//Updates the actual label values
@@ -506,6 +507,7 @@ public class CManager : MonoBehaviour {
 		else if(PlayerPrefs.GetString("loggedin") != "yes" && PlayerPrefs.GetInt("loggedinnagcount") < 4)
 		{
 			logScreen.Play(true);
+			SetCurrentScreen("loginscreen");
 			chooseScreen.Play(false);
 			
 			int lgcnt = PlayerPrefs.GetInt("loggedinnagcount");
@@ -1270,7 +1272,7 @@ public class CManager : MonoBehaviour {
 					choosebattleScreen.Play(true);
 				else
 					gamemenuScreen.Play(true);
-				SetCurrentScreen("choosebattle");
+				SetCurrentScreen(Global.isInGame ? "gamemenu" : "choosebattle");
 					break;
 			case "cannonscreen":
 				cannonScreen.Play(false);
@@ -1354,6 +1356,7 @@ public class CManager : MonoBehaviour {
 		
 		coinTextLabel.text = Global.player_cannon_coins.ToString();
 		diamondsTextLabel.text = Global.player_diamonds.ToString();
+		UpdateCannonStats(currentSelectedUpgrade);
 		
 		
 		if(isShopToastTimer)

@@ -180,8 +180,11 @@ public class MenuTests : HostTest
 	public void BuyingAnUpgradeReadsTheRecordAgainAndRaisesTheStat()
 	{
 		Serve().Record("")["player_cannon_coins"] = 1000;
+		server.Record("")["player_cannon_damage_level"] = 1;
 		Open();
-		Run("press UpgradesButton", "press cannonButton", "press cannondefbutton", "frames 3", "press cannondefense");
+		Assert.Equal("125", Text("damAmountLabel"));
+		Assert.Equal("150", Text("damIncLabel"));
+		Run("press UpgradesButton", "press cannonButton", "press cannondefbutton", "frames 3");
 		Assert.Equal(1, Global.player_defence_reduction_level);
 		Assert.Equal("800", Text("coinTextLabel"));
 		Assert.Equal("95%", Text("defAmountLabel"));
@@ -243,7 +246,11 @@ public class MenuTests : HostTest
 	{
 		Serve();
 		Open();
-		Run("press unionButton", "press ShopButton", "key Escape");
+		Run("press unionButton", "press 0contmine", "key Escape");
+		Assert.Equal("choosebattle", Global.currentScreen);
+		Assert.False(Find<TweenPosition>("LevelInfoPanel").isForward);
+		Assert.True(Find<TweenPosition>("ChooseABattlePanel").isForward);
+		Run("frames 3", "press ShopButton", "key Escape");
 		Assert.Equal("choosebattle", Global.currentScreen);
 		Assert.False(Find<TweenPosition>("shopScreen").isForward);
 		Run("frames 3", "key Escape");
@@ -315,7 +322,9 @@ public class MenuTests : HostTest
 	{
 		Serve();
 		Open();
-		Run("press unionButton", "key Escape", "frames 3", "key Escape", "press QuitButton");
+		Run("key Escape");
+		Assert.Equal(1, Manager.sureExitScreen.playCount);
+		Run("press QuitButton");
 		Assert.Contains("Application.Quit", log.ToString());
 		Assert.True(Engine.quit);
 	}
