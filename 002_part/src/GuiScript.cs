@@ -99,7 +99,7 @@ public class GuiScript : MonoBehaviour {
 			if(isPaused) {
 				Time.timeScale = 1.0f;
 				isPaused = false;
-				spawnPoint.UnPause();
+				spawnPoint.PressedButton("ContinueWave");
 				Cursor.visible=false;
 				Screen.lockCursor = true;
 			} else {
@@ -118,11 +118,13 @@ public class GuiScript : MonoBehaviour {
 			if (GUI.Button(new Rect((Screen.width/2)-205, Screen.height/2+50, 200, 48), "Resume")) {
 				Time.timeScale = 1.0f;
 				isPaused = false;
-				spawnPoint.UnPause();
+				spawnPoint.PressedButton("ContinueWave");
 				Cursor.visible=false;
 				Screen.lockCursor = true;
 			}
 			if (GUI.Button(new Rect((Screen.width/2)+5, Screen.height/2+50, 200, 48), "QUIT")) {
+				Time.timeScale = 1.0f;
+				spawnPoint.PressedButton("ContinueWave");
 				Application.LoadLevel(0);
 			}
 			if (GUI.Button(new Rect((Screen.width/2)-100, Screen.height/2+125, 200, 50), "Restart")) {
@@ -144,7 +146,7 @@ public class GuiScript : MonoBehaviour {
 				// frame, so the new scene starts unpaused.
 				Time.timeScale = 1.0f;
 				isPaused = false;
-				spawnPoint.UnPause();
+				spawnPoint.PressedButton("ContinueWave");
 				Cursor.visible=false;
 				Screen.lockCursor = true;
 			}

@@ -24,7 +24,7 @@ public class OldHudTests : HostTest
 	}
 
 	[Fact]
-	public void AMissionPlayedFromItsPreviewShowsScoreHealthAndAmmoAndEscapePausesItUntilResume()
+	public void AMissionPlayedFromItsPreviewShowsScoreHealthAndAmmoAndEscapePausesItUntilResumeThenGoesOn()
 	{
 		Scenes.Open("2");
 		Run("click 510 605", "frames 3");
@@ -33,7 +33,7 @@ public class OldHudTests : HostTest
 		Assert.Contains("Texture [512,728 500x10] Line", Engine.screen);
 		Assert.Contains("Label [631,682 500x60] " + Global.player_ammo_amount, Engine.screen);
 
-		Run("key Escape", "frames 3");
+		Run("seconds 6", "key Escape", "frames 3");
 		Assert.True(Shown("Paused"));
 		Assert.Equal(0.00001f, Time.timeScale);
 		Assert.True(Find<SpawnPoint>("SpawnPoint").GetPause());
@@ -41,6 +41,10 @@ public class OldHudTests : HostTest
 		Run("click 407 458", "frames 1");
 		Assert.False(Shown("Paused"));
 		Assert.Equal(1f, Time.timeScale);
+		Transform officer = UnityEngine.Object.FindObjectOfType<SeekerLoopingOfficer>().transform;
+		Vector3 at = officer.position;
+		Run("seconds 1");
+		Assert.NotEqual(at, officer.position);
 	}
 
 	[Fact]
@@ -68,8 +72,13 @@ public class OldHudTests : HostTest
 		Assert.NotSame(before, Find<SpawnPoint>("SpawnPoint"));
 		Assert.Equal(1f, Time.timeScale);
 
+		Run("key Escape", "frames 1", "key Escape", "seconds 1");
+		Assert.False(Global.gamePause);
 		Run("key Escape", "click 617 458");
 		Assert.Equal("StartMenu", Level);
+		Assert.False(Global.gamePause);
+		Mission("7", "mine");
+		Assert.True(Shown("Score"));
 	}
 
 	[Fact]
