@@ -2404,6 +2404,7 @@ public class SpawnPoint : MonoBehaviour
 				
 				// Victory pays 1000 coins and switches to the win camera.
 				ShowMessage("victory!\nYou beat all waves");
+				if(GameObject.Find("GUI") != null) GameObject.Find("GUI").SendMessage("ShowWinScreen", SendMessageOptions.DontRequireReceiver);
 				
 				Global.player_cannon_coins = Global.player_cannon_coins + 1000;
 				PlayerPrefs.SetInt("cannonCoins", Global.player_cannon_coins);
@@ -2457,6 +2458,7 @@ public class SpawnPoint : MonoBehaviour
 				gameHUD.SetActive(false);
 				
 				isGameOver = true;
+				if(GameObject.Find("GUI") != null) GameObject.Find("GUI").SendMessage("ShowLooseScreen", SendMessageOptions.DontRequireReceiver);
 			
 				if(enemyTeam == "union")  GetComponent<AudioSource>().PlayOneShot(confederateLooseTune);
 				else GetComponent<AudioSource>().PlayOneShot(unionLooseTune);
@@ -2503,6 +2505,7 @@ public class SpawnPoint : MonoBehaviour
 			case "SURRENDER":
 				
 				isGameOver = true;
+				if(GameObject.Find("GUI") != null) GameObject.Find("GUI").SendMessage("ShowLooseScreen", SendMessageOptions.DontRequireReceiver);
 				
 				if(enemyTeam == "union")  GetComponent<AudioSource>().PlayOneShot(confederateLooseTune);
 				else GetComponent<AudioSource>().PlayOneShot(unionLooseTune);

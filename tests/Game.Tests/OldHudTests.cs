@@ -23,6 +23,22 @@ public class OldHudTests : HostTest
 		Run("frames 3");
 	}
 
+	// The battle won: every enemy on the field dies, once a second, until the one wave is over; its score.
+	static int Win()
+	{
+		Global.totalWaves = 1;
+		SpawnPoint spawn = Find<SpawnPoint>("SpawnPoint");
+		for(int i = 0; i < 90 && !spawn.GetState(); i++)
+		{
+			Run("seconds 1");
+			foreach(Rigidbody body in UnityEngine.Object.FindObjectsOfType(typeof(Rigidbody)))
+				if(body.name != "mainPlayer")
+					body.gameObject.SendMessage("ApplyDamage", 100000f, SendMessageOptions.DontRequireReceiver);
+		}
+		Run("frames 1");
+		return spawn.GetScore();
+	}
+
 	[Fact]
 	public void AMissionPlayedFromItsPreviewShowsScoreHealthAndAmmoAndEscapePausesItUntilResumeThenGoesOn()
 	{
@@ -82,7 +98,7 @@ public class OldHudTests : HostTest
 	}
 
 	[Fact]
-	public void AmmoIsInfiniteInSkirmishHealthScalesTheBarAndOnceTheCannonIsLostTheHudGoesAndEscapeNoLongerPauses()
+	public void AmmoIsInfiniteInSkirmishHealthScalesTheBarAndOnceTheCannonIsLostTheLoseScreenShowsAndEscapeNoLongerPauses()
 	{
 		PlayerPrefs.SetInt("gamemode", 1);
 		Mission("7", "mine");
@@ -95,30 +111,30 @@ public class OldHudTests : HostTest
 
 		GameObject.Find("mainPlayer").SendMessage("ApplyDamage", total);
 		Run("frames 2", "key Escape", "frames 1");
-		Assert.False(Shown("Score") || Shown("Paused"));
+		Assert.DoesNotContain("Label [52,638 460x60] Score", Engine.screen);
+		Assert.False(Shown("Paused"));
+		Assert.True(Shown("Replay"));
 		Assert.Equal(1f, Time.timeScale);
 	}
 
-	// No script of the game calls ShowWinScreen or ShowLooseScreen now; the test stands in for the caller.
 	[Fact]
-	public void TheWinScreenContinuesToTheNextPreviewByTheLevelKeyAndTheLoseScreenReplaysTheMission()
+	public void AWonMissionContinuesToTheNextPreviewByTheLevelKeyAndASurrenderReplays()
 	{
 		Mission("10", "harbour");
-		Find<GuiScript>("GUI").ShowWinScreen();
+		Win();
 		Run("click 512 558");
 		Assert.Equal("PreviewChina", Level);
 		Assert.Equal("china", PlayerPrefs.GetString("level"));
 
 		Mission("11", "shark");
-		Find<GuiScript>("GUI").ShowWinScreen();
-		Run("frames 1");
-		Assert.Contains("Label [342,160 500x60] 0", Engine.screen);
+		Win();
 		Run("click 512 558");
 		Assert.Equal("Credits", Level);
 		Assert.Equal(1, PlayerPrefs.GetInt("skirmunlock"));
 
 		Mission("9", "china");
-		Find<GuiScript>("GUI").ShowLooseScreen();
+		Global.player_ammo_amount = 1;
+		Run("seconds 2", "press UseFireButton", "frames 1");
 		SpawnPoint before = Find<SpawnPoint>("SpawnPoint");
 		Run("click 322 558", "frames 1");
 		Assert.Equal("mission_china", Level);
