@@ -33,17 +33,17 @@ public class ScoreBoard : MonoBehaviour {
 		
 		// GetInt returns 0 for a missing key, so an unplayed level shows 0. An int's ToString is
 		// never empty, so this label always draws.
-		string score1 = PlayerPrefs.GetInt("dipnormalhighscore").ToString();
+		string score1 = PlayerPrefs.GetInt("minecurrentscore").ToString();
 		if(!System.String.IsNullOrEmpty(score1))
 		{
 			GUI.Label (new Rect (Screen.width/2-80, (Screen.height/2)-150, 460, 60), score1, HudSkin);
 		}
 		
 		// Each level name sits slightly below its score row. For example, the "dip" score is at
-		// -150 and "Mine Entrance" is at -137. Keys follow "<prefix>normalhighscore".
+		// -150 and "Mine Entrance" is at -137. Keys follow "<level>currentscore".
 		GUI.Label (new Rect (((Screen.width/2)-280), (Screen.height/2)-137, 0, 0), "Mine Entrance", GUI.skin.FindStyle("textfield"));
 		
-		string score2 = PlayerPrefs.GetInt("valleynormalhighscore").ToString();
+		string score2 = PlayerPrefs.GetInt("valleycurrentscore").ToString();
 		if(!System.String.IsNullOrEmpty(score2))
 		{
 			GUI.Label (new Rect (Screen.width/2-80, (Screen.height/2)-110, 460, 60), score2, HudSkin);
@@ -51,7 +51,7 @@ public class ScoreBoard : MonoBehaviour {
 		
 		GUI.Label (new Rect ((Screen.width/2)-280, (Screen.height/2)-98, 0, 0), "Bridge", GUI.skin.FindStyle("textfield"));
 		
-		string score3 = PlayerPrefs.GetInt("chinanormalhighscore").ToString();
+		string score3 = PlayerPrefs.GetInt("chinacurrentscore").ToString();
 		if(!System.String.IsNullOrEmpty(score3))
 		{
 			GUI.Label (new Rect (Screen.width/2-80, (Screen.height/2)-65, 460, 60), score3, HudSkin);
@@ -59,7 +59,7 @@ public class ScoreBoard : MonoBehaviour {
 		
 		GUI.Label (new Rect ((Screen.width/2)-280, (Screen.height/2)-55, 0, 0), "Cross Keys", GUI.skin.FindStyle("textfield"));
 		
-		string score4 = PlayerPrefs.GetInt("harbournormalhighscore").ToString();
+		string score4 = PlayerPrefs.GetInt("harbourcurrentscore").ToString();
 		if(!System.String.IsNullOrEmpty(score4))
 		{
 			GUI.Label (new Rect (Screen.width/2-80, (Screen.height/2)-20, 460, 60), score4, HudSkin);
@@ -67,7 +67,7 @@ public class ScoreBoard : MonoBehaviour {
 		
 		GUI.Label (new Rect ((Screen.width/2)-280, (Screen.height/2)-10, 0, 0), "Harbour", GUI.skin.FindStyle("textfield"));
 		
-		string score5 = PlayerPrefs.GetInt("sharknormalhighscore").ToString();
+		string score5 = PlayerPrefs.GetInt("sharkcurrentscore").ToString();
 		if(!System.String.IsNullOrEmpty(score5))
 		{
 			GUI.Label (new Rect (Screen.width/2-80, (Screen.height/2)+20, 460, 60), score5, HudSkin);

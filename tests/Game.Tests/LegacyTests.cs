@@ -92,13 +92,11 @@ public class LegacyTests : HostTest
 	[Fact]
 	public void TheScoreBoardsShowTheSavedScoresAndGoBackToMissionSelect()
 	{
-		PlayerPrefs.SetInt("harbournormalhighscore", 1500);
 		PlayerPrefs.SetInt("sharkskirmhighscore", 700);
 		PlayerPrefs.SetInt("minecurrentscore", 320);
 		Scenes.Open("14");
 
 		string[] shown = Commands.Show();
-		Assert.Contains("Label [432,364 460x60] 1500", shown);
 		Assert.Contains("Label [732,404 460x60] 700", shown);
 		Assert.Contains("mineScore: 320", shown);
 		Assert.Contains("chargeScore: 0", shown);

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -23,12 +24,10 @@ public class OldHudTests : HostTest
 		Run("frames 3");
 	}
 
-	// The battle won: every enemy on the field dies, once a second, until the one wave is over; its score.
-	static int Win()
+	// Every enemy on the field dies, once a second, until the battle comes to the point.
+	static void Fight(Func<bool> until)
 	{
-		Global.totalWaves = 1;
-		SpawnPoint spawn = Find<SpawnPoint>("SpawnPoint");
-		for(int i = 0; i < 90 && !spawn.GetState(); i++)
+		for(int i = 0; i < 90 && !until(); i++)
 		{
 			Run("seconds 1");
 			foreach(Rigidbody body in UnityEngine.Object.FindObjectsOfType(typeof(Rigidbody)))
@@ -36,11 +35,17 @@ public class OldHudTests : HostTest
 					body.gameObject.SendMessage("ApplyDamage", 100000f, SendMessageOptions.DontRequireReceiver);
 		}
 		Run("frames 1");
-		return spawn.GetScore();
+	}
+
+	// The battle won: its one wave is over.
+	static void Win()
+	{
+		Global.totalWaves = 1;
+		Fight(() => Find<SpawnPoint>("SpawnPoint").GetState());
 	}
 
 	[Fact]
-	public void AMissionPlayedFromItsPreviewShowsScoreHealthAndAmmoAndEscapePausesItUntilResumeThenGoesOn()
+	public void AMissionPlayedFromItsPreviewShowsScoreHealthAndAmmoPausesUntilResumeThenGoesOnAndItsScoreShowsOnTheBoard()
 	{
 		Scenes.Open("2");
 		Run("click 510 605", "frames 3");
@@ -61,6 +66,12 @@ public class OldHudTests : HostTest
 		Vector3 at = officer.position;
 		Run("seconds 1");
 		Assert.NotEqual(at, officer.position);
+
+		Fight(() => PlayerPrefs.HasKey("minecurrentscore"));
+		int score = Find<SpawnPoint>("SpawnPoint").GetScore();
+		Assert.NotEqual(0, score);
+		Scenes.Open("14");
+		Assert.Contains("Label [432,234 460x60] " + score, Engine.screen);
 	}
 
 	[Fact]
