@@ -35,7 +35,7 @@ public static partial class Scenes
 		gui.guiSkin = LegacySkin();
 		foreach(string field in new[] { "Crest", "Swirl", "SmallSwirl", "Line", "RedLine", "Soldier", "ammoBox", "highScoreText" })
 			typeof(GuiScript).GetField(field).SetValue(gui, Tex(field));
-		// GuiScript leaves a mission without the menu's exit, which shows the battle's menu objects again.
+		// GuiScript leaves a mission without the menu's exit, which shows the battle's menu objects again: show them.
 		foreach(Transform t in GameObject.Find("UI Root").GetComponentsInChildren<Transform>(true))
 			if(Array.IndexOf(new[] { "GameHUD", "Lighter-bg", "ContWaveButton", "NextWaveButton", "continueUpBack", "nextWaveUpBack" }, t.name) >= 0)
 				t.gameObject.SetActive(true);
