@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -23,8 +24,28 @@ public class OldHudTests : HostTest
 		Run("frames 3");
 	}
 
+	// Every enemy on the field dies, once a second, until the battle comes to the point.
+	static void Fight(Func<bool> until)
+	{
+		for(int i = 0; i < 90 && !until(); i++)
+		{
+			Run("seconds 1");
+			foreach(Rigidbody body in UnityEngine.Object.FindObjectsOfType(typeof(Rigidbody)))
+				if(body.name != "mainPlayer")
+					body.gameObject.SendMessage("ApplyDamage", 100000f, SendMessageOptions.DontRequireReceiver);
+		}
+		Run("frames 1");
+	}
+
+	// The battle won: its one wave is over.
+	static void Win()
+	{
+		Global.totalWaves = 1;
+		Fight(() => Find<SpawnPoint>("SpawnPoint").GetState());
+	}
+
 	[Fact]
-	public void AMissionPlayedFromItsPreviewShowsScoreHealthAndAmmoAndEscapePausesItUntilResume()
+	public void AMissionPlayedFromItsPreviewShowsScoreHealthAndAmmoPausesUntilResumeThenGoesOnAndItsScoreShowsOnTheBoard()
 	{
 		Scenes.Open("2");
 		Run("click 510 605", "frames 3");
@@ -33,7 +54,7 @@ public class OldHudTests : HostTest
 		Assert.Contains("Texture [512,728 500x10] Line", Engine.screen);
 		Assert.Contains("Label [631,682 500x60] " + Global.player_ammo_amount, Engine.screen);
 
-		Run("key Escape", "frames 3");
+		Run("seconds 6", "key Escape", "frames 3");
 		Assert.True(Shown("Paused"));
 		Assert.Equal(0.00001f, Time.timeScale);
 		Assert.True(Find<SpawnPoint>("SpawnPoint").GetPause());
@@ -41,6 +62,16 @@ public class OldHudTests : HostTest
 		Run("click 407 458", "frames 1");
 		Assert.False(Shown("Paused"));
 		Assert.Equal(1f, Time.timeScale);
+		Transform officer = UnityEngine.Object.FindObjectOfType<SeekerLoopingOfficer>().transform;
+		Vector3 at = officer.position;
+		Run("seconds 1");
+		Assert.NotEqual(at, officer.position);
+
+		Fight(() => PlayerPrefs.HasKey("minecurrentscore"));
+		int score = Find<SpawnPoint>("SpawnPoint").GetScore();
+		Assert.NotEqual(0, score);
+		Scenes.Open("14");
+		Assert.Contains("Label [432,234 460x60] " + score, Engine.screen);
 	}
 
 	[Fact]
@@ -68,12 +99,17 @@ public class OldHudTests : HostTest
 		Assert.NotSame(before, Find<SpawnPoint>("SpawnPoint"));
 		Assert.Equal(1f, Time.timeScale);
 
+		Run("key Escape", "frames 1", "key Escape", "seconds 1");
+		Assert.False(Global.gamePause);
 		Run("key Escape", "click 617 458");
 		Assert.Equal("StartMenu", Level);
+		Assert.False(Global.gamePause);
+		Mission("7", "mine");
+		Assert.True(Shown("Score"));
 	}
 
 	[Fact]
-	public void AmmoIsInfiniteInSkirmishHealthScalesTheBarAndOnceTheCannonIsLostTheHudGoesAndEscapeNoLongerPauses()
+	public void AmmoIsInfiniteInSkirmishHealthScalesTheBarAndOnceTheCannonIsLostTheLoseScreenShowsAndEscapeNoLongerPauses()
 	{
 		PlayerPrefs.SetInt("gamemode", 1);
 		Mission("7", "mine");
@@ -86,30 +122,30 @@ public class OldHudTests : HostTest
 
 		GameObject.Find("mainPlayer").SendMessage("ApplyDamage", total);
 		Run("frames 2", "key Escape", "frames 1");
-		Assert.False(Shown("Score") || Shown("Paused"));
+		Assert.DoesNotContain("Label [52,638 460x60] Score", Engine.screen);
+		Assert.False(Shown("Paused"));
+		Assert.True(Shown("Replay"));
 		Assert.Equal(1f, Time.timeScale);
 	}
 
-	// No script of the game calls ShowWinScreen or ShowLooseScreen now; the test stands in for the caller.
 	[Fact]
-	public void TheWinScreenContinuesToTheNextPreviewByTheLevelKeyAndTheLoseScreenReplaysTheMission()
+	public void AWonMissionContinuesToTheNextPreviewByTheLevelKeyAndASurrenderReplays()
 	{
 		Mission("10", "harbour");
-		Find<GuiScript>("GUI").ShowWinScreen();
+		Win();
 		Run("click 512 558");
 		Assert.Equal("PreviewChina", Level);
 		Assert.Equal("china", PlayerPrefs.GetString("level"));
 
 		Mission("11", "shark");
-		Find<GuiScript>("GUI").ShowWinScreen();
-		Run("frames 1");
-		Assert.Contains("Label [342,160 500x60] 0", Engine.screen);
+		Win();
 		Run("click 512 558");
 		Assert.Equal("Credits", Level);
 		Assert.Equal(1, PlayerPrefs.GetInt("skirmunlock"));
 
 		Mission("9", "china");
-		Find<GuiScript>("GUI").ShowLooseScreen();
+		Global.player_ammo_amount = 1;
+		Run("seconds 2", "press UseFireButton", "frames 1");
 		SpawnPoint before = Find<SpawnPoint>("SpawnPoint");
 		Run("click 322 558", "frames 1");
 		Assert.Equal("mission_china", Level);
