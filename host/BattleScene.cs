@@ -38,15 +38,16 @@ public static partial class Scenes
 
 	static void Battle(string scene, string level)
 	{
-		// A battle is entered from the menu, whose UI root carries the HUD: without it, the menu
-		// opens first and the battle loads at the end of its first frame.
+		// A battle is entered from the menu, whose UI root carries the HUD: an older mission, entered
+		// without it, opens the menu first and loads at the end of its first frame. A battle of the
+		// menu named at the start comes through its thumbnail and Play (Open).
 		if(GameObject.Find("LevelManager") == null)
 		{
 			MenuScene();
 			Application.LoadLevel(scene);
 			return;
 		}
-		// Entered without the menu's Play button: start it as Play does, with no battle chosen to load.
+		// An older mission, entered without the menu's Play button: start it as Play does, with no battle chosen to load.
 		if(GameObject.Find("continueUpBack") == null)
 			UnityEngine.Object.FindObjectOfType<LanguageManager>().StartLevel();
 		Engine.layerNames[8] = "sharkBoatLayer";

@@ -34,12 +34,24 @@ public static partial class Scenes
 			Debug.Log("Host: no scene " + name);
 	}
 
-	/// <summary>Opens the scene from the command line: a name or a legacy index; empty is the menu.</summary>
+	/// <summary>Opens the scene from the command line: a name or a legacy index; empty is the menu. A battle of
+	/// the menu is entered as a player enters it, its lock included: the menu opens, the battle's thumbnail
+	/// is pressed, then Play if the thumbnail brought in the info panel.</summary>
 	public static void Open(string scene)
 	{
 		if(int.TryParse(scene, out int index) && index >= 0 && index < Engine.levelNames.Length)
 			scene = Engine.levelNames[index];
-		Engine.LoadScene(scene);
+		int battle = Array.IndexOf(battles, scene);
+		bool menu = battle % 2 == 0 && !scene.StartsWith("mission_");
+		Engine.LoadScene(menu ? "" : scene);
 		Engine.RunFrame();
+		if(!menu)
+			return;
+		//the thumbnail is named after its map's waveid, "cont" and the level
+		foreach(Transform thumb in GameObject.Find("Grid").transform)
+			if(thumb.name.EndsWith("cont" + battles[battle + 1]))
+				Commands.Press(thumb.name);
+		if(GameObject.Find("LevelInfoPanel").GetComponent<TweenPosition>().tweenFactor > 0f)
+			Commands.Press("PlayButton");
 	}
 }

@@ -130,6 +130,19 @@ public class MenuTests : HostTest
 		Assert.Equal("LOCKED", Thumb("5conthill", "LockedLabel"));
 	}
 
+	[Theory]
+	[InlineData("Picketts_Hill", "")]
+	[InlineData("valley_2", "valley_2")]
+	public void ABattleNamedAtTheStartIsEnteredThroughItsThumbnailItsLockIncluded(string battle, string loaded)
+	{
+		GoogleIAB.requestedSkus.Clear();
+		Scenes.Open(battle);
+		Assert.Equal(loaded, Application.loadedLevelName);
+		Assert.Equal(loaded == "", GoogleIAB.requestedSkus.Contains(Global.bundlePrefix + "extralevels"));
+		Assert.Equal(loaded != "", Global.isInGame);
+		Assert.Equal(0, PlayerPrefs.GetInt("extralevels"));
+	}
+
 	[Fact]
 	public void ResettingABattleZeroesItsWaveAndScoreOnItsThumbnail()
 	{

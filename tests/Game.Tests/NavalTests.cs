@@ -43,6 +43,7 @@ public class NavalTests : HostTest
 	[Fact]
 	public void FortSumterBoatsLandFourMenEachWhileShipsCircleAndDropMoreBoats()
 	{
+		PlayerPrefs.SetInt("extralevels", 1); //Fort Sumter is a bonus battle, bought
 		Scenes.Open("shark_5");
 		Run("frames 1");
 		SharkBoat[] first = All<SharkBoat>();
@@ -90,6 +91,7 @@ public class NavalTests : HostTest
 	[Fact]
 	public void ASharkBoatPaysFourCoinsAndThrowsOnlyMenAboardAndALandedManDiesIntoABody()
 	{
+		PlayerPrefs.SetInt("extralevels", 1); //Fort Sumter is a bonus battle, bought
 		Scenes.Open("shark_5");
 		Run("frames 1");
 		var spawn = Find<SpawnPoint>("SpawnPoint");
