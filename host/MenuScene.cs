@@ -29,7 +29,7 @@ public static partial class Scenes
 		Part(root, "IOSStore", typeof(iOSStore));
 		Part(root, "CharboostListener", typeof(CBListener));
 		Part(root, "WP8AdMob", typeof(WP8AdMob));
-		Part(root, "AmazonStore", typeof(AmazonStore)); //the Amazon build's store; nothing in the game calls it
+		Part(root, "AmazonStore", typeof(AmazonStore)); //the Amazon build's store, called by that build's shop buttons
 		manager.langManager = lang;
 		manager.fbListener = ads.fbListener = Part(root, "GQFFbListener", typeof(GQFbListener)).GetComponent<GQFbListener>();
 
@@ -122,6 +122,9 @@ public static partial class Scenes
 		Buttons(upgrade, lm, "healthbutton mortarbutton scopebutton");
 		Buttons(manager.shopScreen.gameObject, lm, "removeadsbutton triplebutton levelsbutton megabutton sackbutton saddlebutton " +
 			"chestbutton wagonbutton stagebutton trainbutton sackdiabutton restorepurchbutton");
+		//the Amazon build's shop buttons: CManager's amazon branches are empty, so each calls the store itself
+		foreach(string item in new[] { "removeads", "triplegains", "extralevels", "megapack", "100", "300", "800", "2000" })
+			Button(manager.shopScreen.gameObject, "amazon" + item, GameObject.Find("AmazonStore"), char.IsDigit(item[0]) ? "CDPurchaseC" : "CDPurchaseNC", item);
 	}
 
 	static GameObject Part(GameObject parent, string name, params Type[] components)

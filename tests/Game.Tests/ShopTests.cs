@@ -127,6 +127,12 @@ public class ShopTests : ServerTest
 		Assert.False(Global.triplegains);
 		Assert.Empty(AmazonIAP.requestedSkus);
 
+		//the Amazon build's buttons
+		foreach(string item in new[] { "removeads", "triplegains", "extralevels", "megapack", "100", "300", "800", "2000" })
+			Run("press amazon" + item);
+		Assert.Equal(new[] { "am_adremove", "am_triplegains", "am_extralevels", "am_megapack", "am_coins_100", "am_coins_300",
+			"am_coins_800", "am_coins_2000" }, AmazonIAP.requestedSkus.ToArray());
+
 		GoogleIAB.requestedSkus.Clear();
 		Pay(p + "triplegains");
 		foreach(string flag in new[] { "removeads", "extralevels", "megapack" })
