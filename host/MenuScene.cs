@@ -125,6 +125,16 @@ public static partial class Scenes
 		//the Amazon build's shop buttons: CManager's amazon branches are empty, so each calls the store itself
 		foreach(string item in new[] { "removeads", "triplegains", "extralevels", "megapack", "100", "300", "800", "2000" })
 			Button(manager.shopScreen.gameObject, "amazon" + item, GameObject.Find("AmazonStore"), char.IsDigit(item[0]) ? "CDPurchaseC" : "CDPurchaseNC", item);
+		//the nag screens' buttons: each buy button makes the shop button's call; Close and Wait close their screen as Back does
+		foreach(string buy in new[] { "removeAdNagTween removeNowButton removeadsbutton", "tripleNagTween tripleRewardsNowButton triplebutton",
+			"levelsNagTween extraLevelsNowButton levelsbutton", "gunpNagScreen getsomenowButton fillup" })
+			Button(gui.transform.Find(buy.Split(' ')[0]).gameObject, buy.Split(' ')[1], lm, "ButtonPressed", buy.Split(' ')[2]);
+		foreach(string close in new[] { "removeAdNagTween removeAdsCloseButton", "tripleNagTween tripleRewardsCloseButton",
+			"levelsNagTween extraLevelsCloseButton", "gunpNagScreen waitButtonTwo", "gunpowderScreen waitButton" })
+		{
+			GameObject screen = gui.transform.Find(close.Split(' ')[0]).gameObject;
+			Button(screen, close.Split(' ')[1], screen, "PlayReverse", "", lm, "SetCurrentScreen", "levelselect");
+		}
 	}
 
 	static GameObject Part(GameObject parent, string name, params Type[] components)

@@ -127,11 +127,18 @@ public class ShopTests : ServerTest
 		Assert.False(Global.triplegains);
 		Assert.Empty(AmazonIAP.requestedSkus);
 
-		//the Amazon build's buttons
+		//the Amazon build's buttons, and the nag screens' buttons
 		foreach(string item in new[] { "removeads", "triplegains", "extralevels", "megapack", "100", "300", "800", "2000" })
 			Run("press amazon" + item);
 		Assert.Equal(new[] { "am_adremove", "am_triplegains", "am_extralevels", "am_megapack", "am_coins_100", "am_coins_300",
 			"am_coins_800", "am_coins_2000" }, AmazonIAP.requestedSkus.ToArray());
+		GoogleIAB.requestedSkus.Clear();
+		Run("press removeNowButton", "press tripleRewardsNowButton", "press extraLevelsNowButton", "press getsomenowButton");
+		Assert.Equal(new[] { p + "removeads", p + "triplegains", p + "extralevels", p + "fillup" }, GoogleIAB.requestedSkus.ToArray());
+		Find<CManager>("LevelManager").SetCurrentScreen("triplenagscreen");
+		Run("press tripleRewardsCloseButton");
+		Assert.False(Find<TweenPosition>("tripleNagTween").isForward);
+		Assert.Equal("levelselect", Global.currentScreen);
 
 		GoogleIAB.requestedSkus.Clear();
 		Pay(p + "triplegains");
