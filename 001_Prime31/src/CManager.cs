@@ -234,6 +234,12 @@ public class CManager : MonoBehaviour {
 		UpdateCannonStats(currentSelectedUpgrade = selection);
 	}
 	
+	//Shows the stats of the open tab again, once the player's record has set the levels
+	private void ShowCannonStats()
+	{
+		UpdateCannonStats(currentSelectedUpgrade);
+	}
+	
 	//Updates the actual label values
 	private void UpdateCannonStats(string selection)
 	{
@@ -1356,7 +1362,6 @@ public class CManager : MonoBehaviour {
 		
 		coinTextLabel.text = Global.player_cannon_coins.ToString();
 		diamondsTextLabel.text = Global.player_diamonds.ToString();
-		UpdateCannonStats(currentSelectedUpgrade);
 		
 		
 		if(isShopToastTimer)

@@ -270,6 +270,9 @@ public class GQFbListener : MonoBehaviour
 
 		//the upgrade levels only reach the stats through SetLevels
 		Global.SetLevels();
+		GameObject manager = GameObject.Find("LevelManager");
+		if(manager != null)
+			manager.SendMessage("ShowCannonStats", SendMessageOptions.DontRequireReceiver);
 	}
 
 	//for the pages that only answer with a state
