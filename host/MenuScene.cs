@@ -129,12 +129,16 @@ public static partial class Scenes
 		//the nag screens' buttons: each buy button makes the shop button's call; Close and Wait close their screen as Back does
 		foreach(string buy in new[] { "removeAdNagTween removeNowButton removeadsbutton", "tripleNagTween tripleRewardsNowButton triplebutton",
 			"levelsNagTween extraLevelsNowButton levelsbutton", "gunpNagScreen getsomenowButton fillup" })
-			Button(gui.transform.Find(buy.Split(' ')[0]).gameObject, buy.Split(' ')[1], lm, "ButtonPressed", buy.Split(' ')[2]);
+		{
+			string[] words = buy.Split(' ');
+			Button(gui.transform.Find(words[0]).gameObject, words[1], lm, "ButtonPressed", words[2]);
+		}
 		foreach(string close in new[] { "removeAdNagTween removeAdsCloseButton", "tripleNagTween tripleRewardsCloseButton",
 			"levelsNagTween extraLevelsCloseButton", "gunpNagScreen waitButtonTwo", "gunpowderScreen waitButton" })
 		{
-			GameObject screen = gui.transform.Find(close.Split(' ')[0]).gameObject;
-			Button(screen, close.Split(' ')[1], screen, "PlayReverse", "", lm, "SetCurrentScreen", "levelselect");
+			string[] words = close.Split(' ');
+			GameObject screen = gui.transform.Find(words[0]).gameObject;
+			Button(screen, words[1], screen, "PlayReverse", "", lm, "SetCurrentScreen", "levelselect");
 		}
 	}
 
