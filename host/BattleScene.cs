@@ -50,6 +50,8 @@ public static partial class Scenes
 		// An older mission, entered without the menu's Play button: press it, with no battle chosen to load.
 		if(GameObject.Find("continueUpBack") == null)
 			GameObject.Find("PlayButton").SendMessage("OnClick");
+		// The battle has started: Back now opens the pause menu.
+		GameObject.Find("LevelManager").SendMessage("SetCurrentScreen", "ingame");
 		Engine.layerNames[8] = "sharkBoatLayer";
 		Engine.layerNames[9] = "sharkShipLayer";
 		var ground = new GameObject("Terrain", typeof(Terrain), typeof(BoxCollider));

@@ -106,7 +106,7 @@ public static class Commands
 		Engine.RunFrame();
 	}
 
-	/// <summary>The active NGUI labels' and 3-D texts, then the last frame's IMGUI screen list.</summary>
+	/// <summary>The active NGUI labels' and 3-D texts, the last frame's IMGUI screen list, then the menu's current screen.</summary>
 	public static string[] Show()
 	{
 		var lines = new System.Collections.Generic.List<string>();
@@ -119,6 +119,7 @@ public static class Commands
 		foreach(UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(typeof(TextMesh)))
 			lines.Add(o.name + ": " + ((TextMesh)o).text);
 		lines.AddRange(Engine.screen);
+		lines.Add("screen: " + Global.currentScreen);
 		return lines.ToArray();
 	}
 }

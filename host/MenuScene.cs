@@ -110,7 +110,7 @@ public static partial class Scenes
 		Button(quit, "QuitBackButton", quit, "PlayReverse", "", lm, "SetCurrentScreen", "mainmenu");
 		Button(list, "UpgradesButton", lm, "SetCurrentScreen", "upgradescreen", list, "PlayReverse", "", upgrade, "PlayForward", "");
 		Button(info, "ResetButton", lg, "ResetWaves", "", lg, "ScoreUpdate", "");
-		Button(info, "PlayButton", lg, "StartLevel", "", lm, "SetCurrentScreen", "ingame");
+		Button(info, "PlayButton", lg, "StartLevel", "");
 		foreach(string weapon in new[] { "cannon", "gatling" })
 		{
 			GameObject screen = weapon == "cannon" ? manager.cannonScreen.gameObject : manager.gatlingScreen.gameObject;

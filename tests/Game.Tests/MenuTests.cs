@@ -259,7 +259,9 @@ public class MenuTests : HostTest
 	{
 		Serve();
 		Open();
-		Run("press unionButton", "press 0contmine", "key Escape");
+		// Play refused for want of gunpowder leaves the info panel open, and Back closes it.
+		PlayerPrefs.SetInt("lifeamount", 0);
+		Run("press unionButton", "press 0contmine", "press PlayButton", "key Escape");
 		Assert.Equal("choosebattle", Global.currentScreen);
 		Assert.False(Find<TweenPosition>("LevelInfoPanel").isForward);
 		Assert.True(Find<TweenPosition>("ChooseABattlePanel").isForward);
