@@ -41,7 +41,8 @@ public static partial class Scenes
 		// A battle is entered from the menu, whose UI root carries the HUD: an older mission, entered
 		// without it, opens the menu first and loads at the end of its first frame. A battle of the
 		// menu named at the start comes through its thumbnail and Play (Open).
-		if(GameObject.Find("LevelManager") == null)
+		GameObject manager = GameObject.Find("LevelManager");
+		if(manager == null)
 		{
 			MenuScene();
 			Application.LoadLevel(scene);
@@ -51,7 +52,7 @@ public static partial class Scenes
 		if(GameObject.Find("continueUpBack") == null)
 			GameObject.Find("PlayButton").SendMessage("OnClick");
 		// The battle has started: Back now opens the pause menu.
-		GameObject.Find("LevelManager").SendMessage("SetCurrentScreen", "ingame");
+		manager.SendMessage("SetCurrentScreen", "ingame");
 		Engine.layerNames[8] = "sharkBoatLayer";
 		Engine.layerNames[9] = "sharkShipLayer";
 		var ground = new GameObject("Terrain", typeof(Terrain), typeof(BoxCollider));

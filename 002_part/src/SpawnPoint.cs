@@ -276,6 +276,14 @@ public class SpawnPoint : MonoBehaviour
 		ingameMessageTween.Play();
 	}
 	
+	// Shows the older missions' win or lose screen (GuiScript on "GUI"); the menu's battles have none.
+	private void ShowGuiScreen(string screen)
+	{
+		GameObject gui = GameObject.Find("GUI");
+		if(gui != null)
+			gui.SendMessage(screen, SendMessageOptions.DontRequireReceiver);
+	}
+	
 	//buttons
 	public virtual void PressedButton(string str)
 	{
@@ -2402,7 +2410,7 @@ public class SpawnPoint : MonoBehaviour
 				
 				// Victory pays 1000 coins and switches to the win camera.
 				ShowMessage("victory!\nYou beat all waves");
-				if(GameObject.Find("GUI") != null) GameObject.Find("GUI").SendMessage("ShowWinScreen", SendMessageOptions.DontRequireReceiver);
+				ShowGuiScreen("ShowWinScreen");
 				
 				Global.player_cannon_coins = Global.player_cannon_coins + 1000;
 				PlayerPrefs.SetInt("cannonCoins", Global.player_cannon_coins);
@@ -2456,7 +2464,7 @@ public class SpawnPoint : MonoBehaviour
 				gameHUD.SetActive(false);
 				
 				isGameOver = true;
-				if(GameObject.Find("GUI") != null) GameObject.Find("GUI").SendMessage("ShowLooseScreen", SendMessageOptions.DontRequireReceiver);
+				ShowGuiScreen("ShowLooseScreen");
 			
 				if(enemyTeam == "union")  GetComponent<AudioSource>().PlayOneShot(confederateLooseTune);
 				else GetComponent<AudioSource>().PlayOneShot(unionLooseTune);
@@ -2503,7 +2511,7 @@ public class SpawnPoint : MonoBehaviour
 			case "SURRENDER":
 				
 				isGameOver = true;
-				if(GameObject.Find("GUI") != null) GameObject.Find("GUI").SendMessage("ShowLooseScreen", SendMessageOptions.DontRequireReceiver);
+				ShowGuiScreen("ShowLooseScreen");
 				
 				if(enemyTeam == "union")  GetComponent<AudioSource>().PlayOneShot(confederateLooseTune);
 				else GetComponent<AudioSource>().PlayOneShot(unionLooseTune);
