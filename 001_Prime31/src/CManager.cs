@@ -912,7 +912,7 @@ public class CManager : MonoBehaviour {
 					ShowShopToast(Language.Get("UPGRADE_READY_IN")+" "+timetill+" "+Language.Get("MINUTES"));
 					fbListener.UpdateUserRecords();
 					
-					System.TimeSpan targetSpan = new System.TimeSpan(0, 0, int.Parse(timetill));
+					System.TimeSpan targetSpan = new System.TimeSpan(0, int.Parse(timetill), 0);
 					switch(extra)
 					{
 					case "cannondef":

@@ -226,16 +226,16 @@ public sealed class GameServer : IDisposable
 		DateTime ready;
 		if(timed && readyAt.TryGetValue(id + "/" + field, out ready))
 			left = ready - DateTime.UtcNow;
-		int seconds = (int)Math.Ceiling(left.TotalSeconds);
+		int minutes = (int)Math.Ceiling(left.TotalMinutes);
 
 		//the game asks whether a wait is over
 		if(q.ContainsKey("upgradecheck"))
-			return seconds > 0 ? Answer("false", "timetillupgrade", seconds) : Answer("true", null, null);
+			return minutes > 0 ? Answer("false", "timetillupgrade", minutes) : Answer("true", null, null);
 
 		if((leveled && record[field] >= 4) || (field == "player_zoom_unlock" && record[field] >= 1))
 			return Answer("false", "maximum", null);
-		if(seconds > 0)
-			return Answer("false", "timetillupgrade", seconds);
+		if(minutes > 0)
+			return Answer("false", "timetillupgrade", minutes);
 
 		bool diamonds = q.ContainsKey("diamonds");
 		string price = leveled

@@ -243,9 +243,11 @@ public class MenuTests : HostTest
 		Assert.Equal(Language.Get("UPGRADE_READY_IN") + " 1 " + Language.Get("MINUTES"), Text("shopToastLabel"));
 		Assert.Equal("1 " + Language.Get("LEFT"), Text("canDefWaitLabel"));
 		Run("frames 1");
-		Assert.Equal("0:0 " + Language.Get("LEFT"), Text("canDefWaitLabel"));
+		Assert.Equal("0:59 " + Language.Get("LEFT"), Text("canDefWaitLabel"));
 		server.Record("")["player_cannon_coins"] = 777;
 		System.Threading.Thread.Sleep(1100);
+		//the server's minute has passed
+		typeof(CManager).GetField("cannonDefWaitTargetTime", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(Manager, DateTime.Now.Ticks);
 		Run("frames 1");
 		Assert.Equal("", Text("canDefWaitLabel"));
 		Assert.Equal("0", PlayerPrefs.GetString("isWaitingForCanDef"));
