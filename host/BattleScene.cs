@@ -123,7 +123,7 @@ public static partial class Scenes
 		spawn.hatStetson = Template("hatStetson", typeof(MeshRenderer));
 		spawn.hatKepi = Template("hatKepi", typeof(MeshRenderer));
 		foreach(string popup in new[] { "doubleKillCombo", "tripleKillCombo", "quadKillCombo", "epicKillCombo", "legKillCombo",
-			"oneDollar", "twoDollar", "threeDollar", "fiveDollar", "sixDollar", "tenDollar", "twelveDollar", "fifteenDollar", "thirtyDollar" })
+			"oneDollar", "twoDollar", "threeDollar", "fourDollar", "fiveDollar", "sixDollar", "tenDollar", "twelveDollar", "fifteenDollar", "thirtyDollar" })
 			typeof(SpawnPoint).GetField(popup).SetValue(spawn, Template(popup));
 		foreach(string tune in new[] { "nextWaveTune", "confederateWinTune", "unionWinTune", "confederateLooseTune", "unionLooseTune" })
 			typeof(SpawnPoint).GetField(tune).SetValue(spawn, Clip(tune));

@@ -49,7 +49,7 @@ public class ArtilleryCannonBall : MonoBehaviour
         if (owner)
             ((EnemyCannonLauncher) owner.GetComponent(typeof(EnemyCannonLauncher))).SetPreviousHit(contact);
 
-        GetComponent<AudioSource>().PlayOneShot(fireSound);
+        AudioSource.PlayClipAtPoint(fireSound, contact.point);
         spawnPoint.SetLastImpactPoint(contact.point);
         Kill();
     }

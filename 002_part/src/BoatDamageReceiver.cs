@@ -59,16 +59,21 @@ public class BoatDamageReceiver : MonoBehaviour {
 			clone = (Rigidbody)Instantiate(deadReplacement, transform.position, transform.rotation);
 
 		GameObject cloneMan = null;
+		Vector3 blast = explosionPosition;
 		// GetNumOfMen is called on every loop pass, and a SeekerLoopingBoat is required on this
 		// object.
 		for(int i = 0; i < ((SeekerLoopingBoat)GetComponent(typeof(SeekerLoopingBoat))).GetNumOfMen(); i++) {
 			cloneMan = (GameObject)Instantiate(halfMan, transform.position, transform.rotation);
+			explosionPosition = blast;
 			
-			// Any x above 0.999 or below zero becomes +50, and any other positive x becomes -50,
-			// so only zero reaches the later branches.
-			if (explosionPosition.x > 0.999f || explosionPosition.x < 0) {
+			// The small constant keeps the divisor above zero when the explosion is at the boat's
+			// centre; at distance 20 the divisor is 1, giving an upward speed of 50.
+			float dist = (Vector3.Distance(transform.position, explosionPosition) + 0.0001f) / 20;
+			// An x from 0 to 0.999 becomes +50 and one above -0.999 below zero -50; any other x
+			// gives 50 over x.
+			if (explosionPosition.x <= 0.999f && explosionPosition.x >= 0) {
 				explosionPosition.x = explosionPower;
-			} else if (explosionPosition.x <= -0.999f || explosionPosition.x>0) {
+			} else if (explosionPosition.x > -0.999f && explosionPosition.x <= 0) {
 				explosionPosition.x = -explosionPower;
 			} else if (explosionPosition.x - explosionPower / explosionPosition.x == 0) {
 
@@ -76,14 +81,11 @@ public class BoatDamageReceiver : MonoBehaviour {
 				explosionPosition.x = explosionPower/explosionPosition.x;
 			}
 
-			// The small constant keeps the divisor above zero when the explosion is at the boat's
-			// centre; at distance 20 the divisor is 1, giving an upward speed of 50.
-			float dist = (Vector3.Distance(transform.position, explosionPosition) + 0.0001f) / 20;
 			explosionPosition.y = explosionPower / dist;
 
-			if (explosionPosition.z > 0.999f || explosionPosition.z < 0) {
+			if (explosionPosition.z <= 0.999f && explosionPosition.z >= 0) {
 				explosionPosition.z = explosionPower;
-			} else if (explosionPosition.z <= -0.999f || explosionPosition.z>0) {
+			} else if (explosionPosition.z > -0.999f && explosionPosition.z <= 0) {
 				explosionPosition.z = -explosionPower;
 			} else if (explosionPosition.z - explosionPower / explosionPosition.z == 0) {
 				
@@ -91,8 +93,7 @@ public class BoatDamageReceiver : MonoBehaviour {
 				explosionPosition.z = explosionPower/explosionPosition.z;
 			}
 
-			// Every man gets the same velocity, because explosionPosition is overwritten in place
-			// on each pass.
+			// Every man gets the same velocity, because each pass starts again from the blast.
 			cloneMan.GetComponent<Rigidbody>().velocity = explosionPosition;
 		}
 

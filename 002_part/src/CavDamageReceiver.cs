@@ -60,11 +60,12 @@ public class CavDamageReceiver : MonoBehaviour {
 				weapCatch = (GameObject)Instantiate (weaponReplace, transform.position, transform.rotation);
 			}
 
-			// The same sign folding as the other receivers sets each horizontal axis to ±50, while
-			// y shrinks with the distance from the blast point.
-			if (explosionPosition.x > 0.999f || explosionPosition.x < 0) {
+			float dist = (Vector3.Distance(transform.position, explosionPosition) + 0.0001f) / 20;
+			// As in the other receivers, each horizontal axis near zero becomes ±50 by its sign and
+			// any other 50 over it, while y shrinks with the distance from the blast point.
+			if (explosionPosition.x <= 0.999f && explosionPosition.x >= 0) {
 				explosionPosition.x = explosionPower;
-			} else if (explosionPosition.x <= -0.999f || explosionPosition.x>0) {
+			} else if (explosionPosition.x > -0.999f && explosionPosition.x <= 0) {
 				explosionPosition.x = -explosionPower;
 			} else if (explosionPosition.x - explosionPower / explosionPosition.x== 0) {
 
@@ -72,12 +73,11 @@ public class CavDamageReceiver : MonoBehaviour {
 				explosionPosition.x = explosionPower/explosionPosition.x;
 			}
 
-			float dist = (Vector3.Distance(transform.position, explosionPosition) + 0.0001f) / 20;
 			explosionPosition.y = explosionPower / dist;
 
-			if (explosionPosition.z > 0.999f || explosionPosition.z < 0) {
+			if (explosionPosition.z <= 0.999f && explosionPosition.z >= 0) {
 				explosionPosition.z = explosionPower;
-			} else if (explosionPosition.z <= -0.999f || explosionPosition.z>0) {
+			} else if (explosionPosition.z > -0.999f && explosionPosition.z <= 0) {
 				explosionPosition.z = -explosionPower;
 			} else if (explosionPosition.z - explosionPower / explosionPosition.z== 0) {
 				

@@ -60,9 +60,12 @@ public class DamageReceiver : MonoBehaviour {
 				weapCatch = (GameObject)Instantiate (musketReplace, transform.position, transform.rotation);
 			}
 
-			if (explosionPosition.x > 0.999f || explosionPosition.x < 0) {
+			// With the blast at the body's position the divisor is 0.000005, giving a very large
+			// upward speed.
+			float dist = (Vector3.Distance(transform.position, explosionPosition) + 0.0001f) / 20;
+			if (explosionPosition.x <= 0.999f && explosionPosition.x >= 0) {
 				explosionPosition.x = explosionPower;
-			} else if (explosionPosition.x <= -0.999f || explosionPosition.x>0) {
+			} else if (explosionPosition.x > -0.999f && explosionPosition.x <= 0) {
 				explosionPosition.x = -explosionPower;
 			} else if (explosionPosition.x - explosionPower / explosionPosition.x == 0) {
 
@@ -70,14 +73,11 @@ public class DamageReceiver : MonoBehaviour {
 				explosionPosition.x = explosionPower/explosionPosition.x;
 			}
 
-			// With the blast at the body's position the divisor is 0.000005, giving a very large
-			// upward speed.
-			float dist = (Vector3.Distance(transform.position, explosionPosition) + 0.0001f) / 20;
 			explosionPosition.y = explosionPower / dist;
 
-			if (explosionPosition.z > 0.999f || explosionPosition.z < 0) {
+			if (explosionPosition.z <= 0.999f && explosionPosition.z >= 0) {
 				explosionPosition.z = explosionPower;
-			} else if (explosionPosition.z <= -0.999f || explosionPosition.z>0) {
+			} else if (explosionPosition.z > -0.999f && explosionPosition.z <= 0) {
 				explosionPosition.z = -explosionPower;
 			} else if (explosionPosition.z - explosionPower / explosionPosition.z == 0) {
 				

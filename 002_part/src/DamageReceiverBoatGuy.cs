@@ -56,11 +56,12 @@ public class DamageReceiverBoatGuy : MonoBehaviour {
 				weapCatch = (GameObject)Instantiate (musketReplace, transform.position, transform.rotation);
 			}
 			
-			// Any x above 0.999 or below zero becomes +50, and any other positive x becomes -50,
-			// so only zero reaches the later branches.
-			if (explosionPosition.x > 0.999f || explosionPosition.x < 0) {
+			float dist = (Vector3.Distance(transform.position, explosionPosition) + 0.0001f) / 20;
+			// An x from 0 to 0.999 becomes +50 and one above -0.999 below zero -50; any other x
+			// gives 50 over x.
+			if (explosionPosition.x <= 0.999f && explosionPosition.x >= 0) {
 				explosionPosition.x = explosionPower;
-			} else if (explosionPosition.x <= -0.999f || explosionPosition.x>0) {
+			} else if (explosionPosition.x > -0.999f && explosionPosition.x <= 0) {
 				explosionPosition.x = -explosionPower;
 			} else if (explosionPosition.x - explosionPower / explosionPosition.x == 0) {
 
@@ -68,14 +69,13 @@ public class DamageReceiverBoatGuy : MonoBehaviour {
 				explosionPosition.x = explosionPower/explosionPosition.x;
 			}
 
-			float dist = (Vector3.Distance(transform.position, explosionPosition) + 0.0001f) / 20;
 			// Upward speed is 50 divided by a twentieth of the distance, so closer blasts throw
 			// the body higher.
 			explosionPosition.y = explosionPower / dist;
 			
-			if (explosionPosition.z > 0.999f || explosionPosition.z < 0) {
+			if (explosionPosition.z <= 0.999f && explosionPosition.z >= 0) {
 				explosionPosition.z = explosionPower;
-			} else if (explosionPosition.z <= -0.999f || explosionPosition.z>0) {
+			} else if (explosionPosition.z > -0.999f && explosionPosition.z <= 0) {
 				explosionPosition.z = -explosionPower;
 			} else if (explosionPosition.z - explosionPower / explosionPosition.z== 0) {
 				

@@ -40,7 +40,7 @@ public class EnemyCannonBall : MonoBehaviour
 		(expl.GetComponent(typeof(Explosion)) as Explosion).SetDamage(damage);
 		// Report where this shell landed so the owning launcher can correct its next shot.
 		if ((bool) owner) (owner.GetComponent(typeof(EnemyCannonLauncher)) as EnemyCannonLauncher).SetPreviousHit(contact);
-		GetComponent<AudioSource>().PlayOneShot(fireSound);
+		AudioSource.PlayClipAtPoint(fireSound, contact.point);
 		Kill();
 	}
 

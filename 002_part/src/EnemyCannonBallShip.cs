@@ -39,7 +39,7 @@ public class EnemyCannonBallShip : MonoBehaviour
 		(expl.GetComponent(typeof(Explosion)) as Explosion).SetDamage(damage);
 		// Report where this shell landed so the owning ship launcher can correct its next shot.
 		if ((bool) owner) (owner.GetComponent(typeof(EnemyShipLauncher)) as EnemyShipLauncher).SetPreviousHit(contact);
-		GetComponent<AudioSource>().PlayOneShot(fireSound);
+		AudioSource.PlayClipAtPoint(fireSound, contact.point);
 		Kill();
 	}
 

@@ -30,7 +30,7 @@ public class Explosion : MonoBehaviour
     {
         Vector3 explosionPosition = transform.position;
         // Colliders are found with explosionRadius, but the damage falloff below uses the Global
-        // radius and damage.
+        // radius; the damage is the one the shell set.
         Collider[] colliders = Physics.OverlapSphere(explosionPosition, explosionRadius);
         foreach (Collider hit in colliders)
         {
@@ -40,9 +40,9 @@ public class Explosion : MonoBehaviour
             Vector3 direction = closestPoint - explosionPosition;
 
             // Damage falls off linearly from the closest bounds point. With a Global radius of 10
-            // and damage of 100, a point 4 away takes 60.
+            // and a damage of 100, a point 4 away takes 60.
             float hitPoints = 1.0f - Mathf.Clamp01(distance/Global.player_explosion_radius_current);
-            hitPoints *= Global.player_explosion_damage_current;
+            hitPoints *= explosionDamage;
 
             // Each collider sends its own message, so an object with several colliders in range is
             // damaged once per collider.

@@ -17,9 +17,7 @@ public class FireButton : MonoBehaviour
 		gui = GetComponent(typeof(GUITexture)) as GUITexture;
 		Rect inset = gui.pixelInset;
 
-		// A width of exactly 400 matches no branch below 900 and falls through to the largest
-		// size.
-		if (Screen.width < 400)
+		if (Screen.width <= 400)
 		{
 			inset.width = 60;
 			inset.height = 60;

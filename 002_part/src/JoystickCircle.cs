@@ -331,7 +331,7 @@ public class JoystickCircle : MonoBehaviour
 	        }
 	        
 	        // No touch is held inside the area this frame, so any stale ownership is dropped.
-	        if (!hasTouchOnButton)
+	        if (!hasTouchOnButton && lastFingerId != -1)
 	        {
                 //just in case when the touch release was not deteced by the controller device
                 Reset();

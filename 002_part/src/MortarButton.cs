@@ -18,10 +18,9 @@ public class MortarButton : MonoBehaviour
 		
 		// SCALE
 		gui = GetComponent(typeof(GUITexture)) as GUITexture;
-		// Button size and placement are picked from fixed screen-width bands; a width of exactly
-		// 400 matches no band and falls to the last, largest branch.
+		// Button size and placement are picked from fixed screen-width bands.
 		Rect inset = gui.pixelInset;
-		if (Screen.width < 400) {
+		if (Screen.width <= 400) {
 			inset.width = 40;
 			inset.height = 40;
 			inset.y = 25.3f;

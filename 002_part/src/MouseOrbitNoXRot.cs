@@ -85,8 +85,9 @@ public class MouseOrbitNoXRot : MonoBehaviour
 	{
 		if (target && !spawnPoint.GetPause()) {
 			// In dpad mode nothing moves the angles in this class, so the camera only follows the
-			// target.
+			// target at its starting angles.
 			if(Global.controltype=="dpad") {
+				rotation = Quaternion.Euler (y, x, 0);
 			} else if(Global.controltype=="thumb")
 			{
 				// Yaw grows without limit, letting the camera circle the target freely; only pitch

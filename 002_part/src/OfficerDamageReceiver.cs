@@ -89,6 +89,9 @@ public class OfficerDamageReceiver : MonoBehaviour
 			}
 
 			
+			// Distance is scaled down by 20 and nudged so it is never zero; a blast 40 units away
+			// gives about 2, so upward speed is 50 / 2 = 25.
+			float dist = (Vector3.Distance(transform.position, explosionPosition) + 0.0001f) / 20;
 			// The explosion position is turned into a launch velocity in place. An x within 1 of
 			// zero gets the full power with its sign; otherwise power over x, so x 10 gives 5 and
 			// x -25 gives -2.
@@ -99,9 +102,6 @@ public class OfficerDamageReceiver : MonoBehaviour
 			else
 				explosionPosition.x = explosionPower / explosionPosition.x;
 				
-			// Distance is scaled down by 20 and nudged so it is never zero; a blast 40 units away
-			// gives about 2, so upward speed is 50 / 2 = 25.
-			float dist = (Vector3.Distance(transform.position, explosionPosition) + 0.0001f) / 20;
 			
 			explosionPosition.y = explosionPower / dist;
 			

@@ -71,7 +71,7 @@ public class PlayerGun : MonoBehaviour
 				Global.ballsFired +=1;
 				gunTransform = transform;
 				projectileCast = (Rigidbody)Instantiate(projectile, gun.transform.position, transform.rotation);
-				projectileCast.GetComponent<CannonBall>().SetDamage(damage);
+				projectileCast.GetComponent<CannonBall>().SetDamage(Global.player_explosion_damage_current);
 				haloEffect = (GameObject)Instantiate(fireEffect, gun.transform.position, barrel.rotation);
 				Destroy(haloEffect, 3);
 				// Barrel pitch becomes upward speed: a localRotation.x of -0.2 with angleTweak 100
@@ -99,7 +99,7 @@ public class PlayerGun : MonoBehaviour
 			if(Time.time > Global.player_ROF_current + lastShot)
 			{
 				projectileCast = (Rigidbody)Instantiate(projectile, gun.transform.position, transform.rotation);
-				projectileCast.GetComponent<CannonBall>().SetDamage(damage);
+				projectileCast.GetComponent<CannonBall>().SetDamage(Global.player_explosion_damage_current);
 				haloEffect = (GameObject)Instantiate(fireEffect, gun.transform.position, barrel.rotation);
 				Destroy(haloEffect, 3);
 				theBarrel = (int)(-barrel.localRotation.x * angleTweak);

@@ -59,8 +59,14 @@ public class SharkBoatDamageReceiver : UnityEngine.MonoBehaviour
 								UnityEngine.Rigidbody rigidbody = (UnityEngine.Rigidbody)UnityEngine.Object.Instantiate (deadReplacement, transform.position, transform.rotation);
 						}
 						UnityEngine.GameObject halfManObject = null;
+						UnityEngine.Vector3 blast = explosionPosition;
 						for (int i = 0; i < ((SharkBoat)GetComponent (typeof(SharkBoat))).GetNumOfMen (); i++) {
 								halfManObject = (UnityEngine.GameObject)UnityEngine.Object.Instantiate (halfMan, transform.position, transform.rotation);
+								explosionPosition = blast;
+								// The upward speed is scaled by distance over 20. At 20 units it
+								// equals explosionPower, at 40 units it is half that. The 0.0001
+								// avoids dividing by zero.
+								float num = (UnityEngine.Vector3.Distance (transform.position, explosionPosition) + 0.0001F) / 20F;
 								// Each axis becomes an outward speed that shrinks with distance.
 								// Any |x| < 1 gives the full ±explosionPower. Otherwise the power
 								// is divided by the offset, so for example x = 10 gives 50 / 10 =
@@ -72,10 +78,6 @@ public class SharkBoatDamageReceiver : UnityEngine.MonoBehaviour
 								} else {
 										explosionPosition.x = explosionPower / explosionPosition.x;
 								}
-								// The upward speed is scaled by distance over 20. At 20 units it
-								// equals explosionPower, at 40 units it is half that. The 0.0001
-								// avoids dividing by zero.
-								float num = (UnityEngine.Vector3.Distance (transform.position, explosionPosition) + 0.0001F) / 20F;
 								explosionPosition.y = explosionPower / num;
 								if (explosionPosition.z < 1.0F && explosionPosition.z >= 0) {
 										explosionPosition.z = explosionPower;

@@ -1915,7 +1915,7 @@ public class SpawnPoint : MonoBehaviour
 										
 										
 										Global.cannon_current_health = Global.cannon_current_health + (Global.cannon_current_health * Global.mine_cannon_health_increase) ;
-										Global.cannon_current_damage = Global.cannon_current_health + (Global.cannon_current_health * Global.mine_cannon_damage_increase) ;
+										Global.cannon_current_damage = Global.cannon_current_damage + (Global.cannon_current_damage * Global.mine_cannon_damage_increase) ;
 										Global.cannon_current_walkspeed = Global.cannon_current_walkspeed + (Global.cannon_current_walkspeed * Global.mine_cannon_walkspeed_increase) ;
 										
 										// Cannon rate of fire is reduced by the fraction each
@@ -1948,7 +1948,7 @@ public class SpawnPoint : MonoBehaviour
 										
 										
 										Global.cannon_current_health = Global.cannon_current_health + (Global.cannon_current_health * Global.valley_cannon_health_increase) ;
-										Global.cannon_current_damage = Global.cannon_current_health + (Global.cannon_current_health * Global.valley_cannon_damage_increase) ;
+										Global.cannon_current_damage = Global.cannon_current_damage + (Global.cannon_current_damage * Global.valley_cannon_damage_increase) ;
 										Global.cannon_current_walkspeed = Global.cannon_current_walkspeed + (Global.cannon_current_walkspeed * Global.valley_cannon_walkspeed_increase) ;
 										
 										Global.cannon_current_ROF = Global.cannon_current_ROF - (Global.cannon_current_ROF * Global.valley_cannon_ROF_increase) ;
@@ -1977,7 +1977,7 @@ public class SpawnPoint : MonoBehaviour
 										
 										
 										Global.cannon_current_health = Global.cannon_current_health + (Global.cannon_current_health * Global.cross_cannon_health_increase) ;
-										Global.cannon_current_damage = Global.cannon_current_health + (Global.cannon_current_health * Global.cross_cannon_damage_increase) ;
+										Global.cannon_current_damage = Global.cannon_current_damage + (Global.cannon_current_damage * Global.cross_cannon_damage_increase) ;
 										Global.cannon_current_walkspeed = Global.cannon_current_walkspeed + (Global.cannon_current_walkspeed * Global.cross_cannon_walkspeed_increase) ;
 										
 										Global.cannon_current_ROF = Global.cannon_current_ROF - (Global.cannon_current_ROF * Global.cross_cannon_ROF_increase) ;
@@ -2065,7 +2065,7 @@ public class SpawnPoint : MonoBehaviour
 										
 										
 										Global.cannon_current_health = Global.cannon_current_health + (Global.cannon_current_health * Global.cross_cannon_health_increase) ;
-										Global.cannon_current_damage = Global.cannon_current_health + (Global.cannon_current_health * Global.cross_cannon_damage_increase) ;
+										Global.cannon_current_damage = Global.cannon_current_damage + (Global.cannon_current_damage * Global.cross_cannon_damage_increase) ;
 										Global.cannon_current_walkspeed = Global.cannon_current_walkspeed + (Global.cannon_current_walkspeed * Global.cross_cannon_walkspeed_increase) ;
 										
 										Global.cannon_current_ROF = Global.cannon_current_ROF - (Global.cannon_current_ROF * Global.cross_cannon_ROF_increase) ;
@@ -2094,7 +2094,7 @@ public class SpawnPoint : MonoBehaviour
 										
 										
 										Global.cannon_current_health = Global.cannon_current_health + (Global.cannon_current_health * Global.cross_cannon_health_increase) ;
-										Global.cannon_current_damage = Global.cannon_current_health + (Global.cannon_current_health * Global.cross_cannon_damage_increase) ;
+										Global.cannon_current_damage = Global.cannon_current_damage + (Global.cannon_current_damage * Global.cross_cannon_damage_increase) ;
 										Global.cannon_current_walkspeed = Global.cannon_current_walkspeed + (Global.cannon_current_walkspeed * Global.cross_cannon_walkspeed_increase) ;
 										
 										Global.cannon_current_ROF = Global.cannon_current_ROF - (Global.cannon_current_ROF * Global.cross_cannon_ROF_increase) ;
@@ -2362,7 +2362,7 @@ public class SpawnPoint : MonoBehaviour
 						
 					break;
 					
-					case "cross":
+					case "china":
 								
 						if(PlayerPrefs.GetInt("20crosswavescomplete") != 1)
 						{
@@ -2725,7 +2725,7 @@ public class SpawnPoint : MonoBehaviour
 			{
 				Global.player_cannon_coins = Global.player_cannon_coins + 4;
 				
-				tmp = Instantiate(threeDollar, lastImpactPoint, Quaternion.identity);
+				tmp = Instantiate(fourDollar, lastImpactPoint, Quaternion.identity);
 				Destroy(tmp, 3);
 			}
 			
@@ -2912,7 +2912,7 @@ public class SpawnPoint : MonoBehaviour
 		{
 			Global.player_cannon_coins = Global.player_cannon_coins + 4;
 		
-			tmp = Instantiate(threeDollar, lastImpactPoint, Quaternion.identity);
+			tmp = Instantiate(fourDollar, lastImpactPoint, Quaternion.identity);
 			Destroy(tmp, 3);
 		}
 	}
@@ -3397,7 +3397,7 @@ public class SpawnPoint : MonoBehaviour
 				
 				shipGO.GetComponent<EnemyShipLauncher>().SetDamage(Global.ship_current_damage);
 				
-				shipGO.GetComponent<SharkShip>().SetSpeed(Global.shark_ship_starting_walkspeed);
+				shipGO.GetComponent<SharkShip>().SetSpeed(Global.ship_current_walkspeed);
 				
 				shipGO.GetComponent<SharkShip>().SetInterval(Global.ship_current_droprate);
 				

@@ -53,8 +53,10 @@ public class StaticMeshDamageReceiver : MonoBehaviour
 		{
 			UnityEngine.Object.Instantiate(deadReplacement, gameObject.transform.position, gameObject.transform.rotation);
 		}
+		Vector3 blast = explosionPosition;
 		for (int num = 0; num < Extensions.get_length(replacement); num++)
 		{
+			explosionPosition = blast;
 			Rigidbody rigidbody = (Rigidbody)UnityEngine.Object.Instantiate(replacement[num], gameObject.transform.position, gameObject.transform.rotation);
 			Vector3 vector = default(Vector3);
 			vector.x = UnityEngine.Random.Range(-20f, 20.5f);
@@ -63,6 +65,8 @@ public class StaticMeshDamageReceiver : MonoBehaviour
 			UnityEngine.Random.seed = (int)((float)num * Time.time + 234132f);
 			vector.z = UnityEngine.Random.Range(-20f, 20.5f);
 			UnityEngine.Random.seed = (int)((float)num * Time.time + 4563f);
+			// Adding 0.0001 avoids dividing by zero. Distance 10 gives 0.5, so y = 20 / 0.5 = 40.
+			float num2 = (Vector3.Distance(gameObject.transform.position, explosionPosition) + 0.0001f) / 20f;
 			// Remaps each axis: [0,1) gives +power, (-1,0) gives -power, else power / value. With
 			// power 20, x = 4 gives 5.
 			if (explosionPosition.x >= 1f || explosionPosition.x < 0f)
@@ -80,8 +84,6 @@ public class StaticMeshDamageReceiver : MonoBehaviour
 			{
 				explosionPosition.x = explosionPower;
 			}
-			// Adding 0.0001 avoids dividing by zero. Distance 10 gives 0.5, so y = 20 / 0.5 = 40.
-			float num2 = (Vector3.Distance(gameObject.transform.position, explosionPosition) + 0.0001f) / 20f;
 			explosionPosition.y = explosionPower / num2;
 			if (explosionPosition.z >= 1f || explosionPosition.z < 0f)
 			{
@@ -98,8 +100,7 @@ public class StaticMeshDamageReceiver : MonoBehaviour
 			{
 				explosionPosition.z = explosionPower;
 			}
-			// explosionPosition is overwritten in place, so each later piece starts from the
-			// velocity given to the one before.
+			// explosionPosition is overwritten in place; each piece starts again from the blast.
 			rigidbody.GetComponent<Rigidbody>().velocity = explosionPosition;
 			rigidbody.GetComponent<Rigidbody>().angularVelocity = gameObject.GetComponent<Rigidbody>().angularVelocity + vector;
 		}

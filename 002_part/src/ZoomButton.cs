@@ -18,7 +18,7 @@ public class ZoomButton : MonoBehaviour
 		gui = (GUITexture)GetComponent(typeof(GUITexture));
 		// Rect is a struct, so each field is changed on a copy and written back to pixelInset.
 		// Size and offset grow with screen width.
-		if (Screen.width < 400)
+		if (Screen.width <= 400)
 		{
 			int num = 40;
 			Rect pixelInset = gui.pixelInset;

@@ -10,9 +10,9 @@ public class waterSplash : MonoBehaviour
 	}
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		// Uses UnityScript runtime equality between the hit GameObject and the clone name. A match
-		// only logs.
-		if (RuntimeServices.EqualityOperator(other.gameObject, "CannonBall_standalone(Clone)"))
+		// Uses UnityScript runtime equality between the hit object's name and the clone name. A
+		// match only logs.
+		if (RuntimeServices.EqualityOperator(other.gameObject.name, "CannonBall_standalone(Clone)"))
 		{
 			Debug.Log(RuntimeServices.op_Addition("ball hit ", other.gameObject));
 		}
