@@ -102,6 +102,18 @@ public class AimTests : HostTest
 	}
 
 	[Fact]
+	public void UnderTheDpadTheUnlimitedOrbitFollowsTheCannonAtItsStartingAngle()
+	{
+		Battle("dpad");
+		var orbit = new GameObject("orbit").AddComponent<MouseOrbitNoXRot>();
+		orbit.initRot = 30f;
+		Run("frames 2");
+
+		Assert.Equal(30f, orbit.transform.eulerAngles.y, 2);
+		Assert.Equal(-10f * Mathf.Cos(30f * Mathf.Deg2Rad), orbit.transform.position.z, 2);
+	}
+
+	[Fact]
 	public void TheThumbStickDraggedInItsZoneOrbitsTheCameraAndTheCannonFollows()
 	{
 		Battle("thumb");

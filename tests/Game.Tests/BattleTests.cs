@@ -93,6 +93,37 @@ public class BattleTests : HostTest
 	}
 
 	[Fact]
+	public void DebrisFliesToTheBlastsSideAndRisesByTheBlastsDistanceEachPieceFromTheBlast()
+	{
+		Battle("mine_1");
+		Run("seconds 21");
+		DamageReceiver soldier = All<DamageReceiver>().First();
+		CavDamageReceiver lead = All<SeekerLoopingCavLead>().Single().GetComponent<CavDamageReceiver>();
+		Vector3 blast = new Vector3(-4f, 0f, -0.5f), at = soldier.transform.position;
+		foreach(Component target in new Component[] { soldier, lead })
+		{
+			target.SendMessage("SetExplosionPos", blast);
+			target.SendMessage("Detonate");
+		}
+
+		Vector3 thrown = GameObject.Find("deadSoldier(Clone)").GetComponent<Rigidbody>().velocity;
+		Assert.Equal(new Vector3(-12.5f, 50f / ((Vector3.Distance(at, blast) + 0.0001f) / 20f), -50f), thrown);
+		foreach(string half in new[] { "deadHorse(Clone)", "deadRider(Clone)" })
+			Assert.True(GameObject.Find(half).GetComponent<Rigidbody>().velocity.x < 0f);
+
+		// A prop's pieces each start from the blast.
+		var prop = new GameObject("prop").AddComponent<StaticMeshDamageReceiver>();
+		prop.sound = new GameObject("propSound");
+		prop.replacement = new[] { new GameObject("piece").AddComponent<Rigidbody>(), new GameObject("piece").AddComponent<Rigidbody>() };
+		prop.transform.position = new Vector3(0f, 0f, 30f);
+		prop.SetExplosionPos(new Vector3(4f, 0f, 2f));
+		prop.Detonate();
+		Rigidbody[] pieces = All<Rigidbody>().Where(r => r.name == "piece(Clone)").ToArray();
+		Assert.Equal(new Vector3(5f, 20f / ((Vector3.Distance(prop.transform.position, new Vector3(4f, 0f, 2f)) + 0.0001f) / 20f), 10f), pieces[0].velocity);
+		Assert.Equal(pieces[0].velocity, pieces[1].velocity);
+	}
+
+	[Fact]
 	public void InfantryMarchesAndShootsAndWithoutItsOfficerFleesOrCharges()
 	{
 		SpawnPoint spawn = Battle("mine_1");
@@ -175,6 +206,12 @@ public class BattleTests : HostTest
 		Assert.Equal(Global.player_total_health_default - 800f, Global.player_total_health_current);
 		float bar = Find<UISlider>("HealthProgressBar").value;
 		Assert.True(bar < 1f && bar > Global.player_total_health_current / Global.player_total_health_default);
+
+		// An enemy shell's blast on the cannon deals the shell's damage.
+		GameObject blast = (GameObject)UnityEngine.Object.Instantiate(Find<PlayerGun>("mainPlayer").projectile.GetComponent<CannonBall>().explosion, Vector3.zero, Quaternion.identity);
+		blast.GetComponent<Explosion>().SetDamage(50f);
+		Run("frames 1");
+		Assert.Equal(Global.player_total_health_default - 840f, Global.player_total_health_current);
 
 		GameObject.Find("mainPlayer").SendMessage("ApplyDamage", 5000f);
 		Run("frames 2");

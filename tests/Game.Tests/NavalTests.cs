@@ -113,7 +113,7 @@ public class NavalTests : HostTest
 		man.SendMessage("ApplyDamage", Global.soldier_current_health);
 		Run("frames 2");
 		Assert.True(man == null);
-		Assert.NotNull(GameObject.Find("deadBoatGuy(Clone)"));
+		Assert.Equal(50f, GameObject.Find("deadBoatGuy(Clone)").GetComponent<Rigidbody>().velocity.x);
 		Assert.Equal(score + 3, spawn.GetScore());
 	}
 }

@@ -67,6 +67,7 @@ public class WaveTests : ServerTest
 		Run("seconds 4", "press UseFireButton", "press UseHealthButton", "press UseMortarButton");
 		Assert.Equal("Wave 1 incoming! Defeat 3 groups", Message);
 		Assert.Single(All<SeekerLoopingOfficer>());
+		float cannonDamage = Global.cannon_current_damage;
 
 		Fight(spawn);
 
@@ -91,6 +92,7 @@ public class WaveTests : ServerTest
 		Assert.Equal(3, PlayerPrefs.GetInt("lifeamount"));
 		Assert.False(Global.gamePause);
 		Assert.Equal("WAVE 2 incoming!\n Defeat 4 groups", Message);
+		Assert.Equal(cannonDamage * (1f + Global.mine_cannon_damage_increase), Global.cannon_current_damage, 3);
 		Run("seconds 2");
 		// The level's increase of 0 keeps a musket's 1 s between shots.
 		Assert.Equal(1f, All<DamageReceiver>().First().GetComponent<MachineGun>().reloadTime);
@@ -175,6 +177,19 @@ public class WaveTests : ServerTest
 		Run("press UseMenuButton", "frames 3");
 
 		Assert.Equal(1020, server.Record("")["player_cannon_coins"]);
+	}
+
+	[Fact]
+	public void WinningChinaRecordsItsTwentyWaves()
+	{
+		Scenes.Open("china_4");
+		Run("seconds 4");
+		Global.totalWaves = 1;
+
+		Fight(Find<SpawnPoint>("SpawnPoint"));
+
+		Assert.Equal("victory!\nYou beat all waves", Message);
+		Assert.Equal(1, PlayerPrefs.GetInt("20crosswavescomplete"));
 	}
 
 	[Fact]
