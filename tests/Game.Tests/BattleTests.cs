@@ -29,7 +29,7 @@ public class BattleTests : HostTest
 	static void Blast(Component at)
 	{
 		GameObject explosion = Find<PlayerGun>("mainPlayer").projectile.GetComponent<CannonBall>().explosion;
-		UnityEngine.Object.Instantiate(explosion, at.transform.position, Quaternion.identity);
+		((GameObject)UnityEngine.Object.Instantiate(explosion, at.transform.position, Quaternion.identity)).GetComponent<Explosion>().SetDamage(Global.player_explosion_damage_current);
 	}
 
 	[Fact]
