@@ -21,7 +21,7 @@ public class DeadBody : MonoBehaviour
 			audioSrc = scream.GetComponent(typeof(AudioSource)) as AudioSource;
 			audioSrc.pitch = ranNumber;
 			ranNumber = Random.Range(1f, 10f);
-			Random.seed = (int) Time.time;
+			Random.seed = (int) Time.time ^ Random.Range(int.MinValue, int.MaxValue);
 
 			// Roughly one body in nine screams, since ranNumber is uniform over 1 to 10.
 			if (ranNumber < 2)
