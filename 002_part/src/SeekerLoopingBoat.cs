@@ -48,8 +48,8 @@ public class SeekerLoopingBoat : MonoBehaviour
 	}
 	
 	public virtual void Awake(){
-		// A countdown in seconds, cut by the time since startTime on every frame, so each cut
-		// grows; the first man leaves after roughly 77 seconds at a steady frame rate.
+		// A countdown in milliseconds, cut by each frame's time once the boat has reached its last
+		// waypoint, so a man lands every 3 seconds whatever the frame rate.
 		spawnTime = 3000;
 		elapsedTime = startTime = Time.time;
 		waypoint[0] = transform;
@@ -173,7 +173,7 @@ public class SeekerLoopingBoat : MonoBehaviour
 						animation = manFour.GetComponent<Animation>();
 						animation.Stop();
 					}
-					elapsedTime = Time.time - startTime;
+					elapsedTime = Time.deltaTime * 1000;
 					spawnTime -= elapsedTime;
 					if (spawnTime < 0)
 					{

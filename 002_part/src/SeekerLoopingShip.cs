@@ -80,11 +80,9 @@ public class SeekerLoopingShip : UnityEngine.MonoBehaviour
 										seekState = ENDWAYPOINTREACHED;
 								}
 						} else if (seekState == ENDWAYPOINTREACHED) {
-								// elapsedTime is the time since the last spawn or since Awake, and
-								// it is subtracted on every frame. With about 60 frames per second
-								// the 8000 budget drains in roughly 16 seconds, so the delay
-								// depends on the frame rate.
-								elapsedTime = UnityEngine.Time.time - startTime;
+								// elapsedTime is this frame's time in milliseconds, so the 8000
+								// budget sends a boat every 8 seconds whatever the frame rate.
+								elapsedTime = UnityEngine.Time.deltaTime * 1000;
 								spawnTime -= elapsedTime;
 								if (spawnTime < 0 && numberOfBoats > 0) {
 										spawnTime = 8000;

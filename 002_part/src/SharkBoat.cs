@@ -94,9 +94,9 @@ public class SharkBoat : UnityEngine.MonoBehaviour
 						spawnTime = 3000;
 						seekState = DESTROYBOAT;
 				} else if (seekState == DESTROYBOAT) {
-						// This is the same frame-rate-dependent countdown as the ship: time since
-						// Awake is subtracted on each frame from 3000.
-						elapsedTime = UnityEngine.Time.time - startTime;
+						// The same countdown as the ship: each frame's time in milliseconds is
+						// subtracted from 3000, so the boat leaves 3 seconds after landing its men.
+						elapsedTime = UnityEngine.Time.deltaTime * 1000;
 						spawnTime -= elapsedTime;
 						if (spawnTime < 0) {
 								((SpawnPoint)UnityEngine.GameObject.Find ("SpawnPoint").GetComponent (typeof(SpawnPoint))).IncreaseScore (1);

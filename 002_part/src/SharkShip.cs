@@ -49,9 +49,9 @@ public class SharkShip : MonoBehaviour {
 		player=((SpawnPoint)GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).GetPlayerObject();
 	}
 	public virtual void Update () {
-			elapsedTime=Time.time-startTime;
-			// The countdown loses the whole time since the last spawn every frame, not one frame's
-			// worth, so it drains faster the longer it runs until line 78 resets startTime.
+			elapsedTime=Time.deltaTime*1000;
+			// The countdown is in milliseconds and loses one frame's worth each frame, so once in
+			// range the ship drops a boat every spawnBoatInterval milliseconds.
 			spawnBoatCountdown-=elapsedTime;
 
 		if(seekState==NEXTWAYPOINT){

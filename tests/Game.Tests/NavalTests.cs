@@ -21,6 +21,25 @@ public class NavalTests : HostTest
 		return Object.FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
 	}
 
+	static object Private(object target, string field)
+	{
+		return target.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(target);
+	}
+
+	[Fact]
+	public void ABoatAtItsLastWaypointLandsAManEveryThreeSeconds()
+	{
+		Scenes.Open("harbour_3");
+		RunUntil(() => GameObject.Find("boat(Clone)") != null, 40f, "boat");
+		var boat = Find<SeekerLoopingBoat>("boat(Clone)");
+		RunUntil(() => (int)Private(boat, "seekState") == 7, 30f, "boat at its last waypoint");
+		float start = Time.time;
+		RunUntil(() => boat.GetNumOfMen() == 3, 10f, "first man");
+		Assert.InRange(Time.time - start, 2.9f, 3.1f);
+		RunUntil(() => boat.GetNumOfMen() == 2, 10f, "second man");
+		Assert.InRange(Time.time - start, 5.9f, 6.1f);
+	}
+
 	[Fact]
 	public void AHarbourShipShellsTheCannonAndSendsBoatsWhoseMenLandAndShoot()
 	{
@@ -55,8 +74,8 @@ public class NavalTests : HostTest
 		RunUntil(() => All<SharkBoat>().Except(first).Any(), 40f, "boat dropped by a ship");
 		SharkBoat dropped = All<SharkBoat>().Except(first).Single();
 		Assert.Contains(All<SharkShip>(), s => Vector3.Distance(s.boatSpawnPoint.position, dropped.transform.position) < 1f);
-		int men = All<SharkBoatGuy>().Length;
-		RunUntil(() => dropped.transform.Find("manOne") == null, 40f, "second landing");
+		int men = 0; //the men ashore the frame before it lands, as other dropped boats land meanwhile
+		RunUntil(() => dropped.transform.Find("manOne") == null || (men = All<SharkBoatGuy>().Length) < 0, 40f, "second landing");
 		Assert.Equal(men + 4, All<SharkBoatGuy>().Length);
 	}
 
