@@ -70,20 +70,19 @@ public class SharkBoat : UnityEngine.MonoBehaviour
 				} else if (seekState == ENDWAYPOINTREACHED) {
 						((SharkBoatDamageReceiver)GetComponent (typeof(SharkBoatDamageReceiver))).NoGuys ();
 						UnityEngine.Vector3 vector = target;
-						// The jitter is cumulative, so each soldier is offset from the previous
-						// one by up to 6 units on x and on y. The y offset moves the spawn point
-						// vertically, not sideways along z.
-						vector.x = vector.x + UnityEngine.Random.Range (-6F, 6F);
-						vector.y = vector.y + UnityEngine.Random.Range (-6F, 6F);
+						// Each soldier lands up to 6 units from the landing point on x and on z,
+						// at water level.
+						vector.x = target.x + UnityEngine.Random.Range (-6F, 6F);
+						vector.z = target.z + UnityEngine.Random.Range (-6F, 6F);
 						((SpawnPoint)UnityEngine.GameObject.Find ("SpawnPoint").GetComponent (typeof(SpawnPoint))).SpawnSharkBoatGuy (vector);
-						vector.x = vector.x + UnityEngine.Random.Range (-6F, 6F);
-						vector.y = vector.y + UnityEngine.Random.Range (-6F, 6F);
+						vector.x = target.x + UnityEngine.Random.Range (-6F, 6F);
+						vector.z = target.z + UnityEngine.Random.Range (-6F, 6F);
 						((SpawnPoint)UnityEngine.GameObject.Find ("SpawnPoint").GetComponent (typeof(SpawnPoint))).SpawnSharkBoatGuy (vector);
-						vector.x = vector.x + UnityEngine.Random.Range (-6F, 6F);
-						vector.y = vector.y + UnityEngine.Random.Range (-6F, 6F);
+						vector.x = target.x + UnityEngine.Random.Range (-6F, 6F);
+						vector.z = target.z + UnityEngine.Random.Range (-6F, 6F);
 						((SpawnPoint)UnityEngine.GameObject.Find ("SpawnPoint").GetComponent (typeof(SpawnPoint))).SpawnSharkBoatGuy (vector);
-						vector.x = vector.x + UnityEngine.Random.Range (-6F, 6F);
-						vector.y = vector.y + UnityEngine.Random.Range (-6F, 6F);
+						vector.x = target.x + UnityEngine.Random.Range (-6F, 6F);
+						vector.z = target.z + UnityEngine.Random.Range (-6F, 6F);
 						((SpawnPoint)UnityEngine.GameObject.Find ("SpawnPoint").GetComponent (typeof(SpawnPoint))).SpawnSharkBoatGuy (vector);
 						// Removes the four passenger models placed on the boat, since they are
 						// replaced by the spawned soldiers.

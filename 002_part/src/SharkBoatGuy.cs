@@ -53,6 +53,7 @@ public class SharkBoatGuy : UnityEngine.MonoBehaviour
 						distFromPlayer.z = 50;
 						// With no player, the soldier stops in the PLAYERDIED state and stands. No
 						// branch below handles that state, so he stays there.
+						velocity = UnityEngine.Vector3.zero;
 						seekState = PLAYERDIED;
 						GetComponent<UnityEngine.Animation>().CrossFade ("stand");
 				}
@@ -62,9 +63,11 @@ public class SharkBoatGuy : UnityEngine.MonoBehaviour
 								moveDirection.z = target.z - transform.position.z;
 								velocity = GetComponent<UnityEngine.Rigidbody>().velocity;
 								if (moveDirection.magnitude < 1) {
-										// At the landing spot he idles, reseeding Unity's global
-										// random generator from the whole seconds of game time.
-										UnityEngine.Random.seed = (int)UnityEngine.Time.time;
+										// At the landing spot he stands, reseeding Unity's global
+										// random generator from the game time mixed with its own
+										// next number, so the draws do not repeat.
+										velocity = UnityEngine.Vector3.zero;
+										UnityEngine.Random.seed = (int)UnityEngine.Time.time ^ UnityEngine.Random.Range (int.MinValue, int.MaxValue);
 								} else if (distFromPlayer.magnitude < 15) {
 										seekState = FIRING;
 								} else {

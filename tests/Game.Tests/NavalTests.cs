@@ -79,6 +79,39 @@ public class NavalTests : HostTest
 		Assert.Equal(men + 4, All<SharkBoatGuy>().Length);
 	}
 
+	// Fort Sumter's first four men just landed, the cannon moved out of their reach so they run for their spots.
+	static SharkBoatGuy[] SharkMenLandedOutOfReach()
+	{
+		PlayerPrefs.SetInt("extralevels", 1); //Fort Sumter is a bonus battle, bought
+		Scenes.Open("shark_5");
+		Run("frames 1");
+		GameObject.Find("mainPlayer").transform.position = new Vector3(0f, 0f, -300f);
+		RunUntil(() => All<SharkBoatGuy>().Length > 0, 15f, "landing");
+		return All<SharkBoatGuy>();
+	}
+
+	[Fact]
+	public void SharkMenLandAtWaterLevelAroundTheLandingPointAndStandStillAtTheirSpot()
+	{
+		SharkBoatGuy[] men = SharkMenLandedOutOfReach();
+		Vector3 landing = GameObject.Find("landing1").transform.position;
+		Assert.All(men, m => Assert.True(Mathf.Abs(m.transform.position.y) < 0.01f
+			&& Vector2.Distance(new Vector2(m.transform.position.x, m.transform.position.z), new Vector2(landing.x, landing.z)) < 8.5f, "at " + m.transform.position));
+		Run("seconds 10");
+		Assert.All(men, m => Assert.Equal(Vector3.zero, m.GetComponent<Rigidbody>().velocity));
+	}
+
+	[Fact]
+	public void RunningSharkMenStopWhenThePlayerIsGone()
+	{
+		SharkBoatGuy[] men = SharkMenLandedOutOfReach();
+		Run("seconds 1");
+		Assert.All(men, m => Assert.NotEqual(Vector3.zero, m.GetComponent<Rigidbody>().velocity));
+		Object.Destroy(GameObject.Find("mainPlayer"));
+		Run("frames 2");
+		Assert.All(men, m => Assert.Equal(Vector3.zero, m.GetComponent<Rigidbody>().velocity));
+	}
+
 	[Fact]
 	public void ASunkShipPaysTenCoinsAndABoatSinksAtItsHealthThrowingTheMenStillAboard()
 	{
