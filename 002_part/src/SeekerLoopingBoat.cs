@@ -102,9 +102,9 @@ public class SeekerLoopingBoat : MonoBehaviour
 								// boats do not trace identical paths.
 								target.x = waypoint[currentWaypoint].position.x + Random.Range(-5f, 5f);
 								target.z = waypoint[currentWaypoint].position.z + Random.Range(-5f, 5f);
-								// Reseeding with whole seconds means boats reaching waypoints in
-								// the same second get the same jitter.
-								Random.seed = (int)Time.time;
+								// Reseeding mixes the time into the generator's own next number,
+								// so boats reaching waypoints in the same second get their own jitter.
+								Random.seed = (int)Time.time ^ Random.Range(int.MinValue, int.MaxValue);
 							}
 						}
 						else

@@ -79,7 +79,7 @@ public class SeekerLoopingBoatGuy : MonoBehaviour
 						{
 							target.x = waypoint[currentWaypoint].position.x + Random.Range(-5f, 5f);
 							target.z = waypoint[currentWaypoint].position.z + Random.Range(-5f, 5f);
-							Random.seed = (int)Time.time;
+							Random.seed = (int)Time.time ^ Random.Range(int.MinValue, int.MaxValue);
 						}
 					}
 					else

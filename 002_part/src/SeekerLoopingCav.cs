@@ -103,7 +103,7 @@ public class SeekerLoopingCav : MonoBehaviour
                     {
                         nextTarget.x = runAwayPoints[currentOfficeWaypoint].position.x + UnityEngine.Random.Range(-10.0f, 10.0f);
                         nextTarget.z = runAwayPoints[currentOfficeWaypoint].position.z + UnityEngine.Random.Range(-10.0f, 10.0f);
-                        UnityEngine.Random.seed = (int)Time.time;
+                        UnityEngine.Random.seed = (int)Time.time ^ UnityEngine.Random.Range(int.MinValue, int.MaxValue);
                     }
                 }
                 // Unity's overloaded bool test on officer is false once the leader object is
@@ -173,7 +173,7 @@ public class SeekerLoopingCav : MonoBehaviour
                         {
                             nextTarget.x = runAwayPoints[currentOfficeWaypoint].position.x + UnityEngine.Random.Range(-10.0f, 10.0f);
                             nextTarget.z = runAwayPoints[currentOfficeWaypoint].position.z + UnityEngine.Random.Range(-10.0f, 10.0f);
-                            UnityEngine.Random.seed = (int)Time.time;
+                            UnityEngine.Random.seed = (int)Time.time ^ UnityEngine.Random.Range(int.MinValue, int.MaxValue);
                         }
                     }
                     else

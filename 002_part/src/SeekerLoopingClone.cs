@@ -175,9 +175,9 @@ public class SeekerLoopingClone : MonoBehaviour
                             {
                                 nextTarget.x = runAwayPoints[currentOfficeWaypoint].position.x + UnityEngine.Random.Range(-10f, 10f);
                                 nextTarget.z = runAwayPoints[currentOfficeWaypoint].position.z + UnityEngine.Random.Range(-10f, 10f);
-                                // Reseeding with whole seconds makes every unit that reseeds in
-                                // the same second draw the same sequence afterwards.
-                                UnityEngine.Random.seed = (int)Time.time;
+                                // Reseeding mixes the time into the generator's own next number,
+                                // so units that reseed in the same second still draw their own.
+                                UnityEngine.Random.seed = (int)Time.time ^ UnityEngine.Random.Range(int.MinValue, int.MaxValue);
                             }
                             else
                             {
@@ -259,7 +259,7 @@ public class SeekerLoopingClone : MonoBehaviour
                             {
                                 SendMessage("Fire");
                                 GetComponent<AudioSource>().PlayOneShot(musketFireSnd);
-                                UnityEngine.Random.seed = (int)Time.time;
+                                UnityEngine.Random.seed = (int)Time.time ^ UnityEngine.Random.Range(int.MinValue, int.MaxValue);
                                 GetComponent<AudioSource>().pitch = UnityEngine.Random.Range(0.9f, 1.1f);
                                 GetComponent<Animation>().CrossFade("stand-fire");
                                 if ((bool)musketFire)
@@ -371,7 +371,7 @@ public class SeekerLoopingClone : MonoBehaviour
                             {
                                 nextTarget.x = runAwayPoints[currentOfficeWaypoint].position.x + UnityEngine.Random.Range(-10f, 10f);
                                 nextTarget.z = runAwayPoints[currentOfficeWaypoint].position.z + UnityEngine.Random.Range(-10f, 10f);
-                                UnityEngine.Random.seed = (int)Time.time;
+                                UnityEngine.Random.seed = (int)Time.time ^ UnityEngine.Random.Range(int.MinValue, int.MaxValue);
                             }
                             else
                             {

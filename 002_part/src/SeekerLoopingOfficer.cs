@@ -212,7 +212,7 @@ public class SeekerLoopingOfficer : MonoBehaviour
                             if ((bool)musketFire)
                             {
                                 GetComponent<AudioSource>().PlayOneShot(gunFire);
-                                UnityEngine.Random.seed = (int)Time.time;
+                                UnityEngine.Random.seed = (int)Time.time ^ UnityEngine.Random.Range(int.MinValue, int.MaxValue);
                                 GetComponent<AudioSource>().pitch = UnityEngine.Random.Range(0.9f, 1.1f);
                                 GameObject a = (GameObject)UnityEngine.Object.Instantiate(musketFire, musketPos.position, transform.rotation);
                                 Destroy(a, 5);

@@ -80,6 +80,7 @@ public class BattleTests : HostTest
 		Assert.Equal(2, Private(spawn, "killAmount"));
 		Assert.Equal(2 + 200, spawn.GetScore());
 
+		UnityEngine.Random.seed = 1; //a seed where the soldier the blast misses draws to flee
 		Blast(officer);
 		Run("frames 2");
 
@@ -160,6 +161,19 @@ public class BattleTests : HostTest
 
 		Assert.Empty(All<CavDamageReceiver>());
 		Assert.Equal(4, Private(spawn, "killAmount"));
+	}
+
+	[Fact]
+	public void RidersWhoseLeadFallsScatterToDifferentPoints()
+	{
+		Battle("mine_1");
+		Run("seconds 21");
+		UnityEngine.Object.Destroy(All<SeekerLoopingCavLead>().Single().gameObject);
+		Run("frames 2");
+
+		SeekerLoopingCav[] riders = All<SeekerLoopingCav>();
+		Assert.Equal(3, riders.Length);
+		Assert.Equal(3, riders.Select(r => (Vector3)Private(r, "nextTarget")).Distinct().Count());
 	}
 
 	[Fact]
