@@ -220,10 +220,10 @@ public class SeekerLoopingClone : MonoBehaviour
                             currentWaypoint++;
                         }
                     }
-                    else
+                    else if (officer)
                     {
-                        // Also reached when the officer is null. Resetting here keeps
-                        // currentWaypoint inside waypoint's bounds.
+                        // Only while the officer lives: once he is gone the state chosen above
+                        // stands. Resetting here keeps currentWaypoint inside waypoint's bounds.
                         if (loop)
                         {
                             currentWaypoint = 0;

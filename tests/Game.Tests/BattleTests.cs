@@ -116,6 +116,22 @@ public class BattleTests : HostTest
 	}
 
 	[Fact]
+	public void SoldiersThatDoNotLoopStillFleeOrChargeWhenTheirOfficerDies()
+	{
+		Battle("mine_1");
+		Run("seconds 4");
+		SeekerLoopingOfficer officer = All<SeekerLoopingOfficer>().First();
+		SeekerLoopingClone[] squad = All<SeekerLoopingClone>().Where(s => Private(s, "officer") == (object)officer.gameObject).ToArray();
+		foreach(SeekerLoopingClone soldier in squad)
+			soldier.loop = false;
+		officer.SendMessage("ApplyDamage", 1000f);
+		Run("frames 2");
+
+		Assert.NotEmpty(squad);
+		Assert.True(squad.All(s => s.GetState() == 5 || s.GetState() == 6));
+	}
+
+	[Fact]
 	public void AFieldCannonIsPushedToItsRouteEndAndShellsThePlayerCorrectingItsAim()
 	{
 		Battle("mine_1");
