@@ -23,7 +23,7 @@ public static partial class Scenes
 
 	// One ship a wave sails in from the left to 40 units out, shells the cannon and sends three boats,
 	// then leaves to the right. The boats row to 27 units out: ship and boat keep over 15 units off, as
-	// nearer both would stop for good. The men land 20 units out and walk in to fire.
+	// nearer both would stop short of their route's end. The men land 20 units out and walk in to fire.
 	static void Harbour(SpawnPoint spawn, Rigidbody shell, GameObject halfMan, Rigidbody wreck)
 	{
 		spawn.ship = Ship("ship", typeof(SeekerLoopingShip), shell);

@@ -109,11 +109,12 @@ public class SeekerLoopingBoat : MonoBehaviour
 						}
 						else
 						{
-							// Within 15 units of the player the boat switches to FIRING, which
-							// does nothing, so it stays put with the velocity it had.
+							// Within 15 units of the player the boat stops and lands its men
+							// there, as at its last waypoint.
 							if (distFromPlayer.magnitude < 15) 
 							{
-								seekState = FIRING;
+								velocity = Vector3.zero;
+								seekState = ENDWAYPOINTREACHED;
 							}
 							else
 							{
@@ -126,8 +127,10 @@ public class SeekerLoopingBoat : MonoBehaviour
 						if (loop) 
 						{
 							// Looping returns to waypoint 0, which is the boat's spawn transform
-							// unless SetWaypoint replaced it.
+							// unless SetWaypoint replaced it, and heads for it as Start does.
 							currentWaypoint = 0;
+							target.x = waypoint[currentWaypoint].position.x;
+							target.z = waypoint[currentWaypoint].position.z;
 						}
 						else 
 						{

@@ -69,7 +69,10 @@ public class SeekerLoopingShip : UnityEngine.MonoBehaviour
 										if (moveDirection.magnitude < 1) {
 												currentWaypoint++;
 										} else if (distFromPlayer.magnitude < 15) {
-												seekState = FIRING;
+												// Within reach of the player the ship holds there as
+												// at its route's end.
+												velocity = UnityEngine.Vector3.zero;
+												seekState = ENDWAYPOINTREACHED;
 										} else {
 												velocity = moveDirection.normalized * speed;
 										}
@@ -130,7 +133,8 @@ public class SeekerLoopingShip : UnityEngine.MonoBehaviour
 										if (moveDirection.magnitude < 1) {
 												currentWaypoint++;
 										} else if (distFromPlayer.magnitude < 15) {
-												seekState = FIRING;
+												// A leaving ship has done its shelling and sails on.
+												velocity = moveDirection.normalized * speed;
 										} else {
 												velocity = moveDirection.normalized * speed;
 										}

@@ -41,6 +41,17 @@ public class NavalTests : HostTest
 	}
 
 	[Fact]
+	public void AShipThatComesNearTheCannonStopsThereAndSendsItsBoats()
+	{
+		Scenes.Open("harbour_3");
+		RunUntil(() => GameObject.Find("ship(Clone)") != null, 30f, "ship");
+		GameObject ship = GameObject.Find("ship(Clone)");
+		ship.transform.position = new Vector3(-12f, 0f, 6f);
+		RunUntil(() => GameObject.Find("boat(Clone)") != null, 10f, "boat");
+		Assert.Equal(Vector3.zero, ship.GetComponent<Rigidbody>().velocity);
+	}
+
+	[Fact]
 	public void AHarbourShipShellsTheCannonAndSendsBoatsWhoseMenLandAndShoot()
 	{
 		Scenes.Open("harbour_3");
