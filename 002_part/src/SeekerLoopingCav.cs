@@ -7,7 +7,7 @@ using UnityScript.Lang;
 public class SeekerLoopingCav : MonoBehaviour
 {
     /// <summary>
-    /// Follower rides a two-point route: its own start, then the clone point given to it.
+    /// Follower keeps to the clone point given to it: slot 0 is its own transform, reached at once.
     /// </summary>
     private GameObject runAwayPoint;
     private int currentWaypoint;
@@ -130,8 +130,8 @@ public class SeekerLoopingCav : MonoBehaviour
                 }
                 else if (loop)
                 {
-                    // Looping restarts at waypoint 0, which is the rider's own transform, so it
-                    // shuttles between its start and the clone point.
+                    // Looping restarts at waypoint 0, which is the rider's own transform and so
+                    // reached at once, so it keeps riding at the clone point beside its leader.
                     currentWaypoint = 0;
                 }
             }

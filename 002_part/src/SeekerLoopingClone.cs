@@ -2,9 +2,9 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// Follower that walks between its own spawn point and one assigned point while its officer lives,
-/// then runs off or charges along the officer's route once the officer is gone. States are plain
-/// ints matching the constants below, so the switch uses the literal values.
+/// Follower that keeps to one assigned point beside its officer while he lives, then runs off or
+/// charges along the officer's route once the officer is gone. States are plain ints matching the
+/// constants below, so the switch uses the literal values.
 /// </summary>
 [Serializable]
 public class SeekerLoopingClone : MonoBehaviour
@@ -28,8 +28,8 @@ public class SeekerLoopingClone : MonoBehaviour
     private GameObject player;
 
     /// <summary>
-    /// Slot 0 is this unit's own transform and slot 1 is set by SetWaypointClone, so the walk
-    /// alternates between where it started and that one point.
+    /// Slot 0 is this unit's own transform, reached at once, and slot 1 is set by SetWaypointClone,
+    /// so the walk keeps to that one point.
     /// </summary>
     private Transform[] waypoint = new Transform[2];
 
