@@ -56,7 +56,7 @@ public class SeekerLoopingShip : UnityEngine.MonoBehaviour
 						}
 						if (seekState == NEXTWAYPOINT) {
 								// With loop set, the index wraps to 0 and ENDWAYPOINTREACHED is
-								// never reached.
+								// entered only when the player comes within 15 units.
 								if (currentWaypoint < waypoint.Length) {
 										target.x = waypoint [currentWaypoint].position.x;
 										target.z = waypoint [currentWaypoint].position.z;
