@@ -48,8 +48,8 @@ public class SeekerLoopingBoat : MonoBehaviour
 	}
 	
 	public virtual void Awake(){
-		// A countdown in seconds, cut by the time since startTime on every frame, so each cut
-		// grows; the first man leaves after roughly 77 seconds at a steady frame rate.
+		// A countdown in milliseconds, cut by each frame's time once the boat has reached its last
+		// waypoint, so a man lands every 3 seconds whatever the frame rate.
 		spawnTime = 3000;
 		elapsedTime = startTime = Time.time;
 		waypoint[0] = transform;
@@ -102,18 +102,19 @@ public class SeekerLoopingBoat : MonoBehaviour
 								// boats do not trace identical paths.
 								target.x = waypoint[currentWaypoint].position.x + Random.Range(-5f, 5f);
 								target.z = waypoint[currentWaypoint].position.z + Random.Range(-5f, 5f);
-								// Reseeding with whole seconds means boats reaching waypoints in
-								// the same second get the same jitter.
-								Random.seed = (int)Time.time;
+								// Reseeding mixes the time into the generator's own next number,
+								// so boats reaching waypoints in the same second get their own jitter.
+								Random.seed = (int)Time.time ^ Random.Range(int.MinValue, int.MaxValue);
 							}
 						}
 						else
 						{
-							// Within 15 units of the player the boat switches to FIRING, which
-							// does nothing, so it stays put with the velocity it had.
+							// Within 15 units of the player the boat stops and lands its men
+							// there, as at its last waypoint.
 							if (distFromPlayer.magnitude < 15) 
 							{
-								seekState = FIRING;
+								velocity = Vector3.zero;
+								seekState = ENDWAYPOINTREACHED;
 							}
 							else
 							{
@@ -126,8 +127,10 @@ public class SeekerLoopingBoat : MonoBehaviour
 						if (loop) 
 						{
 							// Looping returns to waypoint 0, which is the boat's spawn transform
-							// unless SetWaypoint replaced it.
+							// unless SetWaypoint replaced it, and heads for it as Start does.
 							currentWaypoint = 0;
+							target.x = waypoint[currentWaypoint].position.x;
+							target.z = waypoint[currentWaypoint].position.z;
 						}
 						else 
 						{
@@ -173,7 +176,7 @@ public class SeekerLoopingBoat : MonoBehaviour
 						animation = manFour.GetComponent<Animation>();
 						animation.Stop();
 					}
-					elapsedTime = Time.time - startTime;
+					elapsedTime = Time.deltaTime * 1000;
 					spawnTime -= elapsedTime;
 					if (spawnTime < 0)
 					{

@@ -2,9 +2,9 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// Follower that walks between its own spawn point and one assigned point while its officer lives,
-/// then runs off or charges along the officer's route once the officer is gone. States are plain
-/// ints matching the constants below, so the switch uses the literal values.
+/// Follower that keeps to one assigned point beside its officer while he lives, then runs off or
+/// charges along the officer's route once the officer is gone. States are plain ints matching the
+/// constants below, so the switch uses the literal values.
 /// </summary>
 [Serializable]
 public class SeekerLoopingClone : MonoBehaviour
@@ -28,8 +28,8 @@ public class SeekerLoopingClone : MonoBehaviour
     private GameObject player;
 
     /// <summary>
-    /// Slot 0 is this unit's own transform and slot 1 is set by SetWaypointClone, so the walk
-    /// alternates between where it started and that one point.
+    /// Slot 0 is this unit's own transform, reached at once, and slot 1 is set by SetWaypointClone,
+    /// so the walk keeps to that one point.
     /// </summary>
     private Transform[] waypoint = new Transform[2];
 
@@ -175,9 +175,9 @@ public class SeekerLoopingClone : MonoBehaviour
                             {
                                 nextTarget.x = runAwayPoints[currentOfficeWaypoint].position.x + UnityEngine.Random.Range(-10f, 10f);
                                 nextTarget.z = runAwayPoints[currentOfficeWaypoint].position.z + UnityEngine.Random.Range(-10f, 10f);
-                                // Reseeding with whole seconds makes every unit that reseeds in
-                                // the same second draw the same sequence afterwards.
-                                UnityEngine.Random.seed = (int)Time.time;
+                                // Reseeding mixes the time into the generator's own next number,
+                                // so units that reseed in the same second still draw their own.
+                                UnityEngine.Random.seed = (int)Time.time ^ UnityEngine.Random.Range(int.MinValue, int.MaxValue);
                             }
                             else
                             {
@@ -220,10 +220,10 @@ public class SeekerLoopingClone : MonoBehaviour
                             currentWaypoint++;
                         }
                     }
-                    else
+                    else if (officer)
                     {
-                        // Also reached when the officer is null. Resetting here keeps
-                        // currentWaypoint inside waypoint's bounds.
+                        // Only while the officer lives: once he is gone the state chosen above
+                        // stands. Resetting here keeps currentWaypoint inside waypoint's bounds.
                         if (loop)
                         {
                             currentWaypoint = 0;
@@ -259,7 +259,7 @@ public class SeekerLoopingClone : MonoBehaviour
                             {
                                 SendMessage("Fire");
                                 GetComponent<AudioSource>().PlayOneShot(musketFireSnd);
-                                UnityEngine.Random.seed = (int)Time.time;
+                                UnityEngine.Random.seed = (int)Time.time ^ UnityEngine.Random.Range(int.MinValue, int.MaxValue);
                                 GetComponent<AudioSource>().pitch = UnityEngine.Random.Range(0.9f, 1.1f);
                                 GetComponent<Animation>().CrossFade("stand-fire");
                                 if ((bool)musketFire)
@@ -371,7 +371,7 @@ public class SeekerLoopingClone : MonoBehaviour
                             {
                                 nextTarget.x = runAwayPoints[currentOfficeWaypoint].position.x + UnityEngine.Random.Range(-10f, 10f);
                                 nextTarget.z = runAwayPoints[currentOfficeWaypoint].position.z + UnityEngine.Random.Range(-10f, 10f);
-                                UnityEngine.Random.seed = (int)Time.time;
+                                UnityEngine.Random.seed = (int)Time.time ^ UnityEngine.Random.Range(int.MinValue, int.MaxValue);
                             }
                             else
                             {

@@ -56,7 +56,7 @@ public class SeekerLoopingShip : UnityEngine.MonoBehaviour
 						}
 						if (seekState == NEXTWAYPOINT) {
 								// With loop set, the index wraps to 0 and ENDWAYPOINTREACHED is
-								// never reached.
+								// entered only when the player comes within 15 units.
 								if (currentWaypoint < waypoint.Length) {
 										target.x = waypoint [currentWaypoint].position.x;
 										target.z = waypoint [currentWaypoint].position.z;
@@ -69,7 +69,10 @@ public class SeekerLoopingShip : UnityEngine.MonoBehaviour
 										if (moveDirection.magnitude < 1) {
 												currentWaypoint++;
 										} else if (distFromPlayer.magnitude < 15) {
-												seekState = FIRING;
+												// Within reach of the player the ship holds there as
+												// at its route's end.
+												velocity = UnityEngine.Vector3.zero;
+												seekState = ENDWAYPOINTREACHED;
 										} else {
 												velocity = moveDirection.normalized * speed;
 										}
@@ -80,11 +83,9 @@ public class SeekerLoopingShip : UnityEngine.MonoBehaviour
 										seekState = ENDWAYPOINTREACHED;
 								}
 						} else if (seekState == ENDWAYPOINTREACHED) {
-								// elapsedTime is the time since the last spawn or since Awake, and
-								// it is subtracted on every frame. With about 60 frames per second
-								// the 8000 budget drains in roughly 16 seconds, so the delay
-								// depends on the frame rate.
-								elapsedTime = UnityEngine.Time.time - startTime;
+								// elapsedTime is this frame's time in milliseconds, so the 8000
+								// budget sends a boat every 8 seconds whatever the frame rate.
+								elapsedTime = UnityEngine.Time.deltaTime * 1000;
 								spawnTime -= elapsedTime;
 								if (spawnTime < 0 && numberOfBoats > 0) {
 										spawnTime = 8000;
@@ -132,7 +133,8 @@ public class SeekerLoopingShip : UnityEngine.MonoBehaviour
 										if (moveDirection.magnitude < 1) {
 												currentWaypoint++;
 										} else if (distFromPlayer.magnitude < 15) {
-												seekState = FIRING;
+												// A leaving ship has done its shelling and sails on.
+												velocity = moveDirection.normalized * speed;
 										} else {
 												velocity = moveDirection.normalized * speed;
 										}

@@ -80,6 +80,7 @@ public class BattleTests : HostTest
 		Assert.Equal(2, Private(spawn, "killAmount"));
 		Assert.Equal(2 + 200, spawn.GetScore());
 
+		UnityEngine.Random.seed = 1; //a seed where the soldier the blast misses draws to flee
 		Blast(officer);
 		Run("frames 2");
 
@@ -146,6 +147,22 @@ public class BattleTests : HostTest
 	}
 
 	[Fact]
+	public void SoldiersThatDoNotLoopStillFleeOrChargeWhenTheirOfficerDies()
+	{
+		Battle("mine_1");
+		Run("seconds 4");
+		SeekerLoopingOfficer officer = All<SeekerLoopingOfficer>().First();
+		SeekerLoopingClone[] squad = All<SeekerLoopingClone>().Where(s => Private(s, "officer") == (object)officer.gameObject).ToArray();
+		foreach(SeekerLoopingClone soldier in squad)
+			soldier.loop = false;
+		officer.SendMessage("ApplyDamage", 1000f);
+		Run("frames 2");
+
+		Assert.NotEmpty(squad);
+		Assert.True(squad.All(s => s.GetState() == 5 || s.GetState() == 6));
+	}
+
+	[Fact]
 	public void AFieldCannonIsPushedToItsRouteEndAndShellsThePlayerCorrectingItsAim()
 	{
 		Battle("mine_1");
@@ -191,6 +208,19 @@ public class BattleTests : HostTest
 
 		Assert.Empty(All<CavDamageReceiver>());
 		Assert.Equal(4, Private(spawn, "killAmount"));
+	}
+
+	[Fact]
+	public void RidersWhoseLeadFallsScatterToDifferentPoints()
+	{
+		Battle("mine_1");
+		Run("seconds 21");
+		UnityEngine.Object.Destroy(All<SeekerLoopingCavLead>().Single().gameObject);
+		Run("frames 2");
+
+		SeekerLoopingCav[] riders = All<SeekerLoopingCav>();
+		Assert.Equal(3, riders.Length);
+		Assert.Equal(3, riders.Select(r => (Vector3)Private(r, "nextTarget")).Distinct().Count());
 	}
 
 	[Fact]

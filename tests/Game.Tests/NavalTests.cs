@@ -21,6 +21,36 @@ public class NavalTests : HostTest
 		return Object.FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
 	}
 
+	static object Private(object target, string field)
+	{
+		return target.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(target);
+	}
+
+	[Fact]
+	public void ABoatAtItsLastWaypointLandsAManEveryThreeSeconds()
+	{
+		Scenes.Open("harbour_3");
+		RunUntil(() => GameObject.Find("boat(Clone)") != null, 40f, "boat");
+		var boat = Find<SeekerLoopingBoat>("boat(Clone)");
+		RunUntil(() => (int)Private(boat, "seekState") == 7, 30f, "boat at its last waypoint");
+		float start = Time.time;
+		RunUntil(() => boat.GetNumOfMen() == 3, 10f, "first man");
+		Assert.InRange(Time.time - start, 2.9f, 3.1f);
+		RunUntil(() => boat.GetNumOfMen() == 2, 10f, "second man");
+		Assert.InRange(Time.time - start, 5.9f, 6.1f);
+	}
+
+	[Fact]
+	public void AShipThatComesNearTheCannonStopsThereAndSendsItsBoats()
+	{
+		Scenes.Open("harbour_3");
+		RunUntil(() => GameObject.Find("ship(Clone)") != null, 30f, "ship");
+		GameObject ship = GameObject.Find("ship(Clone)");
+		ship.transform.position = new Vector3(-12f, 0f, 6f);
+		RunUntil(() => GameObject.Find("boat(Clone)") != null, 10f, "boat");
+		Assert.Equal(Vector3.zero, ship.GetComponent<Rigidbody>().velocity);
+	}
+
 	[Fact]
 	public void AHarbourShipShellsTheCannonAndSendsBoatsWhoseMenLandAndShoot()
 	{
@@ -55,9 +85,42 @@ public class NavalTests : HostTest
 		RunUntil(() => All<SharkBoat>().Except(first).Any(), 40f, "boat dropped by a ship");
 		SharkBoat dropped = All<SharkBoat>().Except(first).Single();
 		Assert.Contains(All<SharkShip>(), s => Vector3.Distance(s.boatSpawnPoint.position, dropped.transform.position) < 1f);
-		int men = All<SharkBoatGuy>().Length;
-		RunUntil(() => dropped.transform.Find("manOne") == null, 40f, "second landing");
+		int men = 0; //the men ashore the frame before it lands, as other dropped boats land meanwhile
+		RunUntil(() => dropped.transform.Find("manOne") == null || (men = All<SharkBoatGuy>().Length) < 0, 40f, "second landing");
 		Assert.Equal(men + 4, All<SharkBoatGuy>().Length);
+	}
+
+	// Fort Sumter's first four men just landed, the cannon moved out of their reach so they run for their spots.
+	static SharkBoatGuy[] SharkMenLandedOutOfReach()
+	{
+		PlayerPrefs.SetInt("extralevels", 1); //Fort Sumter is a bonus battle, bought
+		Scenes.Open("shark_5");
+		Run("frames 1");
+		GameObject.Find("mainPlayer").transform.position = new Vector3(0f, 0f, -300f);
+		RunUntil(() => All<SharkBoatGuy>().Length > 0, 15f, "landing");
+		return All<SharkBoatGuy>();
+	}
+
+	[Fact]
+	public void SharkMenLandAtWaterLevelAroundTheLandingPointAndStandStillAtTheirSpot()
+	{
+		SharkBoatGuy[] men = SharkMenLandedOutOfReach();
+		Vector3 landing = GameObject.Find("landing1").transform.position;
+		Assert.All(men, m => Assert.True(Mathf.Abs(m.transform.position.y) < 0.01f
+			&& Vector2.Distance(new Vector2(m.transform.position.x, m.transform.position.z), new Vector2(landing.x, landing.z)) < 8.5f, "at " + m.transform.position));
+		Run("seconds 10");
+		Assert.All(men, m => Assert.Equal(Vector3.zero, m.GetComponent<Rigidbody>().velocity));
+	}
+
+	[Fact]
+	public void RunningSharkMenStopWhenThePlayerIsGone()
+	{
+		SharkBoatGuy[] men = SharkMenLandedOutOfReach();
+		Run("seconds 1");
+		Assert.All(men, m => Assert.NotEqual(Vector3.zero, m.GetComponent<Rigidbody>().velocity));
+		Object.Destroy(GameObject.Find("mainPlayer"));
+		Run("frames 2");
+		Assert.All(men, m => Assert.Equal(Vector3.zero, m.GetComponent<Rigidbody>().velocity));
 	}
 
 	[Fact]
