@@ -15,21 +15,18 @@ public class BattleTests : HostTest
 		return Find<SpawnPoint>("SpawnPoint");
 	}
 
-	static object Private(object target, string field)
-	{
-		return target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
-	}
-
 	static T[] All<T>() where T : Component
 	{
 		return UnityEngine.Object.FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
 	}
 
 	// An explosion as the player's cannonball makes it where it lands.
-	static void Blast(Component at)
+	static Explosion Blast(Component at)
 	{
 		GameObject explosion = Find<PlayerGun>("mainPlayer").projectile.GetComponent<CannonBall>().explosion;
-		((GameObject)UnityEngine.Object.Instantiate(explosion, at.transform.position, Quaternion.identity)).GetComponent<Explosion>().SetDamage(Global.player_explosion_damage_current);
+		Explosion blast = ((GameObject)UnityEngine.Object.Instantiate(explosion, at.transform.position, Quaternion.identity)).GetComponent<Explosion>();
+		blast.SetDamage(Global.player_explosion_damage_current);
+		return blast;
 	}
 
 	[Fact]
@@ -238,8 +235,7 @@ public class BattleTests : HostTest
 		Assert.True(bar < 1f && bar > Global.player_total_health_current / Global.player_total_health_default);
 
 		// An enemy shell's blast on the cannon deals the shell's damage.
-		GameObject blast = (GameObject)UnityEngine.Object.Instantiate(Find<PlayerGun>("mainPlayer").projectile.GetComponent<CannonBall>().explosion, Vector3.zero, Quaternion.identity);
-		blast.GetComponent<Explosion>().SetDamage(50f);
+		Blast(Find<Transform>("mainPlayer")).SetDamage(50f);
 		Run("frames 1");
 		Assert.Equal(Global.player_total_health_default - 840f, Global.player_total_health_current);
 

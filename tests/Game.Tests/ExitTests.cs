@@ -39,11 +39,6 @@ public class ExitTests : ServerTest
 		Assert.Equal(until, State(spawn));
 	}
 
-	static object Private(object target, string field)
-	{
-		return target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
-	}
-
 	static string State(SpawnPoint spawn)
 	{
 		return (string)Private(spawn, "gameState");

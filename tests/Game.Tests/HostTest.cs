@@ -42,6 +42,12 @@ public abstract class HostTest : IDisposable
 			Commands.Execute(line);
 	}
 
+	// A private field of the game's object, as the inspector would show it.
+	protected static object Private(object target, string field)
+	{
+		return target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+	}
+
 	protected static T Find<T>(string name) where T : Component
 	{
 		GameObject go = GameObject.Find(name);

@@ -21,11 +21,6 @@ public class NavalTests : HostTest
 		return Object.FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
 	}
 
-	static object Private(object target, string field)
-	{
-		return target.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(target);
-	}
-
 	[Fact]
 	public void ABoatAtItsLastWaypointLandsAManEveryThreeSeconds()
 	{
@@ -86,7 +81,13 @@ public class NavalTests : HostTest
 		SharkBoat dropped = All<SharkBoat>().Except(first).Single();
 		Assert.Contains(All<SharkShip>(), s => Vector3.Distance(s.boatSpawnPoint.position, dropped.transform.position) < 1f);
 		int men = 0; //the men ashore the frame before it lands, as other dropped boats land meanwhile
-		RunUntil(() => dropped.transform.Find("manOne") == null || (men = All<SharkBoatGuy>().Length) < 0, 40f, "second landing");
+		RunUntil(() =>
+		{
+			if(dropped.transform.Find("manOne") == null)
+				return true;
+			men = All<SharkBoatGuy>().Length;
+			return false;
+		}, 40f, "second landing");
 		Assert.Equal(men + 4, All<SharkBoatGuy>().Length);
 	}
 
