@@ -5,8 +5,6 @@ public class ButtonPress : MonoBehaviour {
 	public string _function;
 	public string message;
 
-	public ButtonPress() { }
-
 	private void Start() { }
 
 	private void Update() { }
