@@ -31,7 +31,7 @@ public static class Global{
     public static Dictionary<string, string> testDict = new Dictionary<string, string>(); 
 	
 	/// <summary>
-	/// Starts empty. Nothing shown here assigns it.
+	/// Starts empty. Nothing in the game assigns it.
 	/// </summary>
 	public static string secretKey = string.Empty;
 
@@ -44,7 +44,7 @@ public static class Global{
     public static string controltype = "circle";
 
     /// <summary>
-    /// Guards the one-time default setup in OnAwake. Nothing shown here sets it back to false, so
+    /// Guards the one-time default setup in OnAwake. Nothing sets it back to false, so
     /// the defaults are applied at most once per run.
     /// </summary>
     private static bool isAwake = false;
@@ -411,7 +411,7 @@ public static class Global{
 
     /// <summary>
     /// OnAwake does not set the ship fields for this map, and SetVars does not read them, so they
-    /// stay 0 unless written elsewhere.
+    /// stay 0.
     /// </summary>
     public static float mine_ship_starting_health = 0;
     public static float mine_ship_health_increase = 0;
