@@ -2581,13 +2581,13 @@ public class SpawnPoint : MonoBehaviour
 		}
 		
 		// Kills added since the previous LateUpdate form one combo, so kills that land in the same
-		// frame count together. For example, three IncreaseScore calls in one frame give the = 3:
+		// frame count together. For example, three IncreaseScore calls in one frame give newKills = 3:
 		// a triple kill, +300 score and +2 coins (+6 with triple gains). A value of 0 or 1 awards
 		// nothing.
-		int the = comboKillCount - previousComboKillCount;
+		int newKills = comboKillCount - previousComboKillCount;
 		Object tmp = null;
 		
-		switch(the)
+		switch(newKills)
 		{
 			case 0:
 			case 1:
@@ -2813,7 +2813,7 @@ public class SpawnPoint : MonoBehaviour
 			
 		// Nine or more kills in one frame fall through the switch above and are handled here as a
 		// legendary combo.
-		if(the >= 9 )
+		if(newKills >= 9 )
 		{
 			GameObject killL = Instantiate( legKillCombo , lastImpactPoint , Quaternion.identity) as GameObject;
 			
