@@ -771,8 +771,8 @@ public class SpawnPoint : MonoBehaviour
 		
 		playerCamera = GameObject.Find("Camera");
 		
-		((Behaviour)cameraWin).enabled = false;
-		((Behaviour)cameraLoose).enabled = false;
+		cameraWin.enabled = false;
+		cameraLoose.enabled = false;
 		
 		isDisabled = false;
 	}
@@ -901,8 +901,8 @@ public class SpawnPoint : MonoBehaviour
 		
 		playerCamera = GameObject.Find("Camera");
 		
-		((Behaviour)cameraWin).enabled = false;
-		((Behaviour)cameraLoose).enabled = false;
+		cameraWin.enabled = false;
+		cameraLoose.enabled = false;
 		
 		isDisabled = false;
 			
@@ -2404,9 +2404,9 @@ public class SpawnPoint : MonoBehaviour
 				if(enemyTeam == "union")  GetComponent<AudioSource>().PlayOneShot(confederateWinTune);
 				else GetComponent<AudioSource>().PlayOneShot(unionWinTune);
 				
-				((Behaviour)mainCamera).enabled = false;
-				((Behaviour)cameraWin).enabled = true;
-				((Behaviour)cameraLoose).enabled = false;
+				mainCamera.enabled = false;
+				cameraWin.enabled = true;
+				cameraLoose.enabled = false;
 				
 				// Victory pays 1000 coins and switches to the win camera.
 				ShowMessage("victory!\nYou beat all waves");
@@ -2516,9 +2516,9 @@ public class SpawnPoint : MonoBehaviour
 				if(enemyTeam == "union")  GetComponent<AudioSource>().PlayOneShot(confederateLooseTune);
 				else GetComponent<AudioSource>().PlayOneShot(unionLooseTune);
 				
-				((Behaviour)mainCamera).enabled = false;
-				((Behaviour)cameraWin).enabled = false;
-				((Behaviour)cameraLoose).enabled = true;
+				mainCamera.enabled = false;
+				cameraWin.enabled = false;
+				cameraLoose.enabled = true;
 				
 				Cursor.visible = true;
 				Screen.lockCursor = false;
