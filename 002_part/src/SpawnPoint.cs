@@ -599,13 +599,13 @@ public class SpawnPoint : MonoBehaviour
 		mutedButton = GameObject.Find("SoundButton").GetComponent("ButtonPress") as ButtonPress;
 		mutedButton.SetReceiver(gameObject);
 		
-		menuBG = GameObject.Find("Lighter-bg") as GameObject;
+		menuBG = GameObject.Find("Lighter-bg");
 		
-		continueWaveButton = GameObject.Find("ContWaveButton") as GameObject;
+		continueWaveButton = GameObject.Find("ContWaveButton");
 		continueWavePress = continueWaveButton.GetComponent("ButtonPress") as ButtonPress;
 		continueWavePress.SetReceiver(gameObject);
 		
-		nextWaveButton = GameObject.Find("NextWaveButton") as GameObject;
+		nextWaveButton = GameObject.Find("NextWaveButton");
 		nextWavePress = nextWaveButton.GetComponent("ButtonPress") as ButtonPress;
 		nextWavePress.SetReceiver(gameObject);
 		
@@ -623,7 +623,7 @@ public class SpawnPoint : MonoBehaviour
 		
 		
 		//hud elements
-		gameHUD = GameObject.Find("GameHUD") as GameObject;
+		gameHUD = GameObject.Find("GameHUD");
 		
 		mortarAmountLabel = GameObject.Find("mortamountLabel").GetComponent("UILabel") as UILabel;
 		healthAmountLabel = GameObject.Find("healthamountLabel").GetComponent("UILabel") as UILabel;
@@ -787,7 +787,7 @@ public class SpawnPoint : MonoBehaviour
 	{
 		if(PlayerPrefs.GetInt("lifeamount") > 0)
 		{
-			GameObject discObject = GameObject.Find("new_dead_cannon(Clone)") as GameObject;
+			GameObject discObject = GameObject.Find("new_dead_cannon(Clone)");
 				Destroy(discObject);
 		
 				GetComponent<AudioSource>().Stop();
@@ -1412,13 +1412,13 @@ public class SpawnPoint : MonoBehaviour
 		// The touch-area hint shows until "newuser" is set to "no".
 		if(PlayerPrefs.GetString("newuser") != "no") Global.showTouchArea = true;
 		
-		GameObject mortarGO = GameObject.Find("UseMortarButton") as GameObject;
+		GameObject mortarGO = GameObject.Find("UseMortarButton");
 		mortaButton = mortarGO.GetComponentInChildren(typeof(UISprite)) as UISprite;
 
-		GameObject heathGO = GameObject.Find("UseHealthButton") as GameObject;
+		GameObject heathGO = GameObject.Find("UseHealthButton");
 		healthButton = heathGO.GetComponentInChildren(typeof(UISprite)) as UISprite;
 
-		GameObject zoomGO = GameObject.Find("UseScopeButton") as GameObject;
+		GameObject zoomGO = GameObject.Find("UseScopeButton");
 		zoomButton = zoomGO.GetComponentInChildren(typeof(UISprite)) as UISprite;
 
 		
@@ -1449,11 +1449,11 @@ public class SpawnPoint : MonoBehaviour
 			zoomButton.spriteName = "new-scope-icon";
 		}
 		
-		continueWaveButtonTwo = GameObject.Find("continueUpBack") as GameObject;
+		continueWaveButtonTwo = GameObject.Find("continueUpBack");
 		continueWavePressTwo = continueWaveButtonTwo.GetComponent("ButtonPress") as ButtonPress;
 		continueWavePressTwo.SetReceiver(gameObject);
 		
-		nextWaveButtonTwo = GameObject.Find("nextWaveUpBack") as GameObject;
+		nextWaveButtonTwo = GameObject.Find("nextWaveUpBack");
 		nextWavePressTwo = nextWaveButtonTwo.GetComponent("ButtonPress") as ButtonPress;
 		nextWavePressTwo.SetReceiver(gameObject);
 		
