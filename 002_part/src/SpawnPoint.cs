@@ -787,8 +787,8 @@ public class SpawnPoint : MonoBehaviour
 	{
 		if(PlayerPrefs.GetInt("lifeamount") > 0)
 		{
-			GameObject discObject = GameObject.Find("new_dead_cannon(Clone)");
-				Destroy(discObject);
+			GameObject deadCannon = GameObject.Find("new_dead_cannon(Clone)");
+				Destroy(deadCannon);
 		
 				GetComponent<AudioSource>().Stop();
 			
@@ -1415,8 +1415,8 @@ public class SpawnPoint : MonoBehaviour
 		GameObject mortarGO = GameObject.Find("UseMortarButton");
 		mortaButton = mortarGO.GetComponentInChildren(typeof(UISprite)) as UISprite;
 
-		GameObject heathGO = GameObject.Find("UseHealthButton");
-		healthButton = heathGO.GetComponentInChildren(typeof(UISprite)) as UISprite;
+		GameObject healthGO = GameObject.Find("UseHealthButton");
+		healthButton = healthGO.GetComponentInChildren(typeof(UISprite)) as UISprite;
 
 		GameObject zoomGO = GameObject.Find("UseScopeButton");
 		zoomButton = zoomGO.GetComponentInChildren(typeof(UISprite)) as UISprite;
