@@ -990,17 +990,15 @@ public class SpawnPoint : MonoBehaviour
 		
 		logLevel = level;
 		
-		GameObject obj;
-		
 		switch(level)
 		{
 			
 			case "shark":
-			obj = Instantiate(sharkBoat, initBoat1.position, Quaternion.identity) as GameObject;
-			obj = Instantiate(sharkBoat, initBoat2.position, Quaternion.identity) as GameObject;
+			Instantiate(sharkBoat, initBoat1.position, Quaternion.identity);
+			Instantiate(sharkBoat, initBoat2.position, Quaternion.identity);
 			
-			obj = Instantiate(sharkBoat, initBoat3.position, Quaternion.identity) as GameObject;
-			obj = Instantiate(sharkBoat, initBoat4.position, Quaternion.identity) as GameObject;
+			Instantiate(sharkBoat, initBoat3.position, Quaternion.identity);
+			Instantiate(sharkBoat, initBoat4.position, Quaternion.identity);
 			
 			// Shark levels start with four boats already out, and these count toward the first
 			// wave's kill target.
