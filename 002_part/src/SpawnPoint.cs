@@ -3504,7 +3504,6 @@ public class SpawnPoint : MonoBehaviour
 	public virtual void GrabCannonWayPoints()
 	{
 		float tmp;
-		tmp = new float();
 		if(level == "valley")
 		{
 			// Valley has six cannon routes. Rounding makes routes 1 and 6 half as likely as the
