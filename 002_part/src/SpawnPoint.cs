@@ -3385,9 +3385,9 @@ public class SpawnPoint : MonoBehaviour
 	{
 		// The result is 0 or 1, each about half the time, and chooses which shark ship and spawn
 		// point are used.
-		var x = Mathf.Round(Random.Range(0f, 1f));
+		var shipChoice = Mathf.Round(Random.Range(0f, 1f));
 		
-		switch((int)x)
+		switch((int)shipChoice)
 		{
 			case 0:
 			
@@ -3455,17 +3455,17 @@ public class SpawnPoint : MonoBehaviour
 	/// </summary>
 	public virtual void SpawnBoatGuy(Transform[] points)
 	{
-		GameObject boatGO = null;
+		GameObject boatGuyGO = null;
 		
-		boatGO = Instantiate(boatGuy, points[0].transform.position, Quaternion.identity) as GameObject;
+		boatGuyGO = Instantiate(boatGuy, points[0].transform.position, Quaternion.identity) as GameObject;
 		
-		boatGO.GetComponent<SeekerLoopingBoatGuy>().SetWaypoint(points);
+		boatGuyGO.GetComponent<SeekerLoopingBoatGuy>().SetWaypoint(points);
 		
-		boatGO.GetComponent<SeekerLoopingBoatGuy>().SetSpeed(Global.soldier_current_walkspeed);
+		boatGuyGO.GetComponent<SeekerLoopingBoatGuy>().SetSpeed(Global.soldier_current_walkspeed);
 		
-		boatGO.GetComponent<DamageReceiverBoatGuy>().SetHitPoints(Global.soldier_current_health);
-		boatGO.GetComponent<MachineGun>().IncreaseDamage(Global.soldier_current_damage);
-		boatGO.GetComponent<MachineGun>().SetROF(Global.soldier_current_ROF);
+		boatGuyGO.GetComponent<DamageReceiverBoatGuy>().SetHitPoints(Global.soldier_current_health);
+		boatGuyGO.GetComponent<MachineGun>().IncreaseDamage(Global.soldier_current_damage);
+		boatGuyGO.GetComponent<MachineGun>().SetROF(Global.soldier_current_ROF);
 		
 		killTarget = killTarget + 1;
 	}
@@ -3475,15 +3475,15 @@ public class SpawnPoint : MonoBehaviour
 	/// </summary>
 	public virtual void SpawnSharkBoatGuy(Vector3 pos)
 	{
-		GameObject boatGO = null;
+		GameObject boatGuyGO = null;
 		
-		boatGO = Instantiate(sharkBoatGuy, pos, Quaternion.identity) as GameObject;
+		boatGuyGO = Instantiate(sharkBoatGuy, pos, Quaternion.identity) as GameObject;
 		
-		boatGO.GetComponent<SharkBoatGuy>().SetSpeed(Global.soldier_current_walkspeed);
+		boatGuyGO.GetComponent<SharkBoatGuy>().SetSpeed(Global.soldier_current_walkspeed);
 		
-		boatGO.GetComponent<DamageReceiverBoatGuy>().SetHitPoints(Global.soldier_current_health);
-		boatGO.GetComponent<MachineGun>().IncreaseDamage(Global.soldier_current_damage);
-		boatGO.GetComponent<MachineGun>().SetROF(Global.soldier_current_ROF);
+		boatGuyGO.GetComponent<DamageReceiverBoatGuy>().SetHitPoints(Global.soldier_current_health);
+		boatGuyGO.GetComponent<MachineGun>().IncreaseDamage(Global.soldier_current_damage);
+		boatGuyGO.GetComponent<MachineGun>().SetROF(Global.soldier_current_ROF);
 		
 		killTarget = killTarget + 1;
 	}
