@@ -599,13 +599,13 @@ public class SpawnPoint : MonoBehaviour
 		mutedButton = GameObject.Find("SoundButton").GetComponent("ButtonPress") as ButtonPress;
 		mutedButton.SetReceiver(gameObject);
 		
-		menuBG = GameObject.Find("Lighter-bg") as GameObject;
+		menuBG = GameObject.Find("Lighter-bg");
 		
-		continueWaveButton = GameObject.Find("ContWaveButton") as GameObject;
+		continueWaveButton = GameObject.Find("ContWaveButton");
 		continueWavePress = continueWaveButton.GetComponent("ButtonPress") as ButtonPress;
 		continueWavePress.SetReceiver(gameObject);
 		
-		nextWaveButton = GameObject.Find("NextWaveButton") as GameObject;
+		nextWaveButton = GameObject.Find("NextWaveButton");
 		nextWavePress = nextWaveButton.GetComponent("ButtonPress") as ButtonPress;
 		nextWavePress.SetReceiver(gameObject);
 		
@@ -623,7 +623,7 @@ public class SpawnPoint : MonoBehaviour
 		
 		
 		//hud elements
-		gameHUD = GameObject.Find("GameHUD") as GameObject;
+		gameHUD = GameObject.Find("GameHUD");
 		
 		mortarAmountLabel = GameObject.Find("mortamountLabel").GetComponent("UILabel") as UILabel;
 		healthAmountLabel = GameObject.Find("healthamountLabel").GetComponent("UILabel") as UILabel;
@@ -771,8 +771,8 @@ public class SpawnPoint : MonoBehaviour
 		
 		playerCamera = GameObject.Find("Camera");
 		
-		((Behaviour)cameraWin).enabled = false;
-		((Behaviour)cameraLoose).enabled = false;
+		cameraWin.enabled = false;
+		cameraLoose.enabled = false;
 		
 		isDisabled = false;
 	}
@@ -787,8 +787,8 @@ public class SpawnPoint : MonoBehaviour
 	{
 		if(PlayerPrefs.GetInt("lifeamount") > 0)
 		{
-			GameObject discObject = GameObject.Find("new_dead_cannon(Clone)") as GameObject;
-				Destroy(discObject);
+			GameObject deadCannon = GameObject.Find("new_dead_cannon(Clone)");
+				Destroy(deadCannon);
 		
 				GetComponent<AudioSource>().Stop();
 			
@@ -901,8 +901,8 @@ public class SpawnPoint : MonoBehaviour
 		
 		playerCamera = GameObject.Find("Camera");
 		
-		((Behaviour)cameraWin).enabled = false;
-		((Behaviour)cameraLoose).enabled = false;
+		cameraWin.enabled = false;
+		cameraLoose.enabled = false;
 		
 		isDisabled = false;
 			
@@ -990,17 +990,15 @@ public class SpawnPoint : MonoBehaviour
 		
 		logLevel = level;
 		
-		GameObject obj;
-		
 		switch(level)
 		{
 			
 			case "shark":
-			obj = Instantiate(sharkBoat, initBoat1.position, Quaternion.identity) as GameObject;
-			obj = Instantiate(sharkBoat, initBoat2.position, Quaternion.identity) as GameObject;
+			Instantiate(sharkBoat, initBoat1.position, Quaternion.identity);
+			Instantiate(sharkBoat, initBoat2.position, Quaternion.identity);
 			
-			obj = Instantiate(sharkBoat, initBoat3.position, Quaternion.identity) as GameObject;
-			obj = Instantiate(sharkBoat, initBoat4.position, Quaternion.identity) as GameObject;
+			Instantiate(sharkBoat, initBoat3.position, Quaternion.identity);
+			Instantiate(sharkBoat, initBoat4.position, Quaternion.identity);
 			
 			// Shark levels start with four boats already out, and these count toward the first
 			// wave's kill target.
@@ -1412,13 +1410,13 @@ public class SpawnPoint : MonoBehaviour
 		// The touch-area hint shows until "newuser" is set to "no".
 		if(PlayerPrefs.GetString("newuser") != "no") Global.showTouchArea = true;
 		
-		GameObject mortarGO = GameObject.Find("UseMortarButton") as GameObject;
+		GameObject mortarGO = GameObject.Find("UseMortarButton");
 		mortaButton = mortarGO.GetComponentInChildren(typeof(UISprite)) as UISprite;
 
-		GameObject heathGO = GameObject.Find("UseHealthButton") as GameObject;
-		healthButton = heathGO.GetComponentInChildren(typeof(UISprite)) as UISprite;
+		GameObject healthGO = GameObject.Find("UseHealthButton");
+		healthButton = healthGO.GetComponentInChildren(typeof(UISprite)) as UISprite;
 
-		GameObject zoomGO = GameObject.Find("UseScopeButton") as GameObject;
+		GameObject zoomGO = GameObject.Find("UseScopeButton");
 		zoomButton = zoomGO.GetComponentInChildren(typeof(UISprite)) as UISprite;
 
 		
@@ -1449,11 +1447,11 @@ public class SpawnPoint : MonoBehaviour
 			zoomButton.spriteName = "new-scope-icon";
 		}
 		
-		continueWaveButtonTwo = GameObject.Find("continueUpBack") as GameObject;
+		continueWaveButtonTwo = GameObject.Find("continueUpBack");
 		continueWavePressTwo = continueWaveButtonTwo.GetComponent("ButtonPress") as ButtonPress;
 		continueWavePressTwo.SetReceiver(gameObject);
 		
-		nextWaveButtonTwo = GameObject.Find("nextWaveUpBack") as GameObject;
+		nextWaveButtonTwo = GameObject.Find("nextWaveUpBack");
 		nextWavePressTwo = nextWaveButtonTwo.GetComponent("ButtonPress") as ButtonPress;
 		nextWavePressTwo.SetReceiver(gameObject);
 		
@@ -2404,9 +2402,9 @@ public class SpawnPoint : MonoBehaviour
 				if(enemyTeam == "union")  GetComponent<AudioSource>().PlayOneShot(confederateWinTune);
 				else GetComponent<AudioSource>().PlayOneShot(unionWinTune);
 				
-				((Behaviour)mainCamera).enabled = false;
-				((Behaviour)cameraWin).enabled = true;
-				((Behaviour)cameraLoose).enabled = false;
+				mainCamera.enabled = false;
+				cameraWin.enabled = true;
+				cameraLoose.enabled = false;
 				
 				// Victory pays 1000 coins and switches to the win camera.
 				ShowMessage("victory!\nYou beat all waves");
@@ -2516,9 +2514,9 @@ public class SpawnPoint : MonoBehaviour
 				if(enemyTeam == "union")  GetComponent<AudioSource>().PlayOneShot(confederateLooseTune);
 				else GetComponent<AudioSource>().PlayOneShot(unionLooseTune);
 				
-				((Behaviour)mainCamera).enabled = false;
-				((Behaviour)cameraWin).enabled = false;
-				((Behaviour)cameraLoose).enabled = true;
+				mainCamera.enabled = false;
+				cameraWin.enabled = false;
+				cameraLoose.enabled = true;
 				
 				Cursor.visible = true;
 				Screen.lockCursor = false;
@@ -2581,13 +2579,13 @@ public class SpawnPoint : MonoBehaviour
 		}
 		
 		// Kills added since the previous LateUpdate form one combo, so kills that land in the same
-		// frame count together. For example, three IncreaseScore calls in one frame give the = 3:
+		// frame count together. For example, three IncreaseScore calls in one frame give newKills = 3:
 		// a triple kill, +300 score and +2 coins (+6 with triple gains). A value of 0 or 1 awards
 		// nothing.
-		int the = comboKillCount - previousComboKillCount;
+		int newKills = comboKillCount - previousComboKillCount;
 		Object tmp = null;
 		
-		switch(the)
+		switch(newKills)
 		{
 			case 0:
 			case 1:
@@ -2813,7 +2811,7 @@ public class SpawnPoint : MonoBehaviour
 			
 		// Nine or more kills in one frame fall through the switch above and are handled here as a
 		// legendary combo.
-		if(the >= 9 )
+		if(newKills >= 9 )
 		{
 			GameObject killL = Instantiate( legKillCombo , lastImpactPoint , Quaternion.identity) as GameObject;
 			
@@ -3387,9 +3385,9 @@ public class SpawnPoint : MonoBehaviour
 	{
 		// The result is 0 or 1, each about half the time, and chooses which shark ship and spawn
 		// point are used.
-		var x = Mathf.Round(Random.Range(0f, 1f));
+		var shipChoice = Mathf.Round(Random.Range(0f, 1f));
 		
-		switch((int)x)
+		switch((int)shipChoice)
 		{
 			case 0:
 			
@@ -3457,17 +3455,17 @@ public class SpawnPoint : MonoBehaviour
 	/// </summary>
 	public virtual void SpawnBoatGuy(Transform[] points)
 	{
-		GameObject boatGO = null;
+		GameObject boatGuyGO = null;
 		
-		boatGO = Instantiate(boatGuy, points[0].transform.position, Quaternion.identity) as GameObject;
+		boatGuyGO = Instantiate(boatGuy, points[0].transform.position, Quaternion.identity) as GameObject;
 		
-		boatGO.GetComponent<SeekerLoopingBoatGuy>().SetWaypoint(points);
+		boatGuyGO.GetComponent<SeekerLoopingBoatGuy>().SetWaypoint(points);
 		
-		boatGO.GetComponent<SeekerLoopingBoatGuy>().SetSpeed(Global.soldier_current_walkspeed);
+		boatGuyGO.GetComponent<SeekerLoopingBoatGuy>().SetSpeed(Global.soldier_current_walkspeed);
 		
-		boatGO.GetComponent<DamageReceiverBoatGuy>().SetHitPoints(Global.soldier_current_health);
-		boatGO.GetComponent<MachineGun>().IncreaseDamage(Global.soldier_current_damage);
-		boatGO.GetComponent<MachineGun>().SetROF(Global.soldier_current_ROF);
+		boatGuyGO.GetComponent<DamageReceiverBoatGuy>().SetHitPoints(Global.soldier_current_health);
+		boatGuyGO.GetComponent<MachineGun>().IncreaseDamage(Global.soldier_current_damage);
+		boatGuyGO.GetComponent<MachineGun>().SetROF(Global.soldier_current_ROF);
 		
 		killTarget = killTarget + 1;
 	}
@@ -3477,15 +3475,15 @@ public class SpawnPoint : MonoBehaviour
 	/// </summary>
 	public virtual void SpawnSharkBoatGuy(Vector3 pos)
 	{
-		GameObject boatGO = null;
+		GameObject boatGuyGO = null;
 		
-		boatGO = Instantiate(sharkBoatGuy, pos, Quaternion.identity) as GameObject;
+		boatGuyGO = Instantiate(sharkBoatGuy, pos, Quaternion.identity) as GameObject;
 		
-		boatGO.GetComponent<SharkBoatGuy>().SetSpeed(Global.soldier_current_walkspeed);
+		boatGuyGO.GetComponent<SharkBoatGuy>().SetSpeed(Global.soldier_current_walkspeed);
 		
-		boatGO.GetComponent<DamageReceiverBoatGuy>().SetHitPoints(Global.soldier_current_health);
-		boatGO.GetComponent<MachineGun>().IncreaseDamage(Global.soldier_current_damage);
-		boatGO.GetComponent<MachineGun>().SetROF(Global.soldier_current_ROF);
+		boatGuyGO.GetComponent<DamageReceiverBoatGuy>().SetHitPoints(Global.soldier_current_health);
+		boatGuyGO.GetComponent<MachineGun>().IncreaseDamage(Global.soldier_current_damage);
+		boatGuyGO.GetComponent<MachineGun>().SetROF(Global.soldier_current_ROF);
 		
 		killTarget = killTarget + 1;
 	}
@@ -3506,7 +3504,6 @@ public class SpawnPoint : MonoBehaviour
 	public virtual void GrabCannonWayPoints()
 	{
 		float tmp;
-		tmp = new float();
 		if(level == "valley")
 		{
 			// Valley has six cannon routes. Rounding makes routes 1 and 6 half as likely as the
