@@ -1,8 +1,5 @@
 using System;
-using Boo.Lang.Runtime;
-using Boo.Lang;
 using UnityEngine;
-using UnityScript.Lang;
 [Serializable]
 public class SeekerLoopingCannon : MonoBehaviour
 {
@@ -85,7 +82,7 @@ public class SeekerLoopingCannon : MonoBehaviour
             {
                 // Runs only while currentWaypoint is 0..5; at 6 the route is finished and the loop
                 // or end branch takes over.
-                if ((currentWaypoint) < UnityScript.Lang.Extensions.get_length(waypoint))
+                if (currentWaypoint < waypoint.Length)
                 {
                     moveDirection.x = (target.x - transform.position.x);
                     moveDirection.z = (target.z - transform.position.z);
@@ -96,7 +93,7 @@ public class SeekerLoopingCannon : MonoBehaviour
                         // Advances before the bounds check, so reaching the last waypoint leaves
                         // currentWaypoint at 6 and the next frame takes the end-of-route branch.
                         currentWaypoint++;
-                        if ((currentWaypoint) < UnityScript.Lang.Extensions.get_length(waypoint))
+                        if (currentWaypoint < waypoint.Length)
                         {
                             target.x = waypoint[currentWaypoint].position.x + UnityEngine.Random.Range(-2.0f, 2.0f);
                             target.z = waypoint[currentWaypoint].position.z + UnityEngine.Random.Range(-2.0f, 2.0f);

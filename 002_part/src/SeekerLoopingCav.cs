@@ -1,8 +1,5 @@
 using System;
-using Boo.Lang.Runtime;
-using Boo.Lang;
 using UnityEngine;
-using UnityScript.Lang;
 [Serializable]
 public class SeekerLoopingCav : MonoBehaviour
 {
@@ -99,7 +96,7 @@ public class SeekerLoopingCav : MonoBehaviour
                     roll = UnityEngine.Mathf.Round(roll);
                     seekState = RUNATPLAYER;
                     // scatter
-                    if ((currentOfficeWaypoint) < UnityScript.Lang.Extensions.get_length(runAwayPoints))
+                    if (currentOfficeWaypoint < runAwayPoints.Length)
                     {
                         nextTarget.x = runAwayPoints[currentOfficeWaypoint].position.x + UnityEngine.Random.Range(-10.0f, 10.0f);
                         nextTarget.z = runAwayPoints[currentOfficeWaypoint].position.z + UnityEngine.Random.Range(-10.0f, 10.0f);
@@ -108,7 +105,7 @@ public class SeekerLoopingCav : MonoBehaviour
                 }
                 // Unity's overloaded bool test on officer is false once the leader object is
                 // destroyed, even though the reference is not null.
-                if (((currentWaypoint) < UnityScript.Lang.Extensions.get_length(waypoint)) && officer)
+                if ((currentWaypoint < waypoint.Length) && officer)
                 {
                     // Records the leader's progress each frame so that, if it falls, scattering
                     // resumes from that point on its route.
@@ -155,7 +152,7 @@ public class SeekerLoopingCav : MonoBehaviour
             else if (_switch2 == RUNATPLAYER)
             {
                 //setting target to next waypoint
-                if ((currentOfficeWaypoint) < UnityScript.Lang.Extensions.get_length(runAwayPoints))
+                if (currentOfficeWaypoint < runAwayPoints.Length)
                 {
                     target.x = nextTarget.x;
                     target.z = nextTarget.z;
@@ -169,7 +166,7 @@ public class SeekerLoopingCav : MonoBehaviour
                         // Advancing past the last point sends the rider to ENDWAYPOINTREACHED,
                         // because loop was cleared when it started scattering.
                         currentOfficeWaypoint++;
-                        if ((currentOfficeWaypoint) < UnityScript.Lang.Extensions.get_length(runAwayPoints))
+                        if (currentOfficeWaypoint < runAwayPoints.Length)
                         {
                             nextTarget.x = runAwayPoints[currentOfficeWaypoint].position.x + UnityEngine.Random.Range(-10.0f, 10.0f);
                             nextTarget.z = runAwayPoints[currentOfficeWaypoint].position.z + UnityEngine.Random.Range(-10.0f, 10.0f);
@@ -229,17 +226,12 @@ public class SeekerLoopingCav : MonoBehaviour
         runAwayPoints = ((SeekerLoopingCavLead)officer.GetComponent(typeof(SeekerLoopingCavLead))).GetWayPoints();
     }
     /// <summary>
-    /// Accepts any object and converts it to a Transform through the Boo runtime when it is not one
-    /// already; the result becomes the second waypoint.
+    /// The object is cast to Transform and throws InvalidCastException for anything else; it
+    /// becomes the second waypoint.
     /// </summary>
     public virtual void SetWaypointClone(object points)
     {
         waypoint[0] = transform;
-        object point = points;
-        if (!(points is Transform))
-        {
-            point = Boo.Lang.Runtime.RuntimeServices.Coerce(point, typeof(Transform));
-        }
-        waypoint[1] = (Transform)point;
+        waypoint[1] = (Transform)points;
     }
 }

@@ -1,8 +1,5 @@
 using System;
-using Boo.Lang.Runtime;
-using Boo.Lang;
 using UnityEngine;
-using UnityScript.Lang;
 [Serializable]
 public class SeekerLoopingCavLead : MonoBehaviour
 {
@@ -82,7 +79,7 @@ public class SeekerLoopingCavLead : MonoBehaviour
             var _switch3 = seekState;
             if (_switch3 == NEXTWAYPOINT)
             {
-                if ((currentWaypoint) < UnityScript.Lang.Extensions.get_length(waypoint))
+                if (currentWaypoint < waypoint.Length)
                 {
                     moveDirection.x = (target.x - transform.position.x);
                     moveDirection.z = (target.z - transform.position.z);
@@ -93,7 +90,7 @@ public class SeekerLoopingCavLead : MonoBehaviour
                     if (moveDirection.magnitude < 1)
                     {
                         currentWaypoint++;
-                        if ((currentWaypoint) < UnityScript.Lang.Extensions.get_length(waypoint))
+                        if (currentWaypoint < waypoint.Length)
                         {
                             target.x = waypoint[currentWaypoint].position.x;
                             target.z = waypoint[currentWaypoint].position.z;
