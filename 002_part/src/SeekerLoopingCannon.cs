@@ -77,8 +77,7 @@ public class SeekerLoopingCannon : MonoBehaviour
                 seekState = PLAYERDIED;
                 GetComponent<Animation>().CrossFade("cannonidle");
             }
-            var _switch1 = seekState;
-            if (_switch1 == NEXTWAYPOINT)
+            if (seekState == NEXTWAYPOINT)
             {
                 // Runs only while currentWaypoint is 0..5; at 6 the route is finished and the loop
                 // or end branch takes over.
@@ -121,17 +120,17 @@ public class SeekerLoopingCannon : MonoBehaviour
                 }
             }
             //if fireing do nothing
-            else if (_switch1 == FIRING)
+            else if (seekState == FIRING)
             {
             }
-            else if (_switch1 == PLAYERDIED)
+            else if (seekState == PLAYERDIED)
             {
                 UnityEngine.Object.Destroy(gameObject);
             }
-            else if (_switch1 == OUTOFBULLETS)
+            else if (seekState == OUTOFBULLETS)
             {
             }
-            else if (_switch1 == ENDWAYPOINTREACHED)
+            else if (seekState == ENDWAYPOINTREACHED)
             {
                 // Here target becomes the player, so LookAt keeps the cannon facing the player
                 // while it waits to fire.

@@ -83,8 +83,7 @@ public class SeekerLoopingCav : MonoBehaviour
                 distFromPlayer.z = 50;
                 seekState = PLAYERDIED;
             }
-            var _switch2 = seekState;
-            if (_switch2 == NEXTWAYPOINT)
+            if (seekState == NEXTWAYPOINT)
             {
                 // When the leader is destroyed the follower stops looping and switches to riding
                 // the leader's route, starting from the leader's current waypoint index.
@@ -132,24 +131,24 @@ public class SeekerLoopingCav : MonoBehaviour
                     currentWaypoint = 0;
                 }
             }
-            else if (_switch2 == FIRING)
+            else if (seekState == FIRING)
             {
             }
             //if running, do nothing
-            else if (_switch2 == RUNNING)
+            else if (seekState == RUNNING)
             {
             }
-            else if (_switch2 == PLAYERDIED)
+            else if (seekState == PLAYERDIED)
             {
                 UnityEngine.Object.Destroy(gameObject);
             }
-            else if (_switch2 == OUTOFBULLETS)
+            else if (seekState == OUTOFBULLETS)
             {
             }
-            else if (_switch2 == RUNAWAY)
+            else if (seekState == RUNAWAY)
             {
             }
-            else if (_switch2 == RUNATPLAYER)
+            else if (seekState == RUNATPLAYER)
             {
                 //setting target to next waypoint
                 if (currentOfficeWaypoint < runAwayPoints.Length)
@@ -188,7 +187,7 @@ public class SeekerLoopingCav : MonoBehaviour
                     seekState = ENDWAYPOINTREACHED;
                 }
             }
-            else if (_switch2 == ENDWAYPOINTREACHED)
+            else if (seekState == ENDWAYPOINTREACHED)
             {
                 Debug.Log("non cav lead endwaypoint");
                 ((SpawnPoint)GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).UpKillAmount();

@@ -76,8 +76,7 @@ public class SeekerLoopingCavLead : MonoBehaviour
                 distFromPlayer.z = 50;
                 seekState = PLAYERDIED;
             }
-            var _switch3 = seekState;
-            if (_switch3 == NEXTWAYPOINT)
+            if (seekState == NEXTWAYPOINT)
             {
                 if (currentWaypoint < waypoint.Length)
                 {
@@ -133,17 +132,17 @@ public class SeekerLoopingCavLead : MonoBehaviour
                     }
                 }
             }
-            else if (_switch3 == FIRING || _switch3 == RUNNING)
+            else if (seekState == FIRING || seekState == RUNNING)
             {
             }
-            else if (_switch3 == PLAYERDIED)
+            else if (seekState == PLAYERDIED)
             {
                 UnityEngine.Object.Destroy(gameObject);
             }
-            else if (_switch3 == OUTOFBULLETS || _switch3 == RUNAWAY || _switch3 == RUNATPLAYER)
+            else if (seekState == OUTOFBULLETS || seekState == RUNAWAY || seekState == RUNATPLAYER)
             {
             }
-            else if (_switch3 == ENDWAYPOINTREACHED)
+            else if (seekState == ENDWAYPOINTREACHED)
             {
                 ((SpawnPoint)GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).UpKillAmount();
                 UnityEngine.Object.Destroy(gameObject);
