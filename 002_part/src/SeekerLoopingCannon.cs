@@ -62,7 +62,7 @@ public class SeekerLoopingCannon : MonoBehaviour
     {
         if (!Global.gamePause)
         {
-            if ((bool)player)
+            if (player)
             {
                 //Calculates dist in the x & z axis from target
                 distFromPlayer.x = player.transform.position.x - transform.position.x;
@@ -161,7 +161,7 @@ public class SeekerLoopingCannon : MonoBehaviour
                     velocity = Vector3.zero;
                 }
             }
-            if ((bool)player)
+            if (player)
             {
                 // Snaps the unit to the terrain height every frame, so the Rigidbody is only
                 // driven on x and z.

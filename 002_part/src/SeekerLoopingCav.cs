@@ -57,7 +57,7 @@ public class SeekerLoopingCav : MonoBehaviour
     {
         player = ((SpawnPoint)GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).GetPlayerObject();
         // Needs SetOfficer to have run before Start; with no officer set this throws.
-        officerComp = ((SeekerLoopingCavLead)officer.GetComponent(typeof(SeekerLoopingCavLead))) as SeekerLoopingCavLead;
+        officerComp = (SeekerLoopingCavLead)officer.GetComponent(typeof(SeekerLoopingCavLead));
         terrain = (Terrain)UnityEngine.Object.FindObjectOfType(typeof(Terrain));
     }
     /// <summary>
@@ -71,7 +71,7 @@ public class SeekerLoopingCav : MonoBehaviour
     {
         if (!Global.gamePause)
         {
-            if ((bool)player)
+            if (player)
             {
                 //Calculates dist in the x & z axis from target
                 distFromPlayer.x = player.transform.position.x - transform.position.x;
@@ -195,7 +195,7 @@ public class SeekerLoopingCav : MonoBehaviour
             }
             // After Destroy the object stays alive until the end of the frame, so this block still
             // runs once more.
-            if ((bool)player)
+            if (player)
             {
                 float checkHeight = terrain.SampleHeight(transform.position);
                 Vector3 position = transform.position;

@@ -64,7 +64,7 @@ public class SeekerLoopingCavLead : MonoBehaviour
     {
         if (!Global.gamePause)
         {
-            if ((bool)player)
+            if (player)
             {
                 //Calculates dist in the x & z axis from target
                 distFromPlayer.x = player.transform.position.x - transform.position.x;
@@ -149,7 +149,7 @@ public class SeekerLoopingCavLead : MonoBehaviour
             }
             // Skips the terrain snap and movement on the frame the leader is destroyed by
             // ENDWAYPOINTREACHED.
-            if ((bool)player && seekState != ENDWAYPOINTREACHED)
+            if (player && seekState != ENDWAYPOINTREACHED)
             {
                 float checkHeight = terrain.SampleHeight(transform.position);
                 Vector3 position = transform.position;

@@ -125,12 +125,12 @@ public class SeekerLoopingClone : MonoBehaviour
         {
             // 7 is the officer's ENDWAYPOINTREACHED. Reaching it sends every follower into FIRING,
             // whatever state the follower is in.
-            if ((bool)officer && officerComp.GetState() == 7)
+            if (officer && officerComp.GetState() == 7)
             {
                 seekState = FIRING;
             }
 
-            if ((bool)player)
+            if (player)
             {
                 distFromPlayer.x = player.transform.position.x - transform.position.x;
                 distFromPlayer.z = player.transform.position.z - transform.position.z;
@@ -262,7 +262,7 @@ public class SeekerLoopingClone : MonoBehaviour
                                 UnityEngine.Random.seed = (int)Time.time ^ UnityEngine.Random.Range(int.MinValue, int.MaxValue);
                                 GetComponent<AudioSource>().pitch = UnityEngine.Random.Range(0.9f, 1.1f);
                                 GetComponent<Animation>().CrossFade("stand-fire");
-                                if ((bool)musketFire)
+                                if (musketFire)
                                 {
                                     GameObject a = (GameObject)UnityEngine.Object.Instantiate(musketFire, musketPos.position, transform.rotation);
                                     Destroy(a, 5);
@@ -406,7 +406,7 @@ public class SeekerLoopingClone : MonoBehaviour
 
             // Applied after the state logic so the state's velocity and facing take effect this
             // frame. Without a player the unit has already been set to destroy.
-            if ((bool)player)
+            if (player)
             {
                 // Snapping y to the terrain height every frame keeps the unit on the ground
                 // whatever the rigidbody does vertically.

@@ -97,7 +97,7 @@ public class SeekerLoopingOfficer : MonoBehaviour
     {
         if (!Global.gamePause)
         {
-            if ((bool)player)
+            if (player)
             {
                 distFromPlayer.x = player.transform.position.x - transform.position.x;
                 distFromPlayer.z = player.transform.position.z - transform.position.z;
@@ -209,7 +209,7 @@ public class SeekerLoopingOfficer : MonoBehaviour
                         {
                             SendMessage("Fire");
                             GetComponent<Animation>().CrossFade("stand-fire");
-                            if ((bool)musketFire)
+                            if (musketFire)
                             {
                                 GetComponent<AudioSource>().PlayOneShot(gunFire);
                                 UnityEngine.Random.seed = (int)Time.time ^ UnityEngine.Random.Range(int.MinValue, int.MaxValue);
@@ -284,7 +284,7 @@ public class SeekerLoopingOfficer : MonoBehaviour
 
             // Excluding state 7 leaves a non-flag officer in that state with its last rigidbody
             // velocity and no ground snapping.
-            if ((bool)player && seekState != ENDWAYPOINTREACHED)
+            if (player && seekState != ENDWAYPOINTREACHED)
             {
                 float j = terrain.SampleHeight(transform.position);
                 Vector3 vectorc = transform.position;
