@@ -154,11 +154,11 @@ public class SeekerLoopingClone : MonoBehaviour
                     // as null.
                     if ((officer == null))
                     {
-                        float i = UnityEngine.Random.Range(0f, 2f);
+                        float roll = UnityEngine.Random.Range(0f, 2f);
                         // Rounding a value in [0,2] gives 0, 1 or 2. Only 0 flees, so roughly a
                         // quarter of followers run away and the rest charge.
-                        i = Mathf.Round(i);
-                        if (i == 0)
+                        roll = Mathf.Round(roll);
+                        if (roll == 0)
                         {
                             seekState = RUNAWAY;
                             // Steps back from the officer's current point so the retreat heads
@@ -264,8 +264,8 @@ public class SeekerLoopingClone : MonoBehaviour
                                 GetComponent<Animation>().CrossFade("stand-fire");
                                 if (musketFire)
                                 {
-                                    GameObject a = (GameObject)UnityEngine.Object.Instantiate(musketFire, musketPos.position, transform.rotation);
-                                    Destroy(a, 5);
+                                    GameObject flash = (GameObject)UnityEngine.Object.Instantiate(musketFire, musketPos.position, transform.rotation);
+                                    Destroy(flash, 5);
                                 }
 
                                 lastShot = Time.time;
@@ -410,10 +410,10 @@ public class SeekerLoopingClone : MonoBehaviour
             {
                 // Snapping y to the terrain height every frame keeps the unit on the ground
                 // whatever the rigidbody does vertically.
-                float j = terrain.SampleHeight(transform.position);
-                Vector3 vectorc = transform.position;
-                vectorc.y = j;
-                transform.position = vectorc;
+                float terrainY = terrain.SampleHeight(transform.position);
+                Vector3 position = transform.position;
+                position.y = terrainY;
+                transform.position = position;
                 GetComponent<Rigidbody>().velocity = velocity;
                 // Giving target the unit's own height keeps LookAt turning only around the
                 // vertical axis.
@@ -425,10 +425,10 @@ public class SeekerLoopingClone : MonoBehaviour
         {
             // While paused the unit is still held on the terrain and stopped, but its state does
             // not advance.
-            float j = terrain.SampleHeight(transform.position);
-            Vector3 vectorc = transform.position;
-            vectorc.y = j;
-            transform.position = vectorc;
+            float terrainY = terrain.SampleHeight(transform.position);
+            Vector3 position = transform.position;
+            position.y = terrainY;
+            transform.position = position;
             GetComponent<Rigidbody>().velocity = Vector3.zero;
         }
     }

@@ -214,8 +214,8 @@ public class SeekerLoopingOfficer : MonoBehaviour
                                 GetComponent<AudioSource>().PlayOneShot(gunFire);
                                 UnityEngine.Random.seed = (int)Time.time ^ UnityEngine.Random.Range(int.MinValue, int.MaxValue);
                                 GetComponent<AudioSource>().pitch = UnityEngine.Random.Range(0.9f, 1.1f);
-                                GameObject a = (GameObject)UnityEngine.Object.Instantiate(musketFire, musketPos.position, transform.rotation);
-                                Destroy(a, 5);
+                                GameObject flash = (GameObject)UnityEngine.Object.Instantiate(musketFire, musketPos.position, transform.rotation);
+                                Destroy(flash, 5);
                             }
 
                             lastShot = Time.time;
@@ -271,10 +271,10 @@ public class SeekerLoopingOfficer : MonoBehaviour
                     if ((isFlagMan))
                     {
                         GetComponent<Animation>().CrossFade("stand");
-                        float j = terrain.SampleHeight(transform.position);
-                        Vector3 vectorc = transform.position;
-                        vectorc.y = j;
-                        transform.position = vectorc;
+                        float terrainY = terrain.SampleHeight(transform.position);
+                        Vector3 position = transform.position;
+                        position.y = terrainY;
+                        transform.position = position;
                         GetComponent<Rigidbody>().velocity = Vector3.zero;
                     }
 
@@ -286,10 +286,10 @@ public class SeekerLoopingOfficer : MonoBehaviour
             // velocity and no ground snapping.
             if (player && seekState != ENDWAYPOINTREACHED)
             {
-                float j = terrain.SampleHeight(transform.position);
-                Vector3 vectorc = transform.position;
-                vectorc.y = j;
-                transform.position = vectorc;
+                float terrainY = terrain.SampleHeight(transform.position);
+                Vector3 position = transform.position;
+                position.y = terrainY;
+                transform.position = position;
                 GetComponent<Rigidbody>().velocity = velocity;
                 target.y = GetComponent<Rigidbody>().position.y;
                 transform.LookAt(target);
@@ -297,10 +297,10 @@ public class SeekerLoopingOfficer : MonoBehaviour
         }
         else
         {
-            float j = terrain.SampleHeight(transform.position);
-            Vector3 vectorc = transform.position;
-            vectorc.y = j;
-            transform.position = vectorc;
+            float terrainY = terrain.SampleHeight(transform.position);
+            Vector3 position = transform.position;
+            position.y = terrainY;
+            transform.position = position;
             GetComponent<Rigidbody>().velocity = Vector3.zero;
         }
     }
