@@ -153,17 +153,17 @@ public class SeekerLoopingShip : UnityEngine.MonoBehaviour
 						position.y = y;
 						transform.position = position;
 						GetComponent<UnityEngine.Rigidbody>().velocity = velocity;
-						UnityEngine.Vector3 vector = target - transform.position;
-						vector.y = 0;
-						UnityEngine.Quaternion quaternion = UnityEngine.Quaternion.LookRotation (vector);
+						UnityEngine.Vector3 targetDir = target - transform.position;
+						targetDir.y = 0;
+						UnityEngine.Quaternion rotation = UnityEngine.Quaternion.LookRotation (targetDir);
 						// The ship turns gradually toward the target: a higher smooth value means
 						// a faster turn, and a value of 0 means no turning at all.
-						transform.rotation = UnityEngine.Quaternion.Slerp (transform.rotation, quaternion, smooth * UnityEngine.Time.deltaTime);
+						transform.rotation = UnityEngine.Quaternion.Slerp (transform.rotation, rotation, smooth * UnityEngine.Time.deltaTime);
 				} else {
-						float y2 = terrain.SampleHeight (transform.position);
-						UnityEngine.Vector3 position2 = transform.position;
-						position2.y = y2;
-						transform.position = position2;
+						float y = terrain.SampleHeight (transform.position);
+						UnityEngine.Vector3 position = transform.position;
+						position.y = y;
+						transform.position = position;
 						GetComponent<UnityEngine.Rigidbody>().velocity = UnityEngine.Vector3.zero;
 				}
 		}

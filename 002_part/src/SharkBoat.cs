@@ -26,18 +26,18 @@ public class SharkBoat : UnityEngine.MonoBehaviour
 				// Stops collisions between these boats and the ship's layer. Both layer names must
 				// exist in the project's layer settings.
 				UnityEngine.Physics.IgnoreLayerCollision (UnityEngine.LayerMask.NameToLayer ("sharkBoatLayer"), UnityEngine.LayerMask.NameToLayer ("sharkShipLayer"));
-				int num = 1000;
+				int nearestDistance = 1000;
 				UnityEngine.Transform landingPoint;
-				float magnitude;
+				float distance;
 				var enumerator = landingPoints.GetEnumerator ();
 				while (enumerator.MoveNext()) {
 						landingPoint = (UnityEngine.Transform)enumerator.Current;
-						magnitude = UnityEngine.Vector3.Distance (transform.position, landingPoint.position);
-						if (magnitude < num) {
+						distance = UnityEngine.Vector3.Distance (transform.position, landingPoint.position);
+						if (distance < nearestDistance) {
 								// The best distance is truncated to an int, so two points less
 								// than 1 unit apart can compare as equal and the first one listed
 								// wins.
-								num = (int)magnitude;
+								nearestDistance = (int)distance;
 								targetLanding = landingPoint;
 						}
 				}
@@ -100,15 +100,14 @@ public class SharkBoat : UnityEngine.MonoBehaviour
 						if (spawnTime < 0) {
 								((SpawnPoint)UnityEngine.GameObject.Find ("SpawnPoint").GetComponent (typeof(SpawnPoint))).IncreaseScore (1);
 								if (null != deadReplacement) {
-										UnityEngine.Rigidbody rigidbody = (UnityEngine.Rigidbody)UnityEngine.Object.Instantiate (deadReplacement, transform.position, transform.rotation);
+										UnityEngine.Object.Instantiate (deadReplacement, transform.position, transform.rotation);
 								}
 								UnityEngine.Object.Destroy (gameObject);
 						}
 				}
 				// The boat is held at a height of 0, so it stays at water level.
-				float y = 0;
 				UnityEngine.Vector3 position = transform.position;
-				position.y = y;
+				position.y = 0;
 				transform.position = position;
 				GetComponent<UnityEngine.Rigidbody>().velocity = velocity;
 				target.y = GetComponent<UnityEngine.Rigidbody>().position.y;

@@ -21,15 +21,15 @@ public class SharkBoatGuy : UnityEngine.MonoBehaviour
 		public virtual void Start ()
 		{
 				player = ((SpawnPoint)UnityEngine.GameObject.Find ("SpawnPoint").GetComponent (typeof(SpawnPoint))).GetPlayerObject ();
-				int num = 1000;
+				int nearestDistance = 1000;
 				UnityEngine.Transform landingPoint;
-				float magnitude;
+				float distance;
 				var enumerator = landingPoints.GetEnumerator ();
 				while (enumerator.MoveNext()) {
 						landingPoint = (UnityEngine.Transform)enumerator.Current;
-						magnitude = UnityEngine.Vector3.Distance (transform.position, landingPoint.position);
-						if (magnitude < num) {
-								num = (int)magnitude;
+						distance = UnityEngine.Vector3.Distance (transform.position, landingPoint.position);
+						if (distance < nearestDistance) {
+								nearestDistance = (int)distance;
 								targetLanding = landingPoint;
 						}
 				}
