@@ -153,9 +153,8 @@ public class SeekerLoopingBoat : MonoBehaviour
 				case 6:
 					break;
 				case 7:
-					// The placeholder is overwritten before use; each assigned man's animation is
-					// stopped on every frame in this state.
-					var animation = new Animation();
+					// Each assigned man's animation is stopped on every frame in this state.
+					Animation animation;
 					if (manOne) 
 					{
 						animation = manOne.GetComponent<Animation>();
