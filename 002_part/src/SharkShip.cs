@@ -62,13 +62,13 @@ public class SharkShip : MonoBehaviour {
 					// the water plane.
 					moveDirection.x=target.x-transform.position.x;
 					moveDirection.z=target.z-transform.position.z;
-					// Reads the current velocity so that on an arrival frame, when line 90 is
-					// skipped, the ship keeps its motion.
+					// Reads the current velocity so that on an arrival frame, when no new
+					// velocity is set below, the ship keeps its motion.
 					velocity=GetComponent<Rigidbody>().velocity;
 
 					if(inRange){
 						if(((SpawnPoint)GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).CheckPlayer()){
-							// lastShot starts at -10, the same as reloadTime, so the first shot is
+							// lastShot starts at -10, minus reloadTime, so the first shot is
 							// not held back by reload. doOnce still skips the first in-range frame
 							// with the player present.
 							if(Time.time>(reloadTime+lastShot) && ammoCount>0 && !doOnce){
