@@ -87,7 +87,7 @@ public class SeekerLoopingCav : MonoBehaviour
             {
                 // When the leader is destroyed the follower stops looping and switches to riding
                 // the leader's route, starting from the leader's current waypoint index.
-                if ((officer == null))
+                if (officer == null)
                 {
                     loop = false;
                     float roll = UnityEngine.Random.Range(0, 2.0f);

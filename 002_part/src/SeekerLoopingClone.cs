@@ -114,7 +114,7 @@ public class SeekerLoopingClone : MonoBehaviour
     {
         player = ((SpawnPoint)GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).GetPlayerObject();
         terrain = (Terrain)FindObjectOfType(typeof(Terrain));
-        Debug.Log(("Terrain found: " + terrain));
+        Debug.Log("Terrain found: " + terrain);
     }
 
     public virtual int GetState() => seekState;
@@ -152,7 +152,7 @@ public class SeekerLoopingClone : MonoBehaviour
                     // This block runs once after the officer is destroyed, because it moves
                     // seekState out of NEXTWAYPOINT. Unity's null check treats a destroyed object
                     // as null.
-                    if ((officer == null))
+                    if (officer == null)
                     {
                         float roll = UnityEngine.Random.Range(0f, 2f);
                         // Rounding a value in [0,2] gives 0, 1 or 2. Only 0 flees, so roughly a
@@ -171,7 +171,7 @@ public class SeekerLoopingClone : MonoBehaviour
                             seekState = RUNATPLAYER;
                             // The charge aims at the officer's current point, with up to 10 units
                             // of random offset on each axis.
-                            if ((currentOfficeWaypoint < runAwayPoints.Length))
+                            if (currentOfficeWaypoint < runAwayPoints.Length)
                             {
                                 nextTarget.x = runAwayPoints[currentOfficeWaypoint].position.x + UnityEngine.Random.Range(-10f, 10f);
                                 nextTarget.z = runAwayPoints[currentOfficeWaypoint].position.z + UnityEngine.Random.Range(-10f, 10f);
@@ -192,7 +192,7 @@ public class SeekerLoopingClone : MonoBehaviour
 
                     // The officer check also covers the frame where the branch above has already
                     // switched state, because the officer is null then.
-                    if ((currentWaypoint < waypoint.Length && officer))
+                    if (currentWaypoint < waypoint.Length && officer)
                     {
                         currentOfficeWaypoint = ((SeekerLoopingOfficer)officer.GetComponent(typeof(SeekerLoopingOfficer))).GetCurrentWayPoint();
                         target.x = waypoint[currentWaypoint].position.x;
@@ -255,7 +255,7 @@ public class SeekerLoopingClone : MonoBehaviour
                             // A shot needs the reload interval to have passed since lastShot, ammo
                             // left, doOnce cleared and waitTime below zero, which gives about a 1
                             // s delay after entering FIRING.
-                            if ((Time.time > reloadTime + lastShot && ammoCount > 0 && !doOnce && !(waitTime >= 0)))
+                            if (Time.time > reloadTime + lastShot && ammoCount > 0 && !doOnce && !(waitTime >= 0))
                             {
                                 SendMessage("Fire");
                                 GetComponent<AudioSource>().PlayOneShot(musketFireSnd);
@@ -312,7 +312,7 @@ public class SeekerLoopingClone : MonoBehaviour
                 {
                     // At -1 the target from the previous frame is kept, so the index is never used
                     // below zero.
-                    if ((currentOfficeWaypoint > -1))
+                    if (currentOfficeWaypoint > -1)
                     {
                         target.x = runAwayPoints[currentOfficeWaypoint].position.x;
                         target.z = runAwayPoints[currentOfficeWaypoint].position.z;
@@ -343,7 +343,7 @@ public class SeekerLoopingClone : MonoBehaviour
 
                 case 6:
                 {
-                    if ((currentOfficeWaypoint < runAwayPoints.Length))
+                    if (currentOfficeWaypoint < runAwayPoints.Length)
                     {
                         target.x = nextTarget.x;
                         target.z = nextTarget.z;
@@ -367,7 +367,7 @@ public class SeekerLoopingClone : MonoBehaviour
                         else
                         {
                             currentOfficeWaypoint++;
-                            if ((currentOfficeWaypoint < runAwayPoints.Length))
+                            if (currentOfficeWaypoint < runAwayPoints.Length)
                             {
                                 nextTarget.x = runAwayPoints[currentOfficeWaypoint].position.x + UnityEngine.Random.Range(-10f, 10f);
                                 nextTarget.z = runAwayPoints[currentOfficeWaypoint].position.z + UnityEngine.Random.Range(-10f, 10f);

@@ -114,7 +114,7 @@ public class SeekerLoopingOfficer : MonoBehaviour
             {
                 case 0:
                 {
-                    if ((currentWaypoint < waypoint.Length))
+                    if (currentWaypoint < waypoint.Length)
                     {
                         moveDirection.x = target.x - transform.position.x;
                         moveDirection.z = target.z - transform.position.z;
@@ -122,7 +122,7 @@ public class SeekerLoopingOfficer : MonoBehaviour
                         if (moveDirection.magnitude < 1)
                         {
                             currentWaypoint++;
-                            if ((currentWaypoint < waypoint.Length))
+                            if (currentWaypoint < waypoint.Length)
                             {
                                 // Each waypoint after the first is jittered by up to 5 units per
                                 // axis, so each lap takes a slightly different path.
@@ -132,7 +132,7 @@ public class SeekerLoopingOfficer : MonoBehaviour
                             }
                             else
                             {
-                                if ((isFlagMan))
+                                if (isFlagMan)
                                 {
                                     // 7 in this class makes every follower switch to FIRING.
                                     seekState = ENDWAYPOINTREACHED;
@@ -151,7 +151,7 @@ public class SeekerLoopingOfficer : MonoBehaviour
                             // given to followers.
                             if (!(distFromPlayer.magnitude >= 15))
                             {
-                                if ((isFlagMan))
+                                if (isFlagMan)
                                 {
                                     seekState = ENDWAYPOINTREACHED;
                                     GetComponent<Animation>().CrossFade("stand");
@@ -181,7 +181,7 @@ public class SeekerLoopingOfficer : MonoBehaviour
                         else
                         {
                             velocity = Vector3.zero;
-                            if ((isFlagMan))
+                            if (isFlagMan)
                             {
                                 seekState = ENDWAYPOINTREACHED;
                                 GetComponent<Animation>().CrossFade("stand");
@@ -203,9 +203,9 @@ public class SeekerLoopingOfficer : MonoBehaviour
                     target.x = player.transform.position.x;
                     target.z = player.transform.position.z;
                     velocity = (player.transform.position - transform.position).normalized * speed;
-                    if ((((SpawnPoint)GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).CheckPlayer()))
+                    if (((SpawnPoint)GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).CheckPlayer())
                     {
-                        if ((Time.time > reloadTime + lastShot && ammoCount > 0 && !doOnce && !(waitTime >= 0)))
+                        if (Time.time > reloadTime + lastShot && ammoCount > 0 && !doOnce && !(waitTime >= 0))
                         {
                             SendMessage("Fire");
                             GetComponent<Animation>().CrossFade("stand-fire");
@@ -268,7 +268,7 @@ public class SeekerLoopingOfficer : MonoBehaviour
                 {
                     // The flag man snaps to the terrain and stops here because the general block
                     // below skips state 7.
-                    if ((isFlagMan))
+                    if (isFlagMan)
                     {
                         GetComponent<Animation>().CrossFade("stand");
                         float terrainY = terrain.SampleHeight(transform.position);
