@@ -1,8 +1,5 @@
 using System;
-using Boo.Lang.Runtime;
-using Boo.Lang;
 using UnityEngine;
-using UnityScript.Lang;
 [Serializable]
 public class SeekerLoopingCannon : MonoBehaviour
 {
@@ -65,7 +62,7 @@ public class SeekerLoopingCannon : MonoBehaviour
     {
         if (!Global.gamePause)
         {
-            if ((bool)player)
+            if (player)
             {
                 //Calculates dist in the x & z axis from target
                 distFromPlayer.x = player.transform.position.x - transform.position.x;
@@ -80,12 +77,11 @@ public class SeekerLoopingCannon : MonoBehaviour
                 seekState = PLAYERDIED;
                 GetComponent<Animation>().CrossFade("cannonidle");
             }
-            var _switch1 = seekState;
-            if (_switch1 == NEXTWAYPOINT)
+            if (seekState == NEXTWAYPOINT)
             {
                 // Runs only while currentWaypoint is 0..5; at 6 the route is finished and the loop
                 // or end branch takes over.
-                if ((currentWaypoint) < UnityScript.Lang.Extensions.get_length(waypoint))
+                if (currentWaypoint < waypoint.Length)
                 {
                     moveDirection.x = (target.x - transform.position.x);
                     moveDirection.z = (target.z - transform.position.z);
@@ -96,7 +92,7 @@ public class SeekerLoopingCannon : MonoBehaviour
                         // Advances before the bounds check, so reaching the last waypoint leaves
                         // currentWaypoint at 6 and the next frame takes the end-of-route branch.
                         currentWaypoint++;
-                        if ((currentWaypoint) < UnityScript.Lang.Extensions.get_length(waypoint))
+                        if (currentWaypoint < waypoint.Length)
                         {
                             target.x = waypoint[currentWaypoint].position.x + UnityEngine.Random.Range(-2.0f, 2.0f);
                             target.z = waypoint[currentWaypoint].position.z + UnityEngine.Random.Range(-2.0f, 2.0f);
@@ -124,17 +120,17 @@ public class SeekerLoopingCannon : MonoBehaviour
                 }
             }
             //if fireing do nothing
-            else if (_switch1 == FIRING)
+            else if (seekState == FIRING)
             {
             }
-            else if (_switch1 == PLAYERDIED)
+            else if (seekState == PLAYERDIED)
             {
                 UnityEngine.Object.Destroy(gameObject);
             }
-            else if (_switch1 == OUTOFBULLETS)
+            else if (seekState == OUTOFBULLETS)
             {
             }
-            else if (_switch1 == ENDWAYPOINTREACHED)
+            else if (seekState == ENDWAYPOINTREACHED)
             {
                 // Here target becomes the player, so LookAt keeps the cannon facing the player
                 // while it waits to fire.
@@ -165,7 +161,7 @@ public class SeekerLoopingCannon : MonoBehaviour
                     velocity = Vector3.zero;
                 }
             }
-            if ((bool)player)
+            if (player)
             {
                 // Snaps the unit to the terrain height every frame, so the Rigidbody is only
                 // driven on x and z.

@@ -1,8 +1,5 @@
 using System;
-using Boo.Lang.Runtime;
-using Boo.Lang;
 using UnityEngine;
-using UnityScript.Lang;
 [Serializable]
 public class SeekerLoopingCav : MonoBehaviour
 {
@@ -60,7 +57,7 @@ public class SeekerLoopingCav : MonoBehaviour
     {
         player = ((SpawnPoint)GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).GetPlayerObject();
         // Needs SetOfficer to have run before Start; with no officer set this throws.
-        officerComp = ((SeekerLoopingCavLead)officer.GetComponent(typeof(SeekerLoopingCavLead))) as SeekerLoopingCavLead;
+        officerComp = (SeekerLoopingCavLead)officer.GetComponent(typeof(SeekerLoopingCavLead));
         terrain = (Terrain)UnityEngine.Object.FindObjectOfType(typeof(Terrain));
     }
     /// <summary>
@@ -74,7 +71,7 @@ public class SeekerLoopingCav : MonoBehaviour
     {
         if (!Global.gamePause)
         {
-            if ((bool)player)
+            if (player)
             {
                 //Calculates dist in the x & z axis from target
                 distFromPlayer.x = player.transform.position.x - transform.position.x;
@@ -86,12 +83,11 @@ public class SeekerLoopingCav : MonoBehaviour
                 distFromPlayer.z = 50;
                 seekState = PLAYERDIED;
             }
-            var _switch2 = seekState;
-            if (_switch2 == NEXTWAYPOINT)
+            if (seekState == NEXTWAYPOINT)
             {
                 // When the leader is destroyed the follower stops looping and switches to riding
                 // the leader's route, starting from the leader's current waypoint index.
-                if ((officer == null))
+                if (officer == null)
                 {
                     loop = false;
                     float roll = UnityEngine.Random.Range(0, 2.0f);
@@ -99,7 +95,7 @@ public class SeekerLoopingCav : MonoBehaviour
                     roll = UnityEngine.Mathf.Round(roll);
                     seekState = RUNATPLAYER;
                     // scatter
-                    if ((currentOfficeWaypoint) < UnityScript.Lang.Extensions.get_length(runAwayPoints))
+                    if (currentOfficeWaypoint < runAwayPoints.Length)
                     {
                         nextTarget.x = runAwayPoints[currentOfficeWaypoint].position.x + UnityEngine.Random.Range(-10.0f, 10.0f);
                         nextTarget.z = runAwayPoints[currentOfficeWaypoint].position.z + UnityEngine.Random.Range(-10.0f, 10.0f);
@@ -108,7 +104,7 @@ public class SeekerLoopingCav : MonoBehaviour
                 }
                 // Unity's overloaded bool test on officer is false once the leader object is
                 // destroyed, even though the reference is not null.
-                if (((currentWaypoint) < UnityScript.Lang.Extensions.get_length(waypoint)) && officer)
+                if ((currentWaypoint < waypoint.Length) && officer)
                 {
                     // Records the leader's progress each frame so that, if it falls, scattering
                     // resumes from that point on its route.
@@ -135,27 +131,27 @@ public class SeekerLoopingCav : MonoBehaviour
                     currentWaypoint = 0;
                 }
             }
-            else if (_switch2 == FIRING)
+            else if (seekState == FIRING)
             {
             }
             //if running, do nothing
-            else if (_switch2 == RUNNING)
+            else if (seekState == RUNNING)
             {
             }
-            else if (_switch2 == PLAYERDIED)
+            else if (seekState == PLAYERDIED)
             {
                 UnityEngine.Object.Destroy(gameObject);
             }
-            else if (_switch2 == OUTOFBULLETS)
+            else if (seekState == OUTOFBULLETS)
             {
             }
-            else if (_switch2 == RUNAWAY)
+            else if (seekState == RUNAWAY)
             {
             }
-            else if (_switch2 == RUNATPLAYER)
+            else if (seekState == RUNATPLAYER)
             {
                 //setting target to next waypoint
-                if ((currentOfficeWaypoint) < UnityScript.Lang.Extensions.get_length(runAwayPoints))
+                if (currentOfficeWaypoint < runAwayPoints.Length)
                 {
                     target.x = nextTarget.x;
                     target.z = nextTarget.z;
@@ -169,7 +165,7 @@ public class SeekerLoopingCav : MonoBehaviour
                         // Advancing past the last point sends the rider to ENDWAYPOINTREACHED,
                         // because loop was cleared when it started scattering.
                         currentOfficeWaypoint++;
-                        if ((currentOfficeWaypoint) < UnityScript.Lang.Extensions.get_length(runAwayPoints))
+                        if (currentOfficeWaypoint < runAwayPoints.Length)
                         {
                             nextTarget.x = runAwayPoints[currentOfficeWaypoint].position.x + UnityEngine.Random.Range(-10.0f, 10.0f);
                             nextTarget.z = runAwayPoints[currentOfficeWaypoint].position.z + UnityEngine.Random.Range(-10.0f, 10.0f);
@@ -191,7 +187,7 @@ public class SeekerLoopingCav : MonoBehaviour
                     seekState = ENDWAYPOINTREACHED;
                 }
             }
-            else if (_switch2 == ENDWAYPOINTREACHED)
+            else if (seekState == ENDWAYPOINTREACHED)
             {
                 Debug.Log("non cav lead endwaypoint");
                 ((SpawnPoint)GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).UpKillAmount();
@@ -199,7 +195,7 @@ public class SeekerLoopingCav : MonoBehaviour
             }
             // After Destroy the object stays alive until the end of the frame, so this block still
             // runs once more.
-            if ((bool)player)
+            if (player)
             {
                 float checkHeight = terrain.SampleHeight(transform.position);
                 Vector3 position = transform.position;
@@ -229,17 +225,12 @@ public class SeekerLoopingCav : MonoBehaviour
         runAwayPoints = ((SeekerLoopingCavLead)officer.GetComponent(typeof(SeekerLoopingCavLead))).GetWayPoints();
     }
     /// <summary>
-    /// Accepts any object and converts it to a Transform through the Boo runtime when it is not one
-    /// already; the result becomes the second waypoint.
+    /// The object is cast to Transform and throws InvalidCastException for anything else; it
+    /// becomes the second waypoint.
     /// </summary>
     public virtual void SetWaypointClone(object points)
     {
         waypoint[0] = transform;
-        object point = points;
-        if (!(points is Transform))
-        {
-            point = Boo.Lang.Runtime.RuntimeServices.Coerce(point, typeof(Transform));
-        }
-        waypoint[1] = (Transform)point;
+        waypoint[1] = (Transform)points;
     }
 }

@@ -1,8 +1,5 @@
 using System;
-using Boo.Lang.Runtime;
-using Boo.Lang;
 using UnityEngine;
-using UnityScript.Lang;
 [Serializable]
 public class SeekerLoopingCavLead : MonoBehaviour
 {
@@ -67,7 +64,7 @@ public class SeekerLoopingCavLead : MonoBehaviour
     {
         if (!Global.gamePause)
         {
-            if ((bool)player)
+            if (player)
             {
                 //Calculates dist in the x & z axis from target
                 distFromPlayer.x = player.transform.position.x - transform.position.x;
@@ -79,10 +76,9 @@ public class SeekerLoopingCavLead : MonoBehaviour
                 distFromPlayer.z = 50;
                 seekState = PLAYERDIED;
             }
-            var _switch3 = seekState;
-            if (_switch3 == NEXTWAYPOINT)
+            if (seekState == NEXTWAYPOINT)
             {
-                if ((currentWaypoint) < UnityScript.Lang.Extensions.get_length(waypoint))
+                if (currentWaypoint < waypoint.Length)
                 {
                     moveDirection.x = (target.x - transform.position.x);
                     moveDirection.z = (target.z - transform.position.z);
@@ -93,7 +89,7 @@ public class SeekerLoopingCavLead : MonoBehaviour
                     if (moveDirection.magnitude < 1)
                     {
                         currentWaypoint++;
-                        if ((currentWaypoint) < UnityScript.Lang.Extensions.get_length(waypoint))
+                        if (currentWaypoint < waypoint.Length)
                         {
                             target.x = waypoint[currentWaypoint].position.x;
                             target.z = waypoint[currentWaypoint].position.z;
@@ -136,24 +132,24 @@ public class SeekerLoopingCavLead : MonoBehaviour
                     }
                 }
             }
-            else if (_switch3 == FIRING || _switch3 == RUNNING)
+            else if (seekState == FIRING || seekState == RUNNING)
             {
             }
-            else if (_switch3 == PLAYERDIED)
+            else if (seekState == PLAYERDIED)
             {
                 UnityEngine.Object.Destroy(gameObject);
             }
-            else if (_switch3 == OUTOFBULLETS || _switch3 == RUNAWAY || _switch3 == RUNATPLAYER)
+            else if (seekState == OUTOFBULLETS || seekState == RUNAWAY || seekState == RUNATPLAYER)
             {
             }
-            else if (_switch3 == ENDWAYPOINTREACHED)
+            else if (seekState == ENDWAYPOINTREACHED)
             {
                 ((SpawnPoint)GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).UpKillAmount();
                 UnityEngine.Object.Destroy(gameObject);
             }
             // Skips the terrain snap and movement on the frame the leader is destroyed by
             // ENDWAYPOINTREACHED.
-            if ((bool)player && seekState != ENDWAYPOINTREACHED)
+            if (player && seekState != ENDWAYPOINTREACHED)
             {
                 float checkHeight = terrain.SampleHeight(transform.position);
                 Vector3 position = transform.position;

@@ -114,7 +114,7 @@ public class SeekerLoopingClone : MonoBehaviour
     {
         player = ((SpawnPoint)GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).GetPlayerObject();
         terrain = (Terrain)FindObjectOfType(typeof(Terrain));
-        Debug.Log(("Terrain found: " + terrain));
+        Debug.Log("Terrain found: " + terrain);
     }
 
     public virtual int GetState() => seekState;
@@ -125,12 +125,12 @@ public class SeekerLoopingClone : MonoBehaviour
         {
             // 7 is the officer's ENDWAYPOINTREACHED. Reaching it sends every follower into FIRING,
             // whatever state the follower is in.
-            if ((bool)officer && officerComp.GetState() == 7)
+            if (officer && officerComp.GetState() == 7)
             {
                 seekState = FIRING;
             }
 
-            if ((bool)player)
+            if (player)
             {
                 distFromPlayer.x = player.transform.position.x - transform.position.x;
                 distFromPlayer.z = player.transform.position.z - transform.position.z;
@@ -152,13 +152,13 @@ public class SeekerLoopingClone : MonoBehaviour
                     // This block runs once after the officer is destroyed, because it moves
                     // seekState out of NEXTWAYPOINT. Unity's null check treats a destroyed object
                     // as null.
-                    if ((officer == null))
+                    if (officer == null)
                     {
-                        float i = UnityEngine.Random.Range(0f, 2f);
+                        float roll = UnityEngine.Random.Range(0f, 2f);
                         // Rounding a value in [0,2] gives 0, 1 or 2. Only 0 flees, so roughly a
                         // quarter of followers run away and the rest charge.
-                        i = Mathf.Round(i);
-                        if (i == 0)
+                        roll = Mathf.Round(roll);
+                        if (roll == 0)
                         {
                             seekState = RUNAWAY;
                             // Steps back from the officer's current point so the retreat heads
@@ -171,7 +171,7 @@ public class SeekerLoopingClone : MonoBehaviour
                             seekState = RUNATPLAYER;
                             // The charge aims at the officer's current point, with up to 10 units
                             // of random offset on each axis.
-                            if ((currentOfficeWaypoint < runAwayPoints.Length))
+                            if (currentOfficeWaypoint < runAwayPoints.Length)
                             {
                                 nextTarget.x = runAwayPoints[currentOfficeWaypoint].position.x + UnityEngine.Random.Range(-10f, 10f);
                                 nextTarget.z = runAwayPoints[currentOfficeWaypoint].position.z + UnityEngine.Random.Range(-10f, 10f);
@@ -192,7 +192,7 @@ public class SeekerLoopingClone : MonoBehaviour
 
                     // The officer check also covers the frame where the branch above has already
                     // switched state, because the officer is null then.
-                    if ((currentWaypoint < waypoint.Length && officer))
+                    if (currentWaypoint < waypoint.Length && officer)
                     {
                         currentOfficeWaypoint = ((SeekerLoopingOfficer)officer.GetComponent(typeof(SeekerLoopingOfficer))).GetCurrentWayPoint();
                         target.x = waypoint[currentWaypoint].position.x;
@@ -255,17 +255,17 @@ public class SeekerLoopingClone : MonoBehaviour
                             // A shot needs the reload interval to have passed since lastShot, ammo
                             // left, doOnce cleared and waitTime below zero, which gives about a 1
                             // s delay after entering FIRING.
-                            if ((Time.time > reloadTime + lastShot && ammoCount > 0 && !doOnce && !(waitTime >= 0)))
+                            if (Time.time > reloadTime + lastShot && ammoCount > 0 && !doOnce && !(waitTime >= 0))
                             {
                                 SendMessage("Fire");
                                 GetComponent<AudioSource>().PlayOneShot(musketFireSnd);
                                 UnityEngine.Random.seed = (int)Time.time ^ UnityEngine.Random.Range(int.MinValue, int.MaxValue);
                                 GetComponent<AudioSource>().pitch = UnityEngine.Random.Range(0.9f, 1.1f);
                                 GetComponent<Animation>().CrossFade("stand-fire");
-                                if ((bool)musketFire)
+                                if (musketFire)
                                 {
-                                    GameObject a = (GameObject)UnityEngine.Object.Instantiate(musketFire, musketPos.position, transform.rotation);
-                                    Destroy(a, 5);
+                                    GameObject flash = (GameObject)UnityEngine.Object.Instantiate(musketFire, musketPos.position, transform.rotation);
+                                    Destroy(flash, 5);
                                 }
 
                                 lastShot = Time.time;
@@ -312,7 +312,7 @@ public class SeekerLoopingClone : MonoBehaviour
                 {
                     // At -1 the target from the previous frame is kept, so the index is never used
                     // below zero.
-                    if ((currentOfficeWaypoint > -1))
+                    if (currentOfficeWaypoint > -1)
                     {
                         target.x = runAwayPoints[currentOfficeWaypoint].position.x;
                         target.z = runAwayPoints[currentOfficeWaypoint].position.z;
@@ -343,7 +343,7 @@ public class SeekerLoopingClone : MonoBehaviour
 
                 case 6:
                 {
-                    if ((currentOfficeWaypoint < runAwayPoints.Length))
+                    if (currentOfficeWaypoint < runAwayPoints.Length)
                     {
                         target.x = nextTarget.x;
                         target.z = nextTarget.z;
@@ -367,7 +367,7 @@ public class SeekerLoopingClone : MonoBehaviour
                         else
                         {
                             currentOfficeWaypoint++;
-                            if ((currentOfficeWaypoint < runAwayPoints.Length))
+                            if (currentOfficeWaypoint < runAwayPoints.Length)
                             {
                                 nextTarget.x = runAwayPoints[currentOfficeWaypoint].position.x + UnityEngine.Random.Range(-10f, 10f);
                                 nextTarget.z = runAwayPoints[currentOfficeWaypoint].position.z + UnityEngine.Random.Range(-10f, 10f);
@@ -406,14 +406,14 @@ public class SeekerLoopingClone : MonoBehaviour
 
             // Applied after the state logic so the state's velocity and facing take effect this
             // frame. Without a player the unit has already been set to destroy.
-            if ((bool)player)
+            if (player)
             {
                 // Snapping y to the terrain height every frame keeps the unit on the ground
                 // whatever the rigidbody does vertically.
-                float j = terrain.SampleHeight(transform.position);
-                Vector3 vectorc = transform.position;
-                vectorc.y = j;
-                transform.position = vectorc;
+                float terrainY = terrain.SampleHeight(transform.position);
+                Vector3 position = transform.position;
+                position.y = terrainY;
+                transform.position = position;
                 GetComponent<Rigidbody>().velocity = velocity;
                 // Giving target the unit's own height keeps LookAt turning only around the
                 // vertical axis.
@@ -425,10 +425,10 @@ public class SeekerLoopingClone : MonoBehaviour
         {
             // While paused the unit is still held on the terrain and stopped, but its state does
             // not advance.
-            float j = terrain.SampleHeight(transform.position);
-            Vector3 vectorc = transform.position;
-            vectorc.y = j;
-            transform.position = vectorc;
+            float terrainY = terrain.SampleHeight(transform.position);
+            Vector3 position = transform.position;
+            position.y = terrainY;
+            transform.position = position;
             GetComponent<Rigidbody>().velocity = Vector3.zero;
         }
     }

@@ -97,7 +97,7 @@ public class SeekerLoopingOfficer : MonoBehaviour
     {
         if (!Global.gamePause)
         {
-            if ((bool)player)
+            if (player)
             {
                 distFromPlayer.x = player.transform.position.x - transform.position.x;
                 distFromPlayer.z = player.transform.position.z - transform.position.z;
@@ -114,7 +114,7 @@ public class SeekerLoopingOfficer : MonoBehaviour
             {
                 case 0:
                 {
-                    if ((currentWaypoint < waypoint.Length))
+                    if (currentWaypoint < waypoint.Length)
                     {
                         moveDirection.x = target.x - transform.position.x;
                         moveDirection.z = target.z - transform.position.z;
@@ -122,7 +122,7 @@ public class SeekerLoopingOfficer : MonoBehaviour
                         if (moveDirection.magnitude < 1)
                         {
                             currentWaypoint++;
-                            if ((currentWaypoint < waypoint.Length))
+                            if (currentWaypoint < waypoint.Length)
                             {
                                 // Each waypoint after the first is jittered by up to 5 units per
                                 // axis, so each lap takes a slightly different path.
@@ -132,7 +132,7 @@ public class SeekerLoopingOfficer : MonoBehaviour
                             }
                             else
                             {
-                                if ((isFlagMan))
+                                if (isFlagMan)
                                 {
                                     // 7 in this class makes every follower switch to FIRING.
                                     seekState = ENDWAYPOINTREACHED;
@@ -151,7 +151,7 @@ public class SeekerLoopingOfficer : MonoBehaviour
                             // given to followers.
                             if (!(distFromPlayer.magnitude >= 15))
                             {
-                                if ((isFlagMan))
+                                if (isFlagMan)
                                 {
                                     seekState = ENDWAYPOINTREACHED;
                                     GetComponent<Animation>().CrossFade("stand");
@@ -181,7 +181,7 @@ public class SeekerLoopingOfficer : MonoBehaviour
                         else
                         {
                             velocity = Vector3.zero;
-                            if ((isFlagMan))
+                            if (isFlagMan)
                             {
                                 seekState = ENDWAYPOINTREACHED;
                                 GetComponent<Animation>().CrossFade("stand");
@@ -203,19 +203,19 @@ public class SeekerLoopingOfficer : MonoBehaviour
                     target.x = player.transform.position.x;
                     target.z = player.transform.position.z;
                     velocity = (player.transform.position - transform.position).normalized * speed;
-                    if ((((SpawnPoint)GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).CheckPlayer()))
+                    if (((SpawnPoint)GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).CheckPlayer())
                     {
-                        if ((Time.time > reloadTime + lastShot && ammoCount > 0 && !doOnce && !(waitTime >= 0)))
+                        if (Time.time > reloadTime + lastShot && ammoCount > 0 && !doOnce && !(waitTime >= 0))
                         {
                             SendMessage("Fire");
                             GetComponent<Animation>().CrossFade("stand-fire");
-                            if ((bool)musketFire)
+                            if (musketFire)
                             {
                                 GetComponent<AudioSource>().PlayOneShot(gunFire);
                                 UnityEngine.Random.seed = (int)Time.time ^ UnityEngine.Random.Range(int.MinValue, int.MaxValue);
                                 GetComponent<AudioSource>().pitch = UnityEngine.Random.Range(0.9f, 1.1f);
-                                GameObject a = (GameObject)UnityEngine.Object.Instantiate(musketFire, musketPos.position, transform.rotation);
-                                Destroy(a, 5);
+                                GameObject flash = (GameObject)UnityEngine.Object.Instantiate(musketFire, musketPos.position, transform.rotation);
+                                Destroy(flash, 5);
                             }
 
                             lastShot = Time.time;
@@ -268,13 +268,13 @@ public class SeekerLoopingOfficer : MonoBehaviour
                 {
                     // The flag man snaps to the terrain and stops here because the general block
                     // below skips state 7.
-                    if ((isFlagMan))
+                    if (isFlagMan)
                     {
                         GetComponent<Animation>().CrossFade("stand");
-                        float j = terrain.SampleHeight(transform.position);
-                        Vector3 vectorc = transform.position;
-                        vectorc.y = j;
-                        transform.position = vectorc;
+                        float terrainY = terrain.SampleHeight(transform.position);
+                        Vector3 position = transform.position;
+                        position.y = terrainY;
+                        transform.position = position;
                         GetComponent<Rigidbody>().velocity = Vector3.zero;
                     }
 
@@ -284,12 +284,12 @@ public class SeekerLoopingOfficer : MonoBehaviour
 
             // Excluding state 7 leaves a non-flag officer in that state with its last rigidbody
             // velocity and no ground snapping.
-            if ((bool)player && seekState != ENDWAYPOINTREACHED)
+            if (player && seekState != ENDWAYPOINTREACHED)
             {
-                float j = terrain.SampleHeight(transform.position);
-                Vector3 vectorc = transform.position;
-                vectorc.y = j;
-                transform.position = vectorc;
+                float terrainY = terrain.SampleHeight(transform.position);
+                Vector3 position = transform.position;
+                position.y = terrainY;
+                transform.position = position;
                 GetComponent<Rigidbody>().velocity = velocity;
                 target.y = GetComponent<Rigidbody>().position.y;
                 transform.LookAt(target);
@@ -297,10 +297,10 @@ public class SeekerLoopingOfficer : MonoBehaviour
         }
         else
         {
-            float j = terrain.SampleHeight(transform.position);
-            Vector3 vectorc = transform.position;
-            vectorc.y = j;
-            transform.position = vectorc;
+            float terrainY = terrain.SampleHeight(transform.position);
+            Vector3 position = transform.position;
+            position.y = terrainY;
+            transform.position = position;
             GetComponent<Rigidbody>().velocity = Vector3.zero;
         }
     }
