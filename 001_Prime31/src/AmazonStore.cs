@@ -6,8 +6,6 @@ public class AmazonStore : MonoBehaviour {
 	private static Dictionary<string,int> itemMapB;
 	private static Dictionary<string,int> itemMapC;
 
-	public AmazonStore() { }
-
 	/// <summary>
 	/// Asks once per start for details of all eight store products.
 	/// </summary>

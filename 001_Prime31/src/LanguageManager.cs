@@ -177,10 +177,6 @@ public class LanguageManager : MonoBehaviour
 	private iOSStore iosStore;
 	private UIGrid gridComp;
 
-	public LanguageManager()
-	{
-	}
-
 	/// <summary>
 	/// Runs before Start. It builds the thumbnails here so the list already exists when Start sets
 	/// the static labels.
