@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using UnityEngine;
 
@@ -202,147 +201,117 @@ public class LanguageManager : MonoBehaviour
 		float calcPos = 0.2f;
 		this.gridComp = this.chooseABattlePanel.GetComponentInChildren<UIGrid>();
 		GameObject[] thumbArray = new GameObject[this.mapArray.Count];
-		IEnumerator enumerator = this.mapArray.GetEnumerator();
-		try
+		foreach (Hashtable map in this.mapArray)
 		{
-			while (enumerator.MoveNext())
+			// Every key read here must be present in each map entry, or ToString on the
+			// missing value throws and the list stops building.
+			string mapId = map["id"].ToString();
+			string waveId = map["waveid"].ToString();
+			string order = map["order"].ToString();
+			string name = map["name"].ToString();
+			string thumb = map["image"].ToString();
+			string desc = map["description"].ToString();
+			thum = (UnityEngine.Object.Instantiate(this.buttonPrefab, new Vector3(calcPos, 100f, 0f), Quaternion.identity) as GameObject);
+			// The name is the order followed by the waveid, e.g. order "4" and waveid
+			// "contshark" gives "4contshark". The lock checks below and in TurnExtraLevelsOn
+			// match these exact names, and ScoreUpdate finds the thumbnail by its waveid part.
+			thum.name = order + waveId;
+			this.labelComp = thum.GetComponentsInChildren<UILabel>();
+			UIAnchor layoutComp = thum.GetComponentInChildren<UIAnchor>();
+			UITexture thumObj = thum.GetComponentInChildren<UITexture>();
+			thumObj.mainTexture = (Resources.Load(map["thumbnail"].ToString()) as Texture2D);
+			ButtonPress btnComp = thum.GetComponentInChildren<ButtonPress>();
+			foreach (UILabel lab in this.labelComp)
 			{
-				Hashtable map = (Hashtable)enumerator.Current;
-				// Every key read here must be present in each map entry, or ToString on the
-				// missing value throws and the list stops building.
-				string mapId = map["id"].ToString();
-				string waveId = map["waveid"].ToString();
-				string order = map["order"].ToString();
-				string name = map["name"].ToString();
-				string thumb = map["image"].ToString();
-				string desc = map["description"].ToString();
-				thum = (UnityEngine.Object.Instantiate(this.buttonPrefab, new Vector3(calcPos, 100f, 0f), Quaternion.identity) as GameObject);
-				// The name is the order followed by the waveid, e.g. order "4" and waveid
-				// "contshark" gives "4contshark". The lock checks below and in TurnExtraLevelsOn
-				// match these exact names, and ScoreUpdate finds the thumbnail by its waveid part.
-				thum.name = order + waveId;
-				this.labelComp = thum.GetComponentsInChildren<UILabel>();
-				UIAnchor layoutComp = thum.GetComponentInChildren<UIAnchor>();
-				UITexture thumObj = thum.GetComponentInChildren<UITexture>();
-				thumObj.mainTexture = (Resources.Load(map["thumbnail"].ToString()) as Texture2D);
-				ButtonPress btnComp = thum.GetComponentInChildren<ButtonPress>();
-				UILabel[] array = this.labelComp;
-				for (int i = 0; i < array.Length; i++)
+				// The prefab's child labels are told apart only by their GameObject names, so
+				// renaming them in the prefab silently leaves them blank.
+				if (lab.gameObject.name == "Label")
 				{
-					UILabel lab = array[i];
-					// The prefab's child labels are told apart only by their GameObject names, so
-					// renaming them in the prefab silently leaves them blank.
-					if (lab.gameObject.name == "Label")
-					{
-						lab.text = Language.Get(name);
-					}
-					else if (lab.gameObject.name == "WaveLabel")
-					{
-						UILabel u1 = lab;
-						string suffix = "WAVE";
-						string text = suffix;
-						string waveText = Language.Get(text);
-						string separator = ": ";
-						// The waveid doubles as the PlayerPrefs key for the saved wave. An unsaved
-						// key reads 0, so a new battle shows "WAVE: 0".
-						int wave = PlayerPrefs.GetInt(waveId);
-						u1.text = waveText + separator + wave.ToString();
-					}
-					else if (lab.gameObject.name == "LockedLabel")
-					{
-						// Cleared for every battle first. The lock pass below writes "LOCKED" only
-						// on the bonus ones.
-						lab.text = string.Empty;
-					}
-					else if (lab.gameObject.name == "LeaderboardLabel")
-					{
-						// Each map id maps to its own score key. crosskeys reads the "china"
-						// prefix, and fortsumter the "shark" prefix. These keys must match the
-						// ones ResetWaves clears.
-						if (mapId == "mine")
-						{
-							lab.text = Language.Get("SCORE") + ": " + PlayerPrefs.GetInt("minecurrentscore");
-						}
-						else if (mapId == "crosskeys")
-						{
-							lab.text = Language.Get("SCORE") + ": " + PlayerPrefs.GetInt("chinacurrentscore");
-						}
-						else if (mapId == "harbour")
-						{
-							lab.text = Language.Get("SCORE") + ": " + PlayerPrefs.GetInt("harbourcurrentscore");
-						}
-						else if (mapId == "valley")
-						{
-							lab.text = Language.Get("SCORE") + ": " + PlayerPrefs.GetInt("valleycurrentscore");
-						}
-						else if (mapId == "fortsumter")
-						{
-							lab.text = Language.Get("SCORE") + ": " + PlayerPrefs.GetInt("sharkcurrentscore");
-						}
-						else if (mapId == "pickettsHill")
-						{
-							lab.text = Language.Get("SCORE") + ": " + PlayerPrefs.GetInt("hillcurrentscore");
-						}
-						else if (mapId == "pickettsCharge")
-						{
-							lab.text = Language.Get("SCORE") + ": " + PlayerPrefs.GetInt("chargecurrentscore");
-						}
-					}
+					lab.text = Language.Get(name);
 				}
-				// The button sends the map id as its message to this object. LevelSelected
-				// receives it as mapName.
-				btnComp.receiver = base.gameObject;
-				btnComp.message = mapId;
-				// Parenting under the grid changes the thumbnail's scale, so the scale is set back
-				// to 1 afterwards.
-				thum.transform.parent = this.gridComp.gameObject.transform;
-				thum.transform.localScale = new Vector3(1f, 1f, 1f);
-				this.thumbList.Add(thum);
-				calcPos += 0.2f;
-				// This check runs once per map and rescans every thumbnail added so far. A bonus
-				// battle is therefore marked however early or late it appears in the setup file.
-				if (PlayerPrefs.GetInt("extralevels") != 1)
+				else if (lab.gameObject.name == "WaveLabel")
 				{
-					IEnumerator enumerator2 = this.thumbList.GetEnumerator();
-					try
+					UILabel u1 = lab;
+					string suffix = "WAVE";
+					string text = suffix;
+					string waveText = Language.Get(text);
+					string separator = ": ";
+					// The waveid doubles as the PlayerPrefs key for the saved wave. An unsaved
+					// key reads 0, so a new battle shows "WAVE: 0".
+					int wave = PlayerPrefs.GetInt(waveId);
+					u1.text = waveText + separator + wave.ToString();
+				}
+				else if (lab.gameObject.name == "LockedLabel")
+				{
+					// Cleared for every battle first. The lock pass below writes "LOCKED" only
+					// on the bonus ones.
+					lab.text = string.Empty;
+				}
+				else if (lab.gameObject.name == "LeaderboardLabel")
+				{
+					// Each map id maps to its own score key. crosskeys reads the "china"
+					// prefix, and fortsumter the "shark" prefix. These keys must match the
+					// ones ResetWaves clears.
+					if (mapId == "mine")
 					{
-						while (enumerator2.MoveNext())
-						{
-							GameObject gObj = (GameObject)enumerator2.Current;
-							if (gObj.name == "4contshark" || gObj.name == "5conthill" || gObj.name == "6contcharge")
-							{
-								this.labelComp = gObj.GetComponentsInChildren<UILabel>();
-								UILabel[] array2 = this.labelComp;
-								for (int j = 0; j < array2.Length; j++)
-								{
-									UILabel lab2 = array2[j];
-									if (lab2.gameObject.name == "LockedLabel")
-									{
-										// This literal text is not localized, unlike the other
-										// labels.
-										lab2.text = "LOCKED";
-									}
-								}
-							}
-						}
+						lab.text = Language.Get("SCORE") + ": " + PlayerPrefs.GetInt("minecurrentscore");
 					}
-					finally
+					else if (mapId == "crosskeys")
 					{
-						IDisposable disposable;
-						if ((disposable = (enumerator2 as IDisposable)) != null)
-						{
-							disposable.Dispose();
-						}
+						lab.text = Language.Get("SCORE") + ": " + PlayerPrefs.GetInt("chinacurrentscore");
+					}
+					else if (mapId == "harbour")
+					{
+						lab.text = Language.Get("SCORE") + ": " + PlayerPrefs.GetInt("harbourcurrentscore");
+					}
+					else if (mapId == "valley")
+					{
+						lab.text = Language.Get("SCORE") + ": " + PlayerPrefs.GetInt("valleycurrentscore");
+					}
+					else if (mapId == "fortsumter")
+					{
+						lab.text = Language.Get("SCORE") + ": " + PlayerPrefs.GetInt("sharkcurrentscore");
+					}
+					else if (mapId == "pickettsHill")
+					{
+						lab.text = Language.Get("SCORE") + ": " + PlayerPrefs.GetInt("hillcurrentscore");
+					}
+					else if (mapId == "pickettsCharge")
+					{
+						lab.text = Language.Get("SCORE") + ": " + PlayerPrefs.GetInt("chargecurrentscore");
 					}
 				}
 			}
-		}
-		finally
-		{
-			IDisposable disposable2;
-			if ((disposable2 = (enumerator as IDisposable)) != null)
+			// The button sends the map id as its message to this object. LevelSelected
+			// receives it as mapName.
+			btnComp.receiver = base.gameObject;
+			btnComp.message = mapId;
+			// Parenting under the grid changes the thumbnail's scale, so the scale is set back
+			// to 1 afterwards.
+			thum.transform.parent = this.gridComp.gameObject.transform;
+			thum.transform.localScale = new Vector3(1f, 1f, 1f);
+			this.thumbList.Add(thum);
+			calcPos += 0.2f;
+			// This check runs once per map and rescans every thumbnail added so far. A bonus
+			// battle is therefore marked however early or late it appears in the setup file.
+			if (PlayerPrefs.GetInt("extralevels") != 1)
 			{
-				disposable2.Dispose();
+				foreach (GameObject gObj in this.thumbList)
+				{
+					if (gObj.name == "4contshark" || gObj.name == "5conthill" || gObj.name == "6contcharge")
+					{
+						this.labelComp = gObj.GetComponentsInChildren<UILabel>();
+						foreach (UILabel lab2 in this.labelComp)
+						{
+							if (lab2.gameObject.name == "LockedLabel")
+							{
+								// This literal text is not localized, unlike the other
+								// labels.
+								lab2.text = "LOCKED";
+							}
+						}
+					}
+				}
 			}
 		}
 		// Reposition lays the thumbnails out now instead of waiting for the grid's next update.
@@ -356,24 +325,11 @@ public class LanguageManager : MonoBehaviour
 	/// </summary>
 	public void TurnExtraLevelsOn()
 	{
-		IEnumerator enumerator = this.thumbList.GetEnumerator();
-		try
+		foreach (GameObject gObj in this.thumbList)
 		{
-			while (enumerator.MoveNext())
+			if (gObj.name == "4contshark" || gObj.name == "5conthill" || gObj.name == "6contcharge")
 			{
-				GameObject gObj = (GameObject)enumerator.Current;
-				if (gObj.name == "4contshark" || gObj.name == "5conthill" || gObj.name == "6contcharge")
-				{
-					gObj.SetActive(true);
-				}
-			}
-		}
-		finally
-		{
-			IDisposable disposable;
-			if ((disposable = (enumerator as IDisposable)) != null)
-			{
-				disposable.Dispose();
+				gObj.SetActive(true);
 			}
 		}
 		this.gridComp.repositionNow = true;
@@ -405,32 +361,19 @@ public class LanguageManager : MonoBehaviour
 				// This id is stored before the panel opens, so Reset and Play act on the shown
 				// battle.
 				this.currentSelectedLevel = mapName;
-				IEnumerator enumerator3 = this.mapArray.GetEnumerator();
-				try
+				foreach (Hashtable map3 in this.mapArray)
 				{
-					while (enumerator3.MoveNext())
+					string mapId3 = map3["id"].ToString();
+					Debug.Log(mapId3 + " " + mapName);
+					// The first map whose id equals mapName fills the info panel. If no id
+					// matches, the panel keeps its previous text and image.
+					if (mapId3 == mapName)
 					{
-						Hashtable map3 = (Hashtable)enumerator3.Current;
-						string mapId3 = map3["id"].ToString();
-						Debug.Log(mapId3 + " " + mapName);
-						// The first map whose id equals mapName fills the info panel. If no id
-						// matches, the panel keeps its previous text and image.
-						if (mapId3 == mapName)
-						{
-							this.title.text = Language.Get(map3["name"].ToString());
-							this.description.text = Language.Get(map3["description"].ToString());
-							this.image.mainTexture = (Resources.Load(map3["image"].ToString()) as Texture2D);
-							Debug.Log(map3["image"].ToString());
-							break;
-						}
-					}
-				}
-				finally
-				{
-					IDisposable disposable3;
-					if ((disposable3 = (enumerator3 as IDisposable)) != null)
-					{
-						disposable3.Dispose();
+						this.title.text = Language.Get(map3["name"].ToString());
+						this.description.text = Language.Get(map3["description"].ToString());
+						this.image.mainTexture = (Resources.Load(map3["image"].ToString()) as Texture2D);
+						Debug.Log(map3["image"].ToString());
+						break;
 					}
 				}
 				// The info panel slides in and the battle list toggles out. Both panels need a
@@ -445,30 +388,17 @@ public class LanguageManager : MonoBehaviour
 		{
 			Debug.Log(mapName + " level selected");
 			this.currentSelectedLevel = mapName;
-			IEnumerator enumerator4 = this.mapArray.GetEnumerator();
-			try
+			foreach (Hashtable map4 in this.mapArray)
 			{
-				while (enumerator4.MoveNext())
+				string mapId4 = map4["id"].ToString();
+				Debug.Log(mapId4 + " " + mapName);
+				if (mapId4 == mapName)
 				{
-					Hashtable map4 = (Hashtable)enumerator4.Current;
-					string mapId4 = map4["id"].ToString();
-					Debug.Log(mapId4 + " " + mapName);
-					if (mapId4 == mapName)
-					{
-						this.title.text = Language.Get(map4["name"].ToString());
-						this.description.text = Language.Get(map4["description"].ToString());
-						this.image.mainTexture = (Resources.Load(map4["image"].ToString()) as Texture2D);
-						Debug.Log(map4["image"].ToString());
-						break;
-					}
-				}
-			}
-			finally
-			{
-				IDisposable disposable4;
-				if ((disposable4 = (enumerator4 as IDisposable)) != null)
-				{
-					disposable4.Dispose();
+					this.title.text = Language.Get(map4["name"].ToString());
+					this.description.text = Language.Get(map4["description"].ToString());
+					this.image.mainTexture = (Resources.Load(map4["image"].ToString()) as Texture2D);
+					Debug.Log(map4["image"].ToString());
+					break;
 				}
 			}
 			TweenPosition tw4 = this.levelInfoPanel.GetComponentInChildren<TweenPosition>();
@@ -707,90 +637,62 @@ public class LanguageManager : MonoBehaviour
 	/// </summary>
 	public void ScoreUpdate()
 	{
-		IEnumerator enumerator = this.mapArray.GetEnumerator();
-		try
+		foreach (Hashtable map in this.mapArray)
 		{
-			while (enumerator.MoveNext())
+			string mapId = map["id"].ToString();
+			string waveId = map["waveid"].ToString();
+			foreach (GameObject thum in this.thumbList)
 			{
-				Hashtable map = (Hashtable)enumerator.Current;
-				string mapId = map["id"].ToString();
-				string waveId = map["waveid"].ToString();
-				IEnumerator enumerator2 = this.thumbList.GetEnumerator();
-				try
+				// The name is order plus waveid, so a Contains check finds it without
+				// knowing the order.
+				if (thum.name.Contains(waveId))
 				{
-					while (enumerator2.MoveNext())
+					this.labelComp = thum.GetComponentsInChildren<UILabel>();
+					foreach (UILabel lab in this.labelComp)
 					{
-						GameObject thum = (GameObject)enumerator2.Current;
-						// The name is order plus waveid, so a Contains check finds it without
-						// knowing the order.
-						if (thum.name.Contains(waveId))
+						if (lab.gameObject.name == "WaveLabel")
 						{
-							this.labelComp = thum.GetComponentsInChildren<UILabel>();
-							UILabel[] array = this.labelComp;
-							for (int i = 0; i < array.Length; i++)
+							UILabel u2 = lab;
+							string suffix = "WAVE";
+							string text = suffix;
+							string waveText = Language.Get(text);
+							string separator = ": ";
+							int wave = PlayerPrefs.GetInt(waveId);
+							u2.text = waveText + separator + wave.ToString();
+						}
+						else if (lab.gameObject.name == "LeaderboardLabel")
+						{
+							if (mapId == "mine")
 							{
-								UILabel lab = array[i];
-								if (lab.gameObject.name == "WaveLabel")
-								{
-									UILabel u2 = lab;
-									string suffix = "WAVE";
-									string text = suffix;
-									string waveText = Language.Get(text);
-									string separator = ": ";
-									int wave = PlayerPrefs.GetInt(waveId);
-									u2.text = waveText + separator + wave.ToString();
-								}
-								else if (lab.gameObject.name == "LeaderboardLabel")
-								{
-									if (mapId == "mine")
-									{
-										lab.text = Language.Get("SCORE") + ": " + PlayerPrefs.GetInt("minecurrentscore");
-									}
-									else if (mapId == "crosskeys")
-									{
-										lab.text = Language.Get("SCORE") + ": " + PlayerPrefs.GetInt("chinacurrentscore");
-									}
-									else if (mapId == "harbour")
-									{
-										lab.text = Language.Get("SCORE") + ": " + PlayerPrefs.GetInt("harbourcurrentscore");
-									}
-									else if (mapId == "valley")
-									{
-										lab.text = Language.Get("SCORE") + ": " + PlayerPrefs.GetInt("valleycurrentscore");
-									}
-									else if (mapId == "fortsumter")
-									{
-										lab.text = Language.Get("SCORE") + ": " + PlayerPrefs.GetInt("sharkcurrentscore");
-									}
-									else if (mapId == "pickettsHill")
-									{
-										lab.text = Language.Get("SCORE") + ": " + PlayerPrefs.GetInt("hillcurrentscore");
-									}
-									else if (mapId == "pickettsCharge")
-									{
-										lab.text = Language.Get("SCORE") + ": " + PlayerPrefs.GetInt("chargecurrentscore");
-									}
-								}
+								lab.text = Language.Get("SCORE") + ": " + PlayerPrefs.GetInt("minecurrentscore");
+							}
+							else if (mapId == "crosskeys")
+							{
+								lab.text = Language.Get("SCORE") + ": " + PlayerPrefs.GetInt("chinacurrentscore");
+							}
+							else if (mapId == "harbour")
+							{
+								lab.text = Language.Get("SCORE") + ": " + PlayerPrefs.GetInt("harbourcurrentscore");
+							}
+							else if (mapId == "valley")
+							{
+								lab.text = Language.Get("SCORE") + ": " + PlayerPrefs.GetInt("valleycurrentscore");
+							}
+							else if (mapId == "fortsumter")
+							{
+								lab.text = Language.Get("SCORE") + ": " + PlayerPrefs.GetInt("sharkcurrentscore");
+							}
+							else if (mapId == "pickettsHill")
+							{
+								lab.text = Language.Get("SCORE") + ": " + PlayerPrefs.GetInt("hillcurrentscore");
+							}
+							else if (mapId == "pickettsCharge")
+							{
+								lab.text = Language.Get("SCORE") + ": " + PlayerPrefs.GetInt("chargecurrentscore");
 							}
 						}
 					}
 				}
-				finally
-				{
-					IDisposable disposable;
-					if ((disposable = (enumerator2 as IDisposable)) != null)
-					{
-						disposable.Dispose();
-					}
-				}
-			}
-		}
-		finally
-		{
-			IDisposable disposable2;
-			if ((disposable2 = (enumerator as IDisposable)) != null)
-			{
-				disposable2.Dispose();
 			}
 		}
 	}
