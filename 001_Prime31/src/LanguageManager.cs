@@ -301,13 +301,13 @@ public class LanguageManager : MonoBehaviour
 					if (gObj.name == "4contshark" || gObj.name == "5conthill" || gObj.name == "6contcharge")
 					{
 						this.labelComp = gObj.GetComponentsInChildren<UILabel>();
-						foreach (UILabel lab2 in this.labelComp)
+						foreach (UILabel lab in this.labelComp)
 						{
-							if (lab2.gameObject.name == "LockedLabel")
+							if (lab.gameObject.name == "LockedLabel")
 							{
 								// This literal text is not localized, unlike the other
 								// labels.
-								lab2.text = "LOCKED";
+								lab.text = "LOCKED";
 							}
 						}
 					}
@@ -361,50 +361,50 @@ public class LanguageManager : MonoBehaviour
 				// This id is stored before the panel opens, so Reset and Play act on the shown
 				// battle.
 				this.currentSelectedLevel = mapName;
-				foreach (Hashtable map3 in this.mapArray)
+				foreach (Hashtable map in this.mapArray)
 				{
-					string mapId3 = map3["id"].ToString();
-					Debug.Log(mapId3 + " " + mapName);
+					string mapId = map["id"].ToString();
+					Debug.Log(mapId + " " + mapName);
 					// The first map whose id equals mapName fills the info panel. If no id
 					// matches, the panel keeps its previous text and image.
-					if (mapId3 == mapName)
+					if (mapId == mapName)
 					{
-						this.title.text = Language.Get(map3["name"].ToString());
-						this.description.text = Language.Get(map3["description"].ToString());
-						this.image.mainTexture = (Resources.Load(map3["image"].ToString()) as Texture2D);
-						Debug.Log(map3["image"].ToString());
+						this.title.text = Language.Get(map["name"].ToString());
+						this.description.text = Language.Get(map["description"].ToString());
+						this.image.mainTexture = (Resources.Load(map["image"].ToString()) as Texture2D);
+						Debug.Log(map["image"].ToString());
 						break;
 					}
 				}
 				// The info panel slides in and the battle list toggles out. Both panels need a
 				// TweenPosition in their children.
-				TweenPosition tw3 = this.levelInfoPanel.GetComponentInChildren<TweenPosition>();
-				tw3.Play();
-				tw3 = this.chooseABattlePanel.GetComponentInChildren<TweenPosition>();
-				tw3.Toggle();
+				TweenPosition tween = this.levelInfoPanel.GetComponentInChildren<TweenPosition>();
+				tween.Play();
+				tween = this.chooseABattlePanel.GetComponentInChildren<TweenPosition>();
+				tween.Toggle();
 			}
 		}
 		else
 		{
 			Debug.Log(mapName + " level selected");
 			this.currentSelectedLevel = mapName;
-			foreach (Hashtable map4 in this.mapArray)
+			foreach (Hashtable map in this.mapArray)
 			{
-				string mapId4 = map4["id"].ToString();
-				Debug.Log(mapId4 + " " + mapName);
-				if (mapId4 == mapName)
+				string mapId = map["id"].ToString();
+				Debug.Log(mapId + " " + mapName);
+				if (mapId == mapName)
 				{
-					this.title.text = Language.Get(map4["name"].ToString());
-					this.description.text = Language.Get(map4["description"].ToString());
-					this.image.mainTexture = (Resources.Load(map4["image"].ToString()) as Texture2D);
-					Debug.Log(map4["image"].ToString());
+					this.title.text = Language.Get(map["name"].ToString());
+					this.description.text = Language.Get(map["description"].ToString());
+					this.image.mainTexture = (Resources.Load(map["image"].ToString()) as Texture2D);
+					Debug.Log(map["image"].ToString());
 					break;
 				}
 			}
-			TweenPosition tw4 = this.levelInfoPanel.GetComponentInChildren<TweenPosition>();
-			tw4.Play();
-			tw4 = this.chooseABattlePanel.GetComponentInChildren<TweenPosition>();
-			tw4.Toggle();
+			TweenPosition tween = this.levelInfoPanel.GetComponentInChildren<TweenPosition>();
+			tween.Play();
+			tween = this.chooseABattlePanel.GetComponentInChildren<TweenPosition>();
+			tween.Toggle();
 		}
 	}
 
