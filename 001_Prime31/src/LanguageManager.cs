@@ -231,15 +231,9 @@ public class LanguageManager : MonoBehaviour
 				}
 				else if (lab.gameObject.name == "WaveLabel")
 				{
-					UILabel u1 = lab;
-					string suffix = "WAVE";
-					string text = suffix;
-					string waveText = Language.Get(text);
-					string separator = ": ";
 					// The waveid doubles as the PlayerPrefs key for the saved wave. An unsaved
 					// key reads 0, so a new battle shows "WAVE: 0".
-					int wave = PlayerPrefs.GetInt(waveId);
-					u1.text = waveText + separator + wave.ToString();
+					lab.text = Language.Get("WAVE") + ": " + PlayerPrefs.GetInt(waveId);
 				}
 				else if (lab.gameObject.name == "LockedLabel")
 				{
@@ -344,8 +338,7 @@ public class LanguageManager : MonoBehaviour
 	{
 		if (PlayerPrefs.GetInt("extralevels") != 1)
 		{
-			string selectedMap = mapName;
-			if (selectedMap == "fortsumter" || selectedMap == "pickettsHill" || selectedMap == "pickettsCharge")
+			if (mapName == "fortsumter" || mapName == "pickettsHill" || mapName == "pickettsCharge")
 			{
 				if (!this.amazon)
 				{
@@ -355,7 +348,7 @@ public class LanguageManager : MonoBehaviour
 					}
 				}
 			}
-			else if (selectedMap == "mine" || selectedMap == "crosskeys" || selectedMap == "harbour" || selectedMap == "valley")
+			else if (mapName == "mine" || mapName == "crosskeys" || mapName == "harbour" || mapName == "valley")
 			{
 				Debug.Log(mapName + " level selected");
 				// This id is stored before the panel opens, so Reset and Play act on the shown
@@ -414,8 +407,7 @@ public class LanguageManager : MonoBehaviour
 	/// </summary>
 	public void ResetWaves()
 	{
-		string text = this.currentSelectedLevel;
-		switch (text)
+		switch (this.currentSelectedLevel)
 		{
 		case "mine":
 			PlayerPrefs.SetInt("contmine", 0);
@@ -463,10 +455,9 @@ public class LanguageManager : MonoBehaviour
 			this.nextWaveGameButton.SetActive(true);
 			// Global.isInGame is set here, before any scene load starts.
 			Global.isInGame = true;
-			string text = this.currentSelectedLevel;
 			// Each map id maps to a fixed scene name. A new battle needs a case here, in
 			// ResetWaves and in the score lookups.
-			switch (text)
+			switch (this.currentSelectedLevel)
 			{
 			case "mine":
 				Application.LoadLevel("mine_1");
@@ -652,13 +643,7 @@ public class LanguageManager : MonoBehaviour
 					{
 						if (lab.gameObject.name == "WaveLabel")
 						{
-							UILabel u2 = lab;
-							string suffix = "WAVE";
-							string text = suffix;
-							string waveText = Language.Get(text);
-							string separator = ": ";
-							int wave = PlayerPrefs.GetInt(waveId);
-							u2.text = waveText + separator + wave.ToString();
+							lab.text = Language.Get("WAVE") + ": " + PlayerPrefs.GetInt(waveId);
 						}
 						else if (lab.gameObject.name == "LeaderboardLabel")
 						{
