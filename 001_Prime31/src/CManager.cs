@@ -444,10 +444,10 @@ public class CManager : MonoBehaviour {
 			
 			PlayerPrefs.SetInt("NewUserTest",666);
 			
-			int num = Random.Range(0,1000);
+			int groupRoll = Random.Range(0,1000);
 	
 			//Group A
-			if(num < 500)
+			if(groupRoll < 500)
 			{
 				//show ad
 				PlayerPrefs.SetInt("UserGroup", 1);
