@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 /// <summary>
 /// Props must have a Rigidbody because Detonate adds its angular velocity to each piece's spin.
 /// </summary>
@@ -25,10 +24,10 @@ public class StaticMeshDamageReceiver : MonoBehaviour
 		hitPoints -= damage;
 		if (!(hitPoints > 0f))
 		{
-			ParticleEmitter componentInChildren = (ParticleEmitter)GetComponentInChildren(typeof(ParticleEmitter));
-			if ((bool)componentInChildren)
+			ParticleEmitter emitter = (ParticleEmitter)GetComponentInChildren(typeof(ParticleEmitter));
+			if (emitter)
 			{
-				componentInChildren.emit = true;
+				emitter.emit = true;
 			}
 			// Detonate goes out by BroadcastMessage, so every component on this object and its
 			// children that has Detonate runs it.
@@ -49,51 +48,51 @@ public class StaticMeshDamageReceiver : MonoBehaviour
 		// still readable.
 		UnityEngine.Object.Destroy(gameObject);
 		UnityEngine.Object.Instantiate(sound, gameObject.transform.position, gameObject.transform.rotation);
-		if ((bool)deadReplacement)
+		if (deadReplacement)
 		{
 			UnityEngine.Object.Instantiate(deadReplacement, gameObject.transform.position, gameObject.transform.rotation);
 		}
 		Vector3 blast = explosionPosition;
-		for (int num = 0; num < Extensions.get_length(replacement); num++)
+		for (int i = 0; i < replacement.Length; i++)
 		{
 			explosionPosition = blast;
-			Rigidbody rigidbody = (Rigidbody)UnityEngine.Object.Instantiate(replacement[num], gameObject.transform.position, gameObject.transform.rotation);
-			Vector3 vector = default(Vector3);
-			vector.x = UnityEngine.Random.Range(-20f, 20.5f);
-			UnityEngine.Random.seed = (int)((float)num * Time.time);
-			vector.y = UnityEngine.Random.Range(10, 20.5f);
-			UnityEngine.Random.seed = (int)((float)num * Time.time + 234132f);
-			vector.z = UnityEngine.Random.Range(-20f, 20.5f);
-			UnityEngine.Random.seed = (int)((float)num * Time.time + 4563f);
+			Rigidbody piece = (Rigidbody)UnityEngine.Object.Instantiate(replacement[i], gameObject.transform.position, gameObject.transform.rotation);
+			Vector3 spin = new Vector3();
+			spin.x = UnityEngine.Random.Range(-20f, 20.5f);
+			UnityEngine.Random.seed = (int)(i * Time.time);
+			spin.y = UnityEngine.Random.Range(10, 20.5f);
+			UnityEngine.Random.seed = (int)(i * Time.time + 234132f);
+			spin.z = UnityEngine.Random.Range(-20f, 20.5f);
+			UnityEngine.Random.seed = (int)(i * Time.time + 4563f);
 			// Adding 0.0001 avoids dividing by zero. Distance 10 gives 0.5, so y = 20 / 0.5 = 40.
-			float num2 = (Vector3.Distance(gameObject.transform.position, explosionPosition) + 0.0001f) / 20f;
+			float dist = (Vector3.Distance(gameObject.transform.position, explosionPosition) + 0.0001f) / 20f;
 			// Remaps each axis: [0,1) gives +power, (-1,0) gives -power, else power / value. With
 			// power 20, x = 4 gives 5.
 			if (explosionPosition.x >= 1f || explosionPosition.x < 0f)
 			{
-				if (!(explosionPosition.x <= -1f ? false : (explosionPosition.x <= 0f) ? true : false))
+				if (!(explosionPosition.x > -1f && explosionPosition.x <= 0f))
 				{
 					explosionPosition.x = explosionPower / explosionPosition.x;
 				}
 				else
 				{
-					explosionPosition.x = 0f - explosionPower;
+					explosionPosition.x = -explosionPower;
 				}
 			}
 			else
 			{
 				explosionPosition.x = explosionPower;
 			}
-			explosionPosition.y = explosionPower / num2;
+			explosionPosition.y = explosionPower / dist;
 			if (explosionPosition.z >= 1f || explosionPosition.z < 0f)
 			{
-				if (!(explosionPosition.z <= -1f ? false : (explosionPosition.z <= 0f) ? true : false))
+				if (!(explosionPosition.z > -1f && explosionPosition.z <= 0f))
 				{
 					explosionPosition.z = explosionPower / explosionPosition.z;
 				}
 				else
 				{
-					explosionPosition.z = 0f - explosionPower;
+					explosionPosition.z = -explosionPower;
 				}
 			}
 			else
@@ -101,16 +100,16 @@ public class StaticMeshDamageReceiver : MonoBehaviour
 				explosionPosition.z = explosionPower;
 			}
 			// explosionPosition is overwritten in place; each piece starts again from the blast.
-			rigidbody.GetComponent<Rigidbody>().velocity = explosionPosition;
-			rigidbody.GetComponent<Rigidbody>().angularVelocity = gameObject.GetComponent<Rigidbody>().angularVelocity + vector;
+			piece.GetComponent<Rigidbody>().velocity = explosionPosition;
+			piece.GetComponent<Rigidbody>().angularVelocity = gameObject.GetComponent<Rigidbody>().angularVelocity + spin;
 		}
-		ParticleEmitter componentInChildren = (ParticleEmitter)GetComponentInChildren(typeof(ParticleEmitter));
-		if ((bool)componentInChildren)
+		ParticleEmitter emitter = (ParticleEmitter)GetComponentInChildren(typeof(ParticleEmitter));
+		if (emitter)
 		{
-			componentInChildren.emit = false;
+			emitter.emit = false;
 			// Stopping emission and unparenting lets the particles already emitted outlive the
 			// destroyed prop.
-			componentInChildren.transform.parent = null;
+			emitter.transform.parent = null;
 		}
 	}
 	public virtual void Main()
