@@ -18,8 +18,8 @@ public class CannonBall : MonoBehaviour {
 	}
 	
 	public void Awake () {
-		water = (GameObject) GameObject.Find ("waterCollision");
-		spawnPoint=(SpawnPoint)GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint)) as SpawnPoint;
+		water = GameObject.Find ("waterCollision");
+		spawnPoint=(SpawnPoint)GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint));
 	}
 	
 	public void OnTriggerEnter (Collider other) {

@@ -20,7 +20,7 @@ public class CannonPivot : MonoBehaviour {
 	public float midXRotate;
 	
 	public void Start () {
-		spawnComp = (SpawnPoint)GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint)) as SpawnPoint;
+		spawnComp = (SpawnPoint)GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint));
 		player = spawnComp.GetPlayerObject();
 		cannonPosition = player.transform;
 		cameraRotation = GameObject.Find("PivotPoint").transform;

@@ -54,7 +54,7 @@ public class CavDamageReceiver : MonoBehaviour {
 		if (deadReplacement && deadReplacement2) {
 			Rigidbody clone = (Rigidbody)Instantiate (deadReplacement, transform.position, transform.rotation);
 			Rigidbody clone2 = (Rigidbody)Instantiate (deadReplacement2, transform.position, transform.rotation);
-			GameObject weapCatch = default(GameObject);
+			GameObject weapCatch = null;
 
 			if (weaponReplace) {
 				weapCatch = (GameObject)Instantiate (weaponReplace, transform.position, transform.rotation);

@@ -25,7 +25,7 @@ public class DamageReceiver : MonoBehaviour {
 	}	
 
 	public void Start () {
-		spawnPoint = (SpawnPoint)GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint)) as SpawnPoint;
+		spawnPoint = (SpawnPoint)GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint));
 	}
 	public void SetHitPoints (float points) {
 		hitPoints = points;
@@ -54,7 +54,7 @@ public class DamageReceiver : MonoBehaviour {
 
 		if (deadReplacement) {
 			Rigidbody clone = (Rigidbody)Instantiate(deadReplacement, transform.position, transform.rotation);
-			GameObject weapCatch = default(GameObject);
+			GameObject weapCatch = null;
 
 			if (musketReplace) {
 				weapCatch = (GameObject)Instantiate (musketReplace, transform.position, transform.rotation);

@@ -30,7 +30,7 @@ public class DamageReceiverBoatGuy : MonoBehaviour {
 	}
 
 	public void Start () {
-		spawnPoint = (SpawnPoint)GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint)) as SpawnPoint;
+		spawnPoint = (SpawnPoint)GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint));
 	}
 
 	public void SetExplosionPos (Vector3 explostionPos) {
@@ -50,7 +50,7 @@ public class DamageReceiverBoatGuy : MonoBehaviour {
 
 		if (deadReplacement) {
 			Rigidbody clone = (Rigidbody)Instantiate(deadReplacement, transform.position, transform.rotation);
-			GameObject weapCatch = default(GameObject);
+			GameObject weapCatch = null;
 			
 			if (musketReplace) {
 				weapCatch = (GameObject)Instantiate (musketReplace, transform.position, transform.rotation);

@@ -39,7 +39,7 @@ public class EnemyCannonBall : MonoBehaviour
 		GameObject expl = Instantiate(explosion, contact.point, rotation) as GameObject;
 		(expl.GetComponent(typeof(Explosion)) as Explosion).SetDamage(damage);
 		// Report where this shell landed so the owning launcher can correct its next shot.
-		if ((bool) owner) (owner.GetComponent(typeof(EnemyCannonLauncher)) as EnemyCannonLauncher).SetPreviousHit(contact);
+		if (owner) (owner.GetComponent(typeof(EnemyCannonLauncher)) as EnemyCannonLauncher).SetPreviousHit(contact);
 		AudioSource.PlayClipAtPoint(fireSound, contact.point);
 		Kill();
 	}
@@ -47,7 +47,7 @@ public class EnemyCannonBall : MonoBehaviour
 	public virtual void Kill()
 	{
 		ParticleEmitter childExhaust = GetComponentInChildren(typeof(ParticleEmitter)) as ParticleEmitter;
-		if ((bool) childExhaust) childExhaust.emit = false;
+		if (childExhaust) childExhaust.emit = false;
 		// Detaching first leaves child effects such as the exhaust trail alive when the shell is
 		// destroyed.
 		transform.DetachChildren();

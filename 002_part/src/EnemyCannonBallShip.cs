@@ -38,7 +38,7 @@ public class EnemyCannonBallShip : MonoBehaviour
 		GameObject expl = Instantiate(explosion, contact.point, rotation) as GameObject;
 		(expl.GetComponent(typeof(Explosion)) as Explosion).SetDamage(damage);
 		// Report where this shell landed so the owning ship launcher can correct its next shot.
-		if ((bool) owner) (owner.GetComponent(typeof(EnemyShipLauncher)) as EnemyShipLauncher).SetPreviousHit(contact);
+		if (owner) (owner.GetComponent(typeof(EnemyShipLauncher)) as EnemyShipLauncher).SetPreviousHit(contact);
 		AudioSource.PlayClipAtPoint(fireSound, contact.point);
 		Kill();
 	}
@@ -46,7 +46,7 @@ public class EnemyCannonBallShip : MonoBehaviour
 	public virtual void Kill()
 	{
 		ParticleEmitter childExhaust = GetComponentInChildren(typeof(ParticleEmitter)) as ParticleEmitter;
-		if ((bool) childExhaust) childExhaust.emit = false;
+		if (childExhaust) childExhaust.emit = false;
 		// Detaching first leaves child effects such as the exhaust trail alive when the shell is
 		// destroyed.
 		transform.DetachChildren();
