@@ -66,7 +66,7 @@ public class SharkBoatDamageReceiver : UnityEngine.MonoBehaviour
 								// The upward speed is scaled by distance over 20. At 20 units it
 								// equals explosionPower, at 40 units it is half that. The 0.0001
 								// avoids dividing by zero.
-								float num = (UnityEngine.Vector3.Distance (transform.position, explosionPosition) + 0.0001F) / 20F;
+								float dist = (UnityEngine.Vector3.Distance (transform.position, explosionPosition) + 0.0001F) / 20F;
 								// Each axis becomes an outward speed that shrinks with distance.
 								// Any |x| < 1 gives the full ±explosionPower. Otherwise the power
 								// is divided by the offset, so for example x = 10 gives 50 / 10 =
@@ -78,7 +78,7 @@ public class SharkBoatDamageReceiver : UnityEngine.MonoBehaviour
 								} else {
 										explosionPosition.x = explosionPower / explosionPosition.x;
 								}
-								explosionPosition.y = explosionPower / num;
+								explosionPosition.y = explosionPower / dist;
 								if (explosionPosition.z < 1.0F && explosionPosition.z >= 0) {
 										explosionPosition.z = explosionPower;
 								} else if (explosionPosition.z > -1.0F && explosionPosition.z <= 0) {
