@@ -58,7 +58,7 @@ public class PlayerGun : MonoBehaviour
 
 	public virtual void PlayerFire()
 	{
-		var theBarrel = 0;
+		var upwardSpeed = 0;
 		Transform gunTransform;
 		Rigidbody projectileCast;
 		GameObject haloEffect;
@@ -76,8 +76,8 @@ public class PlayerGun : MonoBehaviour
 				Destroy(haloEffect, 3);
 				// Barrel pitch becomes upward speed: a localRotation.x of -0.2 with angleTweak 100
 				// gives 20, truncated to an int.
-				theBarrel = (int)(-barrel.localRotation.x * angleTweak);
-				projectileCast.velocity = transform.TransformDirection(new Vector3(0, theBarrel, initialSpeed));
+				upwardSpeed = (int)(-barrel.localRotation.x * angleTweak);
+				projectileCast.velocity = transform.TransformDirection(new Vector3(0, upwardSpeed, initialSpeed));
 				audioSrc.PlayOneShot(cannonFire);
 				// Keeps the new ball from hitting the cannon's own root collider as it leaves the
 				// barrel.
@@ -102,8 +102,8 @@ public class PlayerGun : MonoBehaviour
 				projectileCast.GetComponent<CannonBall>().SetDamage(Global.player_explosion_damage_current);
 				haloEffect = (GameObject)Instantiate(fireEffect, gun.transform.position, barrel.rotation);
 				Destroy(haloEffect, 3);
-				theBarrel = (int)(-barrel.localRotation.x * angleTweak);
-				projectileCast.velocity = transform.TransformDirection(new Vector3(0, theBarrel, initialSpeed));
+				upwardSpeed = (int)(-barrel.localRotation.x * angleTweak);
+				projectileCast.velocity = transform.TransformDirection(new Vector3(0, upwardSpeed, initialSpeed));
 				audioSrc.PlayOneShot(cannonFire);
 				Physics.IgnoreCollision(projectileCast.GetComponent<Collider>(), transform.root.GetComponent<Collider>());
 				lastShot = Time.time;
