@@ -44,14 +44,14 @@ public class CannonDamageReceiver : MonoBehaviour {
 		Destroy (pc, 5);
 
 		if (deadReplacement) {
-			Transform boatPos = transform;
+			Transform cannonTransform = transform;
 			// The position is shifted by -1, then +2, then -1, to place the two wrecks two units
 			// apart; this moves the live object, which is already marked for destruction.
-			boatPos.position = new Vector3(boatPos.position.x-1, boatPos.position.y, boatPos.position.z);
-			Rigidbody clone = (Rigidbody)Instantiate(deadReplacement, boatPos.position, transform.rotation);
-			boatPos.position = new Vector3(boatPos.position.x+2, boatPos.position.y, boatPos.position.z);
-			Rigidbody clone2 = (Rigidbody)Instantiate(deadReplacement2, boatPos.position, transform.rotation);
-			boatPos.position = new Vector3(boatPos.position.x-1, boatPos.position.y, boatPos.position.z);
+			cannonTransform.position = new Vector3(cannonTransform.position.x-1, cannonTransform.position.y, cannonTransform.position.z);
+			Rigidbody clone = (Rigidbody)Instantiate(deadReplacement, cannonTransform.position, transform.rotation);
+			cannonTransform.position = new Vector3(cannonTransform.position.x+2, cannonTransform.position.y, cannonTransform.position.z);
+			Rigidbody clone2 = (Rigidbody)Instantiate(deadReplacement2, cannonTransform.position, transform.rotation);
+			cannonTransform.position = new Vector3(cannonTransform.position.x-1, cannonTransform.position.y, cannonTransform.position.z);
 			// deadCannon is spawned whenever deadReplacement is set, so it must also be assigned
 			// in that case.
 			GameObject clone3 = (GameObject)Instantiate(deadCannon, transform.position, transform.rotation);
