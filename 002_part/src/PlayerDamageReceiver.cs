@@ -11,7 +11,7 @@ public class PlayerDamageReceiver : MonoBehaviour {
 	public GameObject cannonReplacement;
 	private GameObject playerCamera;
 
-	public new virtual void Awake() {
+	public virtual void Awake() {
 		
 
 	}
