@@ -44,8 +44,8 @@ public class ShipDamageReceiver : MonoBehaviour {
 		Destroy(gameObject);
 		((SpawnPoint)GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).IncreaseScore(killScore);
 		((SpawnPoint)GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint))).ShipMoney();
-		GameObject dfc=(GameObject)Instantiate(pointsCombo, transform.position, Quaternion.identity);
-		Destroy(dfc,5f);
+		GameObject combo=(GameObject)Instantiate(pointsCombo, transform.position, Quaternion.identity);
+		Destroy(combo,5f);
 		if(deadReplacement){
 			Rigidbody dead=(Rigidbody)Instantiate(deadReplacement,transform.position,transform.rotation);
 		}
