@@ -97,12 +97,12 @@ public class BoatDamageReceiver : MonoBehaviour {
 			cloneMan.GetComponent<Rigidbody>().velocity = explosionPosition;
 		}
 
-		ParticleEmitter ps2 = (ParticleEmitter)GetComponentInChildren(typeof(ParticleEmitter));
-		if (ps2) {
-			ps2.emit = false;
+		ParticleEmitter ps = (ParticleEmitter)GetComponentInChildren(typeof(ParticleEmitter));
+		if (ps) {
+			ps.emit = false;
 			// Unparenting lets the smoke emitter outlive the destroyed object so existing
 			// particles can fade.
-			ps2.transform.parent = null;
+			ps.transform.parent = null;
 		}
 	}
 	public void Main () {
