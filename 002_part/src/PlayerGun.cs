@@ -59,7 +59,6 @@ public class PlayerGun : MonoBehaviour
 	public virtual void PlayerFire()
 	{
 		var upwardSpeed = 0;
-		Transform gunTransform;
 		Rigidbody projectileCast;
 		GameObject haloEffect;
 		if(!infiniteAmmo)
@@ -69,7 +68,6 @@ public class PlayerGun : MonoBehaviour
 			if(Time.time > Global.player_ROF_current + lastShot && Global.player_ammo_amount > 0)
 			{
 				Global.ballsFired +=1;
-				gunTransform = transform;
 				projectileCast = (Rigidbody)Instantiate(projectile, gun.transform.position, transform.rotation);
 				projectileCast.GetComponent<CannonBall>().SetDamage(Global.player_explosion_damage_current);
 				haloEffect = (GameObject)Instantiate(fireEffect, gun.transform.position, barrel.rotation);
