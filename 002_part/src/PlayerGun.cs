@@ -58,8 +58,7 @@ public class PlayerGun : MonoBehaviour
 
 	public virtual void PlayerFire()
 	{
-		var theBarrel = 0;
-		Transform gunTransform;
+		var upwardSpeed = 0;
 		Rigidbody projectileCast;
 		GameObject haloEffect;
 		if(!infiniteAmmo)
@@ -69,15 +68,14 @@ public class PlayerGun : MonoBehaviour
 			if(Time.time > Global.player_ROF_current + lastShot && Global.player_ammo_amount > 0)
 			{
 				Global.ballsFired +=1;
-				gunTransform = transform;
 				projectileCast = (Rigidbody)Instantiate(projectile, gun.transform.position, transform.rotation);
 				projectileCast.GetComponent<CannonBall>().SetDamage(Global.player_explosion_damage_current);
 				haloEffect = (GameObject)Instantiate(fireEffect, gun.transform.position, barrel.rotation);
 				Destroy(haloEffect, 3);
 				// Barrel pitch becomes upward speed: a localRotation.x of -0.2 with angleTweak 100
 				// gives 20, truncated to an int.
-				theBarrel = (int)(-barrel.localRotation.x * angleTweak);
-				projectileCast.velocity = transform.TransformDirection(new Vector3(0, theBarrel, initialSpeed));
+				upwardSpeed = (int)(-barrel.localRotation.x * angleTweak);
+				projectileCast.velocity = transform.TransformDirection(new Vector3(0, upwardSpeed, initialSpeed));
 				audioSrc.PlayOneShot(cannonFire);
 				// Keeps the new ball from hitting the cannon's own root collider as it leaves the
 				// barrel.
@@ -102,8 +100,8 @@ public class PlayerGun : MonoBehaviour
 				projectileCast.GetComponent<CannonBall>().SetDamage(Global.player_explosion_damage_current);
 				haloEffect = (GameObject)Instantiate(fireEffect, gun.transform.position, barrel.rotation);
 				Destroy(haloEffect, 3);
-				theBarrel = (int)(-barrel.localRotation.x * angleTweak);
-				projectileCast.velocity = transform.TransformDirection(new Vector3(0, theBarrel, initialSpeed));
+				upwardSpeed = (int)(-barrel.localRotation.x * angleTweak);
+				projectileCast.velocity = transform.TransformDirection(new Vector3(0, upwardSpeed, initialSpeed));
 				audioSrc.PlayOneShot(cannonFire);
 				Physics.IgnoreCollision(projectileCast.GetComponent<Collider>(), transform.root.GetComponent<Collider>());
 				lastShot = Time.time;
