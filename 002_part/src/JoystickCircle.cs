@@ -86,12 +86,16 @@ public class JoystickCircle : MonoBehaviour
 
         if (!isThumbAreaAlwaysVisible)
         {
-            float va = 0; Color vt = guiThumbArea.color; vt.a = va; guiThumbArea.color = vt;
+            Color color = guiThumbArea.color;
+            color.a = 0;
+            guiThumbArea.color = color;
         }
 
         if (!isThumbFingerAlwaysVisible)
         {
-            float ea = 0; Color et = guiThumbFinger.color; et.a = ea; guiThumbFinger.color = et;
+            Color color = guiThumbFinger.color;
+            color.a = 0;
+            guiThumbFinger.color = color;
         }
         // Seconds left before Global.showTouchArea is switched back on. Each touch handled by this
         // joystick raises it to 20.
@@ -142,8 +146,10 @@ public class JoystickCircle : MonoBehaviour
             float timePercent = Mathf.Clamp(time / (timeToReturnBack), 0, 1);
             // Rect, Color and Vector3 are structs, so each field is changed on a copy and the copy
             // is written back.
-            float vl = initialPositionX + ( - initialPositionX * timePercent); Rect vh = guiThumbFinger.pixelInset; vh.x = vl; guiThumbFinger.pixelInset = vh;
-            float vk = initialPositionY + ( - initialPositionY * timePercent); Rect vi = guiThumbFinger.pixelInset; vi.y = vk; guiThumbFinger.pixelInset = vi;
+            Rect inset = guiThumbFinger.pixelInset;
+            inset.x = initialPositionX + ( - initialPositionX * timePercent);
+            inset.y = initialPositionY + ( - initialPositionY * timePercent);
+            guiThumbFinger.pixelInset = inset;
 
             yield return null;
         }
@@ -153,14 +159,18 @@ public class JoystickCircle : MonoBehaviour
     {
         // GUITexture transforms are placed in screen fractions. A point at (256, 384) on a
         // 1024x768 screen becomes (0.25, 0.5).
-        float pvm = centerPositionThumbArea.x / Screen.width;
-        float pvn = centerPositionThumbArea.y / Screen.height;
+        float fractionX = centerPositionThumbArea.x / Screen.width;
+        float fractionY = centerPositionThumbArea.y / Screen.height;
 
-        Vector3 vo = transformThumbArea.position; vo.x = pvm; transformThumbArea.position = vo;
-        Vector3 vp = transformThumbArea.position; vp.y = pvn; transformThumbArea.position = vp;
+        Vector3 areaPosition = transformThumbArea.position;
+        areaPosition.x = fractionX;
+        areaPosition.y = fractionY;
+        transformThumbArea.position = areaPosition;
 
-        Vector3 vq = transformThumbFinger.position; vq.x = pvm; transformThumbFinger.position = vq;
-        Vector3 vr = transformThumbFinger.position; vr.y = pvn; transformThumbFinger.position = vr;
+        Vector3 fingerPosition = transformThumbFinger.position;
+        fingerPosition.x = fractionX;
+        fingerPosition.y = fractionY;
+        transformThumbFinger.position = fingerPosition;
 
         // The centre is kept in pixels, because showThumbFinger measures distances from it.
         positionInitialThumbArea = centerPositionThumbArea;
@@ -188,16 +198,20 @@ public class JoystickCircle : MonoBehaviour
 	        else
 	            print("Error - Unknown output force Type " + forceOutputType);
 	        
-            float vs = touchPositionFinger.x - this.positionInitialThumbArea.x; Rect vj = guiThumbFinger.pixelInset; vj.x = vs; guiThumbFinger.pixelInset = vj;
-            float vt = touchPositionFinger.y - this.positionInitialThumbArea.y; Rect vk = guiThumbFinger.pixelInset; vk.y = vt; guiThumbFinger.pixelInset = vk;
+            Rect inset = guiThumbFinger.pixelInset;
+            inset.x = touchPositionFinger.x - this.positionInitialThumbArea.x;
+            inset.y = touchPositionFinger.y - this.positionInitialThumbArea.y;
+            guiThumbFinger.pixelInset = inset;
 	    }
 	    else
 	    {
 	        // Beyond the rim the force is capped at 1 and the thumb is pinned to the rim along the
 	        // same angle.
 	        outputForce = 1;
-	        float vu = radiusThumbArea * Mathf.Sin(outputAngleRad); Rect vl = guiThumbFinger.pixelInset; vl.x = vu; guiThumbFinger.pixelInset = vl;
-            float vv = radiusThumbArea * Mathf.Cos(outputAngleRad); Rect vm = guiThumbFinger.pixelInset; vm.y = vv; guiThumbFinger.pixelInset = vm;
+	        Rect inset = guiThumbFinger.pixelInset;
+	        inset.x = radiusThumbArea * Mathf.Sin(outputAngleRad);
+	        inset.y = radiusThumbArea * Mathf.Cos(outputAngleRad);
+	        guiThumbFinger.pixelInset = inset;
 	    }
 
         // The linked joystick is active only while this one is held. Reset switches it off again.
@@ -219,13 +233,17 @@ public class JoystickCircle : MonoBehaviour
             // timePercent is not clamped, so the last step can pass the target until the final
             // assignment sets it exactly.
             float timePercent = time / (timeFadeIn);
-            float va = alphaInitial + (alphaAfterFadeIn - alphaInitial) * timePercent; Color vb = guiTextureForFadeIn.color; vb.a = va; guiTextureForFadeIn.color = vb;
+            Color color = guiTextureForFadeIn.color;
+            color.a = alphaInitial + (alphaAfterFadeIn - alphaInitial) * timePercent;
+            guiTextureForFadeIn.color = color;
      
 	        yield return new WaitForSeconds(0.01f);
 	    }
         
         //recheck - for case time > timeFadeIn;
-        float v = alphaAfterFadeIn; Color vc = guiTextureForFadeIn.color; vc.a = v; guiTextureForFadeIn.color = vc;            
+        Color finalColor = guiTextureForFadeIn.color;
+        finalColor.a = alphaAfterFadeIn;
+        guiTextureForFadeIn.color = finalColor;
     }
 
     public virtual IEnumerator FadeOutCoroutine(GUITexture guiTextureForFadeOut, float timeFadeOut, float alphaAfterFadeOut)
@@ -237,13 +255,17 @@ public class JoystickCircle : MonoBehaviour
         {
             time += Time.deltaTime;
             float timePercent = time / (timeFadeOut);
-            float va = alphaInitial - (alphaInitial - alphaAfterFadeOut) * timePercent; Color vb = guiTextureForFadeOut.color; vb.a = va; guiTextureForFadeOut.color = vb;
+            Color color = guiTextureForFadeOut.color;
+            color.a = alphaInitial - (alphaInitial - alphaAfterFadeOut) * timePercent;
+            guiTextureForFadeOut.color = color;
 
             yield return null;
         }
         
         //recheck - for case time > timeFadeOut;
-        float v = alphaAfterFadeOut; Color vc = guiTextureForFadeOut.color; vc.a = v; guiTextureForFadeOut.color = vc;
+        Color finalColor = guiTextureForFadeOut.color;
+        finalColor.a = alphaAfterFadeOut;
+        guiTextureForFadeOut.color = finalColor;
     }
 
     public virtual void Update()
