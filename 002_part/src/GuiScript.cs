@@ -68,11 +68,11 @@ public class GuiScript : MonoBehaviour {
 	{
 		// Start depends on an object named "SpawnPoint" and on its player object; if either is
 		// missing, every later OnGUI call throws on spawnPoint.
-		spawnPoint = GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint)) as SpawnPoint;;
+		spawnPoint = GameObject.Find("SpawnPoint").GetComponent(typeof(SpawnPoint)) as SpawnPoint;
 		gameMode = spawnPoint.GetMode();
 		GameObject player = spawnPoint.GetPlayerObject();
-		playerDmgRec = player.GetComponent(typeof(PlayerDamageReceiver)) as PlayerDamageReceiver;;
-		playerGun = player.GetComponent(typeof(PlayerGun)) as PlayerGun;;
+		playerDmgRec = player.GetComponent(typeof(PlayerDamageReceiver)) as PlayerDamageReceiver;
+		playerGun = player.GetComponent(typeof(PlayerGun)) as PlayerGun;
 		// Taken once at start as the full-health reference for the health bar, so it must be read
 		// before any damage is applied.
 		hitPointTotal = (int)Global.player_total_health_current;
@@ -87,12 +87,9 @@ public class GuiScript : MonoBehaviour {
 
 	public void OnGUI()
 	{
-		bool d;
-			d = true;
-		
 		GUI.skin = guiSkin;
-		GUIStyle HudStyle = (GUIStyle)GUI.skin.FindStyle("Hud");
-		GUIStyle lgX = (GUIStyle)GUI.skin.FindStyle("littleX");
+		GUIStyle HudStyle = GUI.skin.FindStyle("Hud");
+		GUIStyle littleXStyle = GUI.skin.FindStyle("littleX");
 
 		// Escape toggles the pause while the game is not over.
 		if(Input.GetKeyDown(KeyCode.Escape) && !spawnPoint.GetState()) {
@@ -156,7 +153,7 @@ public class GuiScript : MonoBehaviour {
 					AudioListener.volume = 0.0f;
 					muted = true;
 				}
-			} else if(muted == d) {
+			} else if(muted) {
 				if (GUI.Button(new Rect((Screen.width/2)-225, Screen.height/2-140, 450, 50), "Unmute Sound")) {
 					AudioListener.volume = 1.0f;
 					muted = false;
@@ -175,7 +172,7 @@ public class GuiScript : MonoBehaviour {
 		}
 
 		if (showWinScreen) {
-			GUIStyle textStyle = (GUIStyle)GUI.skin.FindStyle("MenuSkin");
+			GUIStyle textStyle = GUI.skin.FindStyle("MenuSkin");
 			GUI.Label(new Rect(Screen.width/2-210, 160, 200, 60), "Score");
 			score = spawnPoint.GetScore();
 			GUI.Label(new Rect(Screen.width/2-170, 160, 500, 60), score.ToString());
@@ -290,7 +287,7 @@ public class GuiScript : MonoBehaviour {
 			GUI.Label(new Rect(Screen.width/2 - 460, Screen.height - 90, 460, 80), "Ammo", HudStyle);
 				GUI.DrawTexture(new Rect((Screen.width/2)+pad, Screen.height - 110, ammoBox.width, ammoBox.height), ammoBox);
 
-				GUI.Label(new Rect((Screen.width/2)+pad+ammoBox.width, Screen.height - 110, 60, 80), "x", lgX);
+				GUI.Label(new Rect((Screen.width/2)+pad+ammoBox.width, Screen.height - 110, 60, 80), "x", littleXStyle);
 				
 				// Mode 1 shows "infinite" instead of a count; any other mode shows no ammo number.
 				if(gameMode == 0) {
