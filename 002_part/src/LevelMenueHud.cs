@@ -25,8 +25,8 @@ public class LevelMenueHud : MonoBehaviour {
 	{
 		GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), Background);
 		GUI.skin = customGuiSkin;
-		GUIStyle textStyle = (GUIStyle)GUI.skin.FindStyle("MenuSkin");
-		GUIStyle HudStyle = (GUIStyle)GUI.skin.FindStyle("Hud");
+		GUIStyle textStyle = GUI.skin.FindStyle("MenuSkin");
+		GUIStyle HudStyle = GUI.skin.FindStyle("Hud");
 
 		// Each mission button opens that mission's preview scene, not the mission itself.
 		if (GUI.Button(new Rect(Screen.width/2-350, Screen.height/2-180, 128, 128), "1", "Toggle")) 

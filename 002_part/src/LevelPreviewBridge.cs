@@ -12,8 +12,8 @@ public class LevelPreviewBridge : MonoBehaviour {
 	public void OnGUI()
 	{
 		GUI.skin = customGuiSkin;
-		GUIStyle textStyle = (GUIStyle)GUI.skin.FindStyle("MenuSkin");
-		GUIStyle HudStyle = (GUIStyle)GUI.skin.FindStyle("Hud");
+		GUIStyle textStyle = GUI.skin.FindStyle("MenuSkin");
+		GUIStyle HudStyle = GUI.skin.FindStyle("Hud");
 
 		GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), SkirmishBackground);
 		GUI.DrawTexture(new Rect(Screen.width/2-500, Screen.height/2-128, 512, 288), preview);
