@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 [Serializable]
 public class ToastGUI : MonoBehaviour
 {
@@ -27,7 +26,7 @@ public class ToastGUI : MonoBehaviour
 		{
 			// The int cast truncates, so each frame removes one: 160 - 0.016 = 159.98, which
 			// becomes 159. The toast lasts about 160 frames.
-			toastTimeout = (int)((float)toastTimeout - Time.deltaTime);
+			toastTimeout = (int)(toastTimeout - Time.deltaTime);
 			if (toastTimeout <= 0)
 			{
 				showToast = false;
