@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 [Serializable]
 public class ZoomScript : MonoBehaviour
 {
@@ -18,7 +17,7 @@ public class ZoomScript : MonoBehaviour
 	{
 		// One of MouseOrbit or MouseOrbitNoXRot must be present. Its starting distance and offset
 		// become the values to return to.
-		if ((bool)GetComponent(typeof(MouseOrbit)))
+		if (GetComponent(typeof(MouseOrbit)))
 		{
 			currentDist = (returnDist = ((MouseOrbit)GetComponent(typeof(MouseOrbit))).GetDist());
 			currentOff = (returnOff = ((MouseOrbit)GetComponent(typeof(MouseOrbit))).GetOff());
@@ -33,7 +32,7 @@ public class ZoomScript : MonoBehaviour
 	{
 		// Orbit speed drops from 40 to 20 while zoomed in.
 		zoomIn = !zoomIn;
-		if ((bool)GetComponent(typeof(MouseOrbit)))
+		if (GetComponent(typeof(MouseOrbit)))
 		{
 			if (zoomIn)
 			{
@@ -74,7 +73,7 @@ public class ZoomScript : MonoBehaviour
 			currentDist = Mathf.Lerp(currentDist, returnDist, Time.deltaTime * smooth);
 			currentOff = Mathf.Lerp(currentOff, returnOff, Time.deltaTime * smooth);
 		}
-		if ((bool)GetComponent(typeof(MouseOrbit)))
+		if (GetComponent(typeof(MouseOrbit)))
 		{
 			((MouseOrbit)GetComponent(typeof(MouseOrbit))).SetDistOff(currentDist, currentOff);
 		}
