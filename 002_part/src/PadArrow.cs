@@ -10,10 +10,6 @@ public class PadArrow : MonoBehaviour
 	public String type;
 	private MouseOrbit mouseComp;
 	
-	public PadArrow ()
-	{
-	}
-
 	public void Start ()
 	{
 		GameObject mouseObj = GameObject.Find ("Camera");
