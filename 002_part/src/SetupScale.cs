@@ -35,32 +35,32 @@ public class SetupScale : MonoBehaviour
 	//check this: http://forum.unity3d.com/threads/51475-Scaling-a-gui-texture-using-script		
 	public virtual void scaleTheTextureWithScreen()
 	{
-		float currAspectRatioFloat = 0.0f; // aspect ratio in float
+		float editorAspectRatio = 0.0f; // aspect ratio in float
 		
 		// Multiplying by 1.0f forces float division, so 1024/768 gives about 1.333 and not 1.
-		float currAspectRatioFloat2 = Screen.width*1.0f / Screen.height; // ensure to use at least one float
+		float currentAspectRatio = Screen.width*1.0f / Screen.height; // ensure to use at least one float
         float scaleThisGuiTextureScale = transform.localScale.x / transform.localScale.y;
 
 		// Reference aspect for the editor setting: iPhone is 1.5 (3:2) and iPad is 4:3.
 		switch(this.aspectRatioTypeInEditorMode)
 		{			
 			case AspectRatioExtended.iPhone :
-				currAspectRatioFloat = 1.5f;
+				editorAspectRatio = 1.5f;
                 break;
 			case AspectRatioExtended.iPad :
-				currAspectRatioFloat = 1.3333334f;      
+				editorAspectRatio = 1.3333334f;      
                 break;
 			default :
-				currAspectRatioFloat = -1;
+				editorAspectRatio = -1;
 				break;
 		}
                
          
         // The float comparison is exact. Screens whose width/height ratio is not exactly one of
         // these floats count as NAN, and nothing is scaled.
-        if (currAspectRatioFloat2 == 1.5f || currAspectRatioFloat2 == 1.5f)
+        if (currentAspectRatio == 1.5f || currentAspectRatio == 1.5f)
             this.aspectRatioTypeInCurrentDevice = AspectRatioExtended.iPhone;
-        else if (currAspectRatioFloat2 == 1.3333334f || currAspectRatioFloat2 == 1.3333334f)
+        else if (currentAspectRatio == 1.3333334f || currentAspectRatio == 1.3333334f)
             this.aspectRatioTypeInCurrentDevice = AspectRatioExtended.iPad;
         else
             this.aspectRatioTypeInCurrentDevice = AspectRatioExtended.NAN;
@@ -75,7 +75,7 @@ public class SetupScale : MonoBehaviour
         {
             // Scaling happens only on a screen narrower than the editor aspect. An iPhone layout
             // shown on an iPad goes ahead, and the reverse returns here.
-            if (currAspectRatioFloat <= currAspectRatioFloat2) return;
+            if (editorAspectRatio <= currentAspectRatio) return;
 
             // ignore condition that other device is higher than editor mode
                         
@@ -85,7 +85,7 @@ public class SetupScale : MonoBehaviour
                     {
                         // This works out to y × current / reference. An iPhone layout on an iPad
                         // multiplies y by about 0.889.
-                        float itemWidth = transform.localScale.x * currAspectRatioFloat2 / (currAspectRatioFloat * scaleThisGuiTextureScale);
+                        float itemWidth = transform.localScale.x * currentAspectRatio / (editorAspectRatio * scaleThisGuiTextureScale);
                         Vector3 scale = transform.localScale;
                         scale.y = itemWidth;
                         transform.localScale = scale;
@@ -95,7 +95,7 @@ public class SetupScale : MonoBehaviour
                     {
                         // This works out to x × reference / current. An iPhone layout on an iPad
                         // multiplies x by 1.125.
-                        float itemWidth = transform.localScale.y * (currAspectRatioFloat * scaleThisGuiTextureScale) / currAspectRatioFloat2;
+                        float itemWidth = transform.localScale.y * (editorAspectRatio * scaleThisGuiTextureScale) / currentAspectRatio;
                         Vector3 scale = transform.localScale;
                         scale.x = itemWidth;
                         transform.localScale = scale;
