@@ -147,9 +147,9 @@ public class MouseOrbit : MonoBehaviour
 		if(PlayerPrefs.GetInt("isInvert")==1) isInvert=true; else isInvert=false;
 	}
 	
-	public void SetInverse (bool que)
+	public void SetInverse (bool invert)
 	{
-		isInvert = que;
+		isInvert = invert;
 	}
 	
 	public void LateUpdate()

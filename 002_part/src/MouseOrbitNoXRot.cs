@@ -76,9 +76,9 @@ public class MouseOrbitNoXRot : MonoBehaviour
 		if(PlayerPrefs.GetInt("isInvert")==1) isInvert=true; else isInvert=false;
 	}
 	
-	public void SetInverse (bool que)
+	public void SetInverse (bool invert)
 	{
-		isInvert = que;
+		isInvert = invert;
 	}
 	
 	public void LateUpdate()
