@@ -264,10 +264,10 @@ public class GuiScript : MonoBehaviour {
 			GUI.Label(new Rect(Screen.width/2 - 5, Screen.height - 130, 500 , 60), score.ToString(), HudStyle);
 
 			GUI.Label(new Rect(Screen.width/2 - 460, Screen.height - 50, 460, 80), "Health", HudStyle);
-				float remainingHpWdt = Global.player_total_health_current;
+				float remainingHealth = Global.player_total_health_current;
 				// Scales the bar to current health over starting health. With a width of 500, a
 				// total of 200 and 50 left: 500/200*50 = 125 px. A zero total divides by zero.
-				float hpWidth = (((healthBarWidth/100)*100)/hitPointTotal)*remainingHpWdt;
+				float hpWidth = (((healthBarWidth/100)*100)/hitPointTotal)*remainingHealth;
 
 			if (hit) {
 				GUI.DrawTexture(new Rect(Screen.width/2 - 5, Screen.height - 45, hpWidth+10, 20), RedLine);
