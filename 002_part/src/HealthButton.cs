@@ -94,7 +94,7 @@ public class HealthButton : MonoBehaviour {
 									if(Global.player_total_health_current > Global.player_total_health_default)Global.player_total_health_current = Global.player_total_health_default;
 									//removes the used potion
 									Global.player_health_pack_amount -= 1;
-									//saves the new HP value
+									//saves the remaining pack count
 									PlayerPrefs.SetInt("healthpacks",Global.player_health_pack_amount);
 								}
 								// This is set even when no packs remain, so a repeat press is
