@@ -4,5 +4,4 @@ using UnityEngine;
 /// Holds no fields or handlers; it exists only as an attachable component.
 /// </summary>
 public class AmazonIAPManager : MonoBehaviour {
-	public AmazonIAPManager() { }
 }
